@@ -1,0 +1,32 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class SCRIPT_HUB_UPGRADES : MonoBehaviour
+{
+	/// <summary>
+	/// Runs every physics step while the player stands inside, so pressing Use opens the window
+	/// from anywhere in the trigger.
+	/// </summary>
+	public virtual void OnTriggerStay( Collider col  )
+	{
+		if ( ( col.gameObject.tag == "Player" ) && hardInput.GetKeyDown("Use") )
+		{
+			upgradesWindow.SetActive( true );
+		}
+	}
+	
+	/// <summary>
+	/// Any collider leaving closes the window, not only the player.
+	/// </summary>
+	public virtual void OnTriggerExit( Collider col  )
+	{
+		upgradesWindow.SetActive( false );
+	}
+	
+	public virtual void Main()
+	{
+	}
+	
+	public GameObject upgradesWindow;
+}

@@ -1,0 +1,55 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class SCRIPT_ROCKET_SEEKER : MonoBehaviour
+{
+    public float damage;
+    public GameObject bloodParticle;
+    public GameObject sparkParticle;
+    public GameObject trailParticle;
+    public GameObject bulletHole;
+    private GameObject tempBulletHole;
+    public bool isSeeker;
+    public Transform target;
+    public GameObject tar;
+    public SCRIPT_ROCKET_SEEKER() => this.damage = 1.5f;
+
+    /// <summary>
+    /// Picks the first tagged enemy whose renderer is visible to some camera as the homing target;
+    /// without one the rocket flies straight.
+    /// </summary>
+    public virtual void Start()
+    {
+        bool flag = true;
+        this.tar = GameObject.FindWithTag("Enemy");
+        // FindWithTag returns the same object each time, so the loop either takes a visible enemy
+        // at once or exits.
+        while (!((UnityEngine.Object) this.tar == (UnityEngine.Object) null) && ((Renderer) this.tar.GetComponentInChildren(typeof (Renderer))).isVisible == flag)
+        {
+            this.tar = GameObject.FindWithTag("Enemy");
+            if (!((UnityEngine.Object) this.tar == (UnityEngine.Object) null))
+            {
+                if (((Renderer) this.tar.GetComponentInChildren(typeof (Renderer))).isVisible == flag)
+                {
+                    this.target = this.tar.transform;
+                    break;
+                }
+            }
+        }
+    }
+
+    public virtual void Update()
+    {
+        // LookAt every frame turns the rocket fully toward the target, so it never misses by
+        // turning radius.
+        if (!((UnityEngine.Object) this.target == (UnityEngine.Object) null))
+            this.transform.LookAt(this.target);
+        // Moves 10 units per second along its own forward axis.
+        this.transform.Translate(Vector3.forward * 10f * Time.deltaTime);
+    }
+
+    public virtual void Main()
+    {
+    }
+}
