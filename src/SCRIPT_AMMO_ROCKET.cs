@@ -18,11 +18,11 @@ public class SCRIPT_AMMO_ROCKET : MonoBehaviour
 	{
 		// Upgrade 2 is checked last, so it wins when both are set. Each sprite is applied only
 		// when it is assigned.
-		if (PlayerPrefs.GetInt("rocketlauncherUpgrade1") == 1 && (UnityEngine.Object) upgrade1Sprite != null)
+		if (FileBasedPrefs.GetInt("RocketLauncherUpgrade") == 1 && (UnityEngine.Object) upgrade1Sprite != null)
 		{
 			spriteRenderer.sprite = upgrade1Sprite;
 		}
-		if (PlayerPrefs.GetInt("rocketlauncherUpgrade2") == 1 && (UnityEngine.Object) upgrade2Sprite != null)
+		if (FileBasedPrefs.GetInt("RocketLauncherUpgrade") == 2 && (UnityEngine.Object) upgrade2Sprite != null)
 		{
 			spriteRenderer.sprite = upgrade2Sprite;
 		}

@@ -52,6 +52,50 @@ public partial class SCRIPT_BARREL : MonoBehaviour
 		}
 	}
 	
+	private int startLife;
+
+	public virtual void Awake()
+	{
+		startLife = life;
+	}
+
+	/// <summary>
+	/// Shows the broken barrel: sprite, particles, sound, light off, collider off and one treasure
+	/// dropped at random.
+	/// </summary>
+	public virtual void Break()
+	{
+		spriteRenderer.sprite = brokenSprite;
+		if (breakParticles != null)
+			Instantiate(breakParticles, transform.position, transform.rotation);
+		audioSource.PlayOneShot(breakSound);
+		if (lightSource != null)
+			lightSource.enabled = false;
+		Collider barrelCollider = GetComponent<Collider>();
+		if (barrelCollider != null)
+			barrelCollider.enabled = false;
+		if (treasure.Length > 0)
+			Instantiate(treasure[UnityEngine.Random.Range(0, treasure.Length)], transform.position, Quaternion.identity);
+	}
+
+	/// <summary>
+	/// Makes the barrel whole again for the next endless wave.
+	/// </summary>
+	public virtual void ResetBarrel()
+	{
+		life = startLife;
+		alreadyDone = false;
+		isBurning = false;
+		burnTime = 0;
+		burnDamage = 0;
+		spriteRenderer.sprite = okSprite;
+		Collider barrelCollider = GetComponent<Collider>();
+		if (barrelCollider != null)
+			barrelCollider.enabled = true;
+		if (lightSource != null)
+			lightSource.enabled = true;
+	}
+
 	public virtual void Main()
 	{
 	}

@@ -22,6 +22,27 @@ public class SCRIPT_BARREL_EXPLOSIVE : MonoBehaviour
     public float burnTime;
     public float burnDamage;
     private bool alreadyDone;
+    private int startHealth;
+    private float startFuseTime;
+
+    public virtual void Awake ()
+    {
+        startHealth = health;
+        startFuseTime = fuseTime;
+    }
+
+    /// <summary>
+    /// Makes the barrel whole again for the next endless wave.
+    /// </summary>
+    public virtual void ResetBarrel ()
+    {
+        health = startHealth;
+        fuseTime = startFuseTime;
+        done = false;
+        alreadyDone = false;
+        isBurning = false;
+        spriteRenderer.sprite = okSprite;
+    }
 
     public virtual void ApplyDamage (float damage)
     {

@@ -26,7 +26,7 @@ public class SCRIPT_DYNAMITE_PROXY : UnityEngine.MonoBehaviour {
             hformplayer = ((SCRIPT_PLAYER_SYSTEM)(collider.gameObject.GetComponent(typeof(SCRIPT_PLAYER_SYSTEM))));
             // At max ammo the pickup is left in place so it can still be collected later.
             if (SCRIPT_PLAYER_SYSTEM.gotDynamite == 1 && SCRIPT_PLAYER_SYSTEM.dynamiteAmmo < SCRIPT_PLAYER_SYSTEM.dynamiteAmmoMax) {
-                if (UnityEngine.PlayerPrefs.GetInt("Perk_Pyromaniac") == 1) {
+                if (FileBasedPrefs.GetInt("Perk_Pyromaniac") == 1) {
                     // Pyromaniac bonus: 1 becomes 2 and 3 becomes 5; other amounts are unchanged.
                     // The first check cannot feed the second since 2 is not 3.
                     if (ammo == 1) {

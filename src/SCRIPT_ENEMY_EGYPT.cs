@@ -171,7 +171,7 @@ public class SCRIPT_ENEMY_EGYPT : MonoBehaviour
 	{
 		Target = GameObject.FindGameObjectWithTag("Player").transform;
 		ai = GetComponent<NavMeshAgent>();
-		if (PlayerPrefs.GetInt("FastMonsters") == 1)
+		if (FileBasedPrefs.GetInt("FastMonsters") == 1)
 		{
 			ai.speed = ai.speed * 2;
 		}

@@ -204,7 +204,7 @@ public class SCRIPT_ENEMY_EXIT : MonoBehaviour
 				// chaseRange by 10 a single time. Every damage method also adds 10 per hit, with
 				// no upper bound.
 				chaseRange += 10;
-				randomSound = detectedSound[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((Array)detectedSound))];
+				randomSound = detectedSound[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)detectedSound))];
 				((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 				playingAudio = true;
 			}
@@ -216,12 +216,12 @@ public class SCRIPT_ENEMY_EXIT : MonoBehaviour
 			{
 				// This cycles idle frames by time. With frameRate 0.3, time 10 and 4 sprites, the
 				// index is 3 % 4 = 3.
-				num = (int)(Time.time * frameRate % UnityScript.Lang.Extensions.get_length((Array)idleSprites));
+				num = (int)(Time.time * frameRate % UnityScript.Lang.Extensions.get_length((System.Array)idleSprites));
 				spriteRenderer.sprite = idleSprites[num];
 			}
 			if (stunned && !dead)
 			{
-				num2 = (int)(Time.time * frameRate % UnityScript.Lang.Extensions.get_length((Array)stunnedSprites));
+				num2 = (int)(Time.time * frameRate % UnityScript.Lang.Extensions.get_length((System.Array)stunnedSprites));
 				spriteRenderer.sprite = stunnedSprites[num2];
 			}
 			moveTimer += Time.deltaTime * 1;
@@ -295,7 +295,7 @@ public class SCRIPT_ENEMY_EXIT : MonoBehaviour
 
 	public virtual IEnumerator ApplyBurn()
 	{
-		((AudioSource)GetComponent(typeof(AudioSource))).clip = hurtSound[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((Array)hurtSound))];
+		((AudioSource)GetComponent(typeof(AudioSource))).clip = hurtSound[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)hurtSound))];
 		((AudioSource)GetComponent(typeof(AudioSource))).Play();
 		yield return new WaitForSeconds(0.4f);
 		isBurning = false;
@@ -312,7 +312,7 @@ public class SCRIPT_ENEMY_EXIT : MonoBehaviour
 		stunned = true;
 		detectedPlayer = true;
 		canMove = false;
-		((AudioSource)GetComponent(typeof(AudioSource))).clip = hurtSound[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((Array)hurtSound))];
+		((AudioSource)GetComponent(typeof(AudioSource))).clip = hurtSound[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)hurtSound))];
 		((AudioSource)GetComponent(typeof(AudioSource))).Play();
 		chaseRange += 10;
 		if (frozen)
@@ -343,7 +343,7 @@ public class SCRIPT_ENEMY_EXIT : MonoBehaviour
 		stunned = true;
 		detectedPlayer = true;
 		canMove = false;
-		((AudioSource)GetComponent(typeof(AudioSource))).clip = hurtSound[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((Array)hurtSound))];
+		((AudioSource)GetComponent(typeof(AudioSource))).clip = hurtSound[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)hurtSound))];
 		((AudioSource)GetComponent(typeof(AudioSource))).Play();
 		chaseRange += 10;
 		if (frozen)
@@ -382,7 +382,7 @@ public class SCRIPT_ENEMY_EXIT : MonoBehaviour
 		// Burn duration stacks across hits, but burnDamage keeps only the latest hit's value.
 		burnTime += damage;
 		burnDamage = damage;
-		((AudioSource)GetComponent(typeof(AudioSource))).clip = hurtSound[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((Array)hurtSound))];
+		((AudioSource)GetComponent(typeof(AudioSource))).clip = hurtSound[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)hurtSound))];
 		((AudioSource)GetComponent(typeof(AudioSource))).Play();
 		chaseRange += 10;
 		health -= damage;
@@ -404,7 +404,7 @@ public class SCRIPT_ENEMY_EXIT : MonoBehaviour
 		stunned = true;
 		detectedPlayer = true;
 		canMove = false;
-		((AudioSource)GetComponent(typeof(AudioSource))).clip = hurtSound[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((Array)hurtSound))];
+		((AudioSource)GetComponent(typeof(AudioSource))).clip = hurtSound[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)hurtSound))];
 		((AudioSource)GetComponent(typeof(AudioSource))).Play();
 		chaseRange += 10;
 		if (frozen)
@@ -453,7 +453,7 @@ public class SCRIPT_ENEMY_EXIT : MonoBehaviour
 			attackTime = Time.time + attackRepeatTime;
 			// The animation and the shot need exactly 8 attack sprites. With any other count the
 			// enemy never fires.
-			if (UnityScript.Lang.Extensions.get_length((Array)attackSprites) == 8 && !stunned && !dead && !(Vector3.Distance(Target.position, transform.position) >= attackRange))
+			if (UnityScript.Lang.Extensions.get_length((System.Array)attackSprites) == 8 && !stunned && !dead && !(Vector3.Distance(Target.position, transform.position) >= attackRange))
 			{
 				for (int frame = 0; frame < 8; frame++)
 				{
@@ -489,7 +489,7 @@ public class SCRIPT_ENEMY_EXIT : MonoBehaviour
 			// The shot aims 0.4 above the target's pivot, and its speed is fixed at
 			// projectileSpeed whatever the distance.
 			rigidbody.velocity = (Target.position + new Vector3(0f, 0.4f, 0f) - spawnPosition).normalized * projectileSpeed;
-			randomSound = shootSound[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((Array)shootSound))];
+			randomSound = shootSound[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)shootSound))];
 			((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 			// This allows one projectile per attack cycle. AttackSprites sets canShoot back to
 			// true on the next cycle.
@@ -516,7 +516,7 @@ public class SCRIPT_ENEMY_EXIT : MonoBehaviour
 		((Collider)GetComponent(typeof(Collider))).enabled = false;
 		fireLight.SetActive(false);
 		// The same index is used for dropPlus, so dropPlus needs at least as many entries as drop.
-		int dropIndex = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((Array)drop));
+		int dropIndex = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)drop));
 		int lootRoll = UnityEngine.Random.Range(0, 100);
 		if (((SCRIPT_MANAGER_PERKS)Target.GetComponent(typeof(SCRIPT_MANAGER_PERKS))).getPerk2Bought() == 1)
 		{
@@ -545,7 +545,7 @@ public class SCRIPT_ENEMY_EXIT : MonoBehaviour
 		}
 		SCRIPT_PLAYER_SYSTEM.kills++;
 		((SCRIPT_PLAYER_SYSTEM)Target.GetComponent(typeof(SCRIPT_PLAYER_SYSTEM))).AddExp(UnityEngine.Random.Range(minExp, maxExp));
-		randomSound = deathSound[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((Array)deathSound))];
+		randomSound = deathSound[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)deathSound))];
 		((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 		// dyingSprites needs at least 26 entries. Each lasts frameRate/100/3 seconds.
 		for (int frame = 0; frame < 26; frame++)

@@ -7,7 +7,7 @@ public class SCRIPT_HUB : MonoBehaviour
 	public virtual void Update()
 	{
 		// A missing key reads as 0, shown as "0%".
-		completitionValue = PlayerPrefs.GetInt("SinsEarsed");
+		completitionValue = FileBasedPrefs.GetInt("SinsEarsed");
 		completition.text = String.Empty + completitionValue + "%";
 	}
 	

@@ -170,6 +170,7 @@ public class SCRIPT_MANAGER_SETTINGS : MonoBehaviour
 	public virtual void InitialSettings()
 	{
 		Debug.Log("Checking for Initial Graphic Settings...");
+		importSaves();
 		FindDisplays();
 		FindResolutions();
 		SetStartValues();
@@ -1991,7 +1992,7 @@ public class SCRIPT_MANAGER_SETTINGS : MonoBehaviour
 		if(!FileBasedPrefs.HasKey("AvailableSpell3") && PlayerPrefs.HasKey("AvailableSpell3")) 		FileBasedPrefs.SetInt("AvailableSpell3",PlayerPrefs.GetInt("AvailableSpell3"));
 		if(!FileBasedPrefs.HasKey("AvailableSpell4") && PlayerPrefs.HasKey("AvailableSpell4")) 		FileBasedPrefs.SetInt("AvailableSpell4",PlayerPrefs.GetInt("AvailableSpell4"));
 		if(!FileBasedPrefs.HasKey("AvailableSpell5") && PlayerPrefs.HasKey("AvailableSpell5")) 		FileBasedPrefs.SetInt("AvailableSpell5",PlayerPrefs.GetInt("AvailableSpell5"));
-		if(!FileBasedPrefs.HasKey("AvailableSpell6") && PlayerPrefs.HasKey("")) 						FileBasedPrefs.SetInt("AvailableSpell6",PlayerPrefs.GetInt("AvailableSpell6"));
+		if(!FileBasedPrefs.HasKey("AvailableSpell6") && PlayerPrefs.HasKey("AvailableSpell6")) 						FileBasedPrefs.SetInt("AvailableSpell6",PlayerPrefs.GetInt("AvailableSpell6"));
 		if(!FileBasedPrefs.HasKey("AvailableSpell7") && PlayerPrefs.HasKey("AvailableSpell7")) 		FileBasedPrefs.SetInt("AvailableSpell7",PlayerPrefs.GetInt("AvailableSpell7"));
 		if(!FileBasedPrefs.HasKey("AvailableSpell8") && PlayerPrefs.HasKey("AvailableSpell8")) 		FileBasedPrefs.SetInt("AvailableSpell8",PlayerPrefs.GetInt("AvailableSpell8"));
 		if(!FileBasedPrefs.HasKey("Score") && PlayerPrefs.HasKey("Score")) 								FileBasedPrefs.SetInt("Score",PlayerPrefs.GetInt("Score"));

@@ -417,9 +417,9 @@ public class SCRIPT_MINIGUN : MonoBehaviour {
 		//Damage
 		int DamageK = Random.Range(4,6); //This determines base mgun damage
 
-		if(PlayerPrefs.GetInt("minigunUpgrade1") == 0 && PlayerPrefs.GetInt("minigunUpgrade2") == 0) DamageK = 4; //Damage when neither damage nor plasma ammo is upgraded
+		if(upgradesManager.getMinigunUpgrade() == 0) DamageK = 4; //Damage when neither damage nor plasma ammo is upgraded
 		 
-		if(PlayerPrefs.GetInt("minigunUpgrade1") == 0 && PlayerPrefs.GetInt("minigunUpgrade2") == 1) DamageK = 5; //Damage will when NO damage upgraded but plasma ammo purchased
+		if(upgradesManager.getMinigunUpgrade() == 2) DamageK = 5; //Damage will when NO damage upgraded but plasma ammo purchased
 
 		//General
 
@@ -450,11 +450,11 @@ public class SCRIPT_MINIGUN : MonoBehaviour {
 				{
 					// Tags containing "Enemy" are checked first, so a collider tagged exactly
 					// "Shield" never reaches the damage calls.
-					if(PlayerPrefs.GetInt("minigunUpgrade2") == 0 && h.collider.tag != "Shield") h.collider.SendMessageUpwards("ApplyDamage",DamageK, SendMessageOptions.DontRequireReceiver); //Applies the damage the object
+					if(upgradesManager.getMinigunUpgrade() != 2 && h.collider.tag != "Shield") h.collider.SendMessageUpwards("ApplyDamage",DamageK, SendMessageOptions.DontRequireReceiver); //Applies the damage the object
 
 					//If upgraded:
 
-					if(PlayerPrefs.GetInt("minigunUpgrade2") == 1)
+					if(upgradesManager.getMinigunUpgrade() == 2)
 					{
 
 						//30% chance to do plasma damage and 70% to do solid damage

@@ -7,10 +7,10 @@ public class SCRIPT_PICKUP_DYNAMITE : MonoBehaviour {
     public Sprite dynamiteUpgrade2;
     public SpriteRenderer spriteRenderer;
     public void Start () {
-        if (PlayerPrefs.GetInt("dynamiteUpgrade1")==1)
+        if (FileBasedPrefs.GetInt("DynamiteUpgrade")==1)
             spriteRenderer.sprite = dynamiteUpgrade1;
         // Checked after upgrade 1 so the higher upgrade wins when both are saved.
-        if (PlayerPrefs.GetInt("dynamiteUpgrade2")==1)
+        if (FileBasedPrefs.GetInt("DynamiteUpgrade")==2)
             spriteRenderer.sprite = dynamiteUpgrade2;
     }
     public void OnTriggerEnter (Collider col) {
@@ -19,7 +19,7 @@ public class SCRIPT_PICKUP_DYNAMITE : MonoBehaviour {
             if (SCRIPT_PLAYER_SYSTEM.gotDynamite==1 && SCRIPT_PLAYER_SYSTEM.dynamiteAmmo<SCRIPT_PLAYER_SYSTEM.dynamiteAmmoMax) {
                 // Pyromaniac boosts only amounts of 1 or 3: 1 becomes 2, 3 becomes 5; the default
                 // 5 stays unchanged.
-                if (PlayerPrefs.GetInt("Perk_Pyromaniac")==1) {
+                if (FileBasedPrefs.GetInt("Perk_Pyromaniac")==1) {
                     if (ammo==1)
                         ammo += 1;
                     // Runs after the first check, but 1 only rises to 2, so it is never boosted

@@ -7,10 +7,10 @@ public class SCRIPT_PICKUP_PISTOL : MonoBehaviour {
     public Sprite upgrade2Sprite;
     public SpriteRenderer spriteRenderer;
     public void Start () {
-        if (PlayerPrefs.GetInt("PistolUpgrade1")==1)
+        if (FileBasedPrefs.GetInt("PistolUpgrade")==1)
             spriteRenderer.sprite = upgrade1Sprite;
         // Upgrade 2 is applied last so it overrides upgrade 1.
-        if (PlayerPrefs.GetInt("PistolUpgrade2")==1)
+        if (FileBasedPrefs.GetInt("PistolUpgrade")==2)
             spriteRenderer.sprite = upgrade2Sprite;
     }
     public void OnTriggerEnter (Collider col) {

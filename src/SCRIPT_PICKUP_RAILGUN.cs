@@ -7,10 +7,10 @@ public class SCRIPT_PICKUP_RAILGUN : MonoBehaviour {
     public Sprite upgrade2Sprite;
     public SpriteRenderer spriteRenderer;
     public void Start () {
-        if (PlayerPrefs.GetInt("laserUpgrade1")==1)
+        if (FileBasedPrefs.GetInt("LaserUpgrade")==1)
             spriteRenderer.sprite = upgrade1Sprite;
         // Applied after upgrade 1 so the higher level shows when both are set.
-        if (PlayerPrefs.GetInt("laserUpgrade2")==1)
+        if (FileBasedPrefs.GetInt("LaserUpgrade")==2)
             spriteRenderer.sprite = upgrade2Sprite;
     }
     public void OnTriggerEnter (Collider col) {

@@ -7,10 +7,10 @@ public class SCRIPT_PICKUP_ROCKETLAUNCHER : MonoBehaviour {
     public Sprite upgrade2Sprite;
     public SpriteRenderer spriteRenderer;
     public void Start () {
-        if (PlayerPrefs.GetInt("rocketlauncherUpgrade1")==1)
+        if (FileBasedPrefs.GetInt("RocketLauncherUpgrade")==1)
             spriteRenderer.sprite = upgrade1Sprite;
         // Overrides upgrade 1 when both are saved.
-        if (PlayerPrefs.GetInt("rocketlauncherUpgrade2")==1)
+        if (FileBasedPrefs.GetInt("RocketLauncherUpgrade")==2)
             spriteRenderer.sprite = upgrade2Sprite;
     }
     public void OnTriggerEnter (Collider col) {

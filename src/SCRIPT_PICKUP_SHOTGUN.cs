@@ -7,10 +7,10 @@ public class SCRIPT_PICKUP_SHOTGUN : MonoBehaviour {
     public Sprite upgrade2Sprite;
     public SpriteRenderer spriteRenderer;
     public void Start () {
-        if (PlayerPrefs.GetInt("ShotgunUpgrade1")==1)
+        if (FileBasedPrefs.GetInt("ShotgunUpgrade")==1)
             spriteRenderer.sprite = upgrade1Sprite;
         // Upgrade 2 is applied last so it wins over upgrade 1.
-        if (PlayerPrefs.GetInt("ShotgunUpgrade2")==1)
+        if (FileBasedPrefs.GetInt("ShotgunUpgrade")==2)
             spriteRenderer.sprite = upgrade2Sprite;
     }
     public void OnTriggerEnter (Collider col) {

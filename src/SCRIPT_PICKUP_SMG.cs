@@ -23,11 +23,11 @@ public class SCRIPT_PICKUP_SMG : MonoBehaviour
 	{
 		// When both upgrade flags are set, the second check runs last, so the upgrade 2 sprite
 		// wins.
-		if (PlayerPrefs.GetInt("smgUpgrade1") == 1)
+		if (FileBasedPrefs.GetInt("SmgUpgrade") == 1)
 		{
 			spriteRenderer.sprite = upgrade1Sprite;
 		}
-		if (PlayerPrefs.GetInt("smgUpgrade2") == 1)
+		if (FileBasedPrefs.GetInt("SmgUpgrade") == 2)
 		{
 			spriteRenderer.sprite = upgrade2Sprite;
 		}

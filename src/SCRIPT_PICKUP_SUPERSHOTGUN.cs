@@ -22,11 +22,11 @@ public class SCRIPT_PICKUP_SUPERSHOTGUN : MonoBehaviour
 	public virtual void Start()
 	{
 		// If both upgrade keys are 1, upgrade 2 overrides upgrade 1 because it is applied second.
-		if (PlayerPrefs.GetInt("SSGUpgrade1") == 1)
+		if (FileBasedPrefs.GetInt("SuperShotgunUpgrade") == 1)
 		{
 			spriteRenderer.sprite = upgrade1Sprite;
 		}
-		if (PlayerPrefs.GetInt("SSGUpgrade2") == 1)
+		if (FileBasedPrefs.GetInt("SuperShotgunUpgrade") == 2)
 		{
 			spriteRenderer.sprite = upgrade2Sprite;
 		}

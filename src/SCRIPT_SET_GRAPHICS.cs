@@ -24,22 +24,22 @@ public class SCRIPT_SET_GRAPHICS : MonoBehaviour
     }
 
     /// <summary>
-    /// Applies saved options once per scene; a missing PlayerPrefs key reads as 0, which disables
+    /// Applies saved options once per scene; a missing FileBasedPrefs key reads as 0, which disables
     /// both shaders.
     /// </summary>
     public virtual void Start()
     {
         // The stored volume is a float in mixer units; the int copy drops the fractional part.
-        this.musicValue = (int) PlayerPrefs.GetFloat("MusicVolume");
+        this.musicValue = (int) FileBasedPrefs.GetFloat("MusicVolume");
         // The mixer must expose a parameter named musicVol for this to take effect.
-        this.musicMixer.SetFloat("musicVol", PlayerPrefs.GetFloat("MusicVolume"));
-        this.shaderOption = PlayerPrefs.GetInt("Shader");
-        this.shaderCRTOption = PlayerPrefs.GetInt("ShaderCRT");
-        this.colorCorrection.saturation = PlayerPrefs.GetFloat("Saturation");
-        this.colorCorrection.sharpness = PlayerPrefs.GetFloat("Sharpness");
-        this.colorCorrection.brightness = PlayerPrefs.GetFloat("Brightness");
-        this.colorCorrection.temperature = PlayerPrefs.GetFloat("Temperature");
-        this.colorCorrection.threshold = PlayerPrefs.GetFloat("Threshold");
+        this.musicMixer.SetFloat("musicVol", FileBasedPrefs.GetFloat("MusicVolume"));
+        this.shaderOption = FileBasedPrefs.GetInt("Shader");
+        this.shaderCRTOption = FileBasedPrefs.GetInt("ShaderCRT");
+        this.colorCorrection.saturation = FileBasedPrefs.GetFloat("Saturation");
+        this.colorCorrection.sharpness = FileBasedPrefs.GetFloat("Sharpness");
+        this.colorCorrection.brightness = FileBasedPrefs.GetFloat("Brightness");
+        this.colorCorrection.temperature = FileBasedPrefs.GetFloat("Temperature");
+        this.colorCorrection.threshold = FileBasedPrefs.GetFloat("Threshold");
         // Option 1 and 2 share 640x480 resolution and differ only in strength, 0.5 against 1; any
         // other value leaves the shader as it was.
         if (this.shaderOption == 0)

@@ -42,7 +42,7 @@ public class SCRIPT_SHAREWARE_END : MonoBehaviour
         this.btnContinue.SetActive(false);
         // Needs an object named EventSystem in the scene; otherwise this line throws.
         this.eventsystem = (EventSystem) GameObject.Find("EventSystem").GetComponent(typeof (EventSystem));
-        this.musicMixer.SetFloat("musicVol", PlayerPrefs.GetFloat("MusicVolume"));
+        this.musicMixer.SetFloat("musicVol", FileBasedPrefs.GetFloat("MusicVolume"));
     }
 
     public virtual void Update()

@@ -42,24 +42,24 @@ public class SCRIPT_SPAWNER_HUB : MonoBehaviour
     {
         // Both dungeon levels set medieval0; with every level done spawnChance gains 64, so the
         // ambush chance is 65 percent.
-        if (PlayerPrefs.GetInt("DUNGEONS_1_COMPLETE") == 1) { spawnChance = spawnChance + 2; medieval0 = true; }
-        if (PlayerPrefs.GetInt("DUNGEONS_2_COMPLETE") == 1) { spawnChance = spawnChance + 2; medieval0 = true; }
+        if (FileBasedPrefs.GetInt("DUNGEONS_1_COMPLETE") == 1) { spawnChance = spawnChance + 2; medieval0 = true; }
+        if (FileBasedPrefs.GetInt("DUNGEONS_2_COMPLETE") == 1) { spawnChance = spawnChance + 2; medieval0 = true; }
 
-        if (PlayerPrefs.GetInt("CASTLE_1_COMPLETE") == 1) { spawnChance = spawnChance + 4; medieval2 = true; }
-        if (PlayerPrefs.GetInt("GRAVEYARD_1_COMPLETE") == 1) { spawnChance = spawnChance + 3; medieval1 = true; }
-        if (PlayerPrefs.GetInt("BOSS_1_COMPLETE") == 1) { spawnChance = spawnChance + 6; medieval3 = true; }
+        if (FileBasedPrefs.GetInt("CASTLE_1_COMPLETE") == 1) { spawnChance = spawnChance + 4; medieval2 = true; }
+        if (FileBasedPrefs.GetInt("GRAVEYARD_1_COMPLETE") == 1) { spawnChance = spawnChance + 3; medieval1 = true; }
+        if (FileBasedPrefs.GetInt("BOSS_1_COMPLETE") == 1) { spawnChance = spawnChance + 6; medieval3 = true; }
 
-        if (PlayerPrefs.GetInt("ICEDESERTS_COMPLETE") == 1) { spawnChance = spawnChance + 2; arctic0 = true; }
-        if (PlayerPrefs.GetInt("ICECAVES_COMPLETE") == 1) { spawnChance = spawnChance + 3; arctic1 = true; }
-        if (PlayerPrefs.GetInt("ABANDONEDBASE_COMPLETE") == 1) { spawnChance = spawnChance + 4; arctic2 = true; }
-        if (PlayerPrefs.GetInt("ARCTICLABS_COMPLETE") == 1) { spawnChance = spawnChance + 5; arctic3 = true; }
-        if (PlayerPrefs.GetInt("BOSS_2_COMPLETE") == 1) { spawnChance = spawnChance + 7; arctic4 = true; }
+        if (FileBasedPrefs.GetInt("ICEDESERTS_COMPLETE") == 1) { spawnChance = spawnChance + 2; arctic0 = true; }
+        if (FileBasedPrefs.GetInt("ICECAVES_COMPLETE") == 1) { spawnChance = spawnChance + 3; arctic1 = true; }
+        if (FileBasedPrefs.GetInt("ABANDONEDBASE_COMPLETE") == 1) { spawnChance = spawnChance + 4; arctic2 = true; }
+        if (FileBasedPrefs.GetInt("ARCTICLABS_COMPLETE") == 1) { spawnChance = spawnChance + 5; arctic3 = true; }
+        if (FileBasedPrefs.GetInt("BOSS_2_COMPLETE") == 1) { spawnChance = spawnChance + 7; arctic4 = true; }
 
-        if (PlayerPrefs.GetInt("SANDDESERTS_COMPLETE") == 1) { spawnChance = spawnChance + 2; egypt0 = true; }
-        if (PlayerPrefs.GetInt("RUINS_COMPLETE") == 1) { spawnChance = spawnChance + 3; egypt1 = true; }
-        if (PlayerPrefs.GetInt("TEMPLE_COMPLETE") == 1) { spawnChance = spawnChance + 4; egypt2 = true; }
-        if (PlayerPrefs.GetInt("TREASURY_COMPLETE") == 1) { spawnChance = spawnChance + 5; egypt3 = true; }
-        if (PlayerPrefs.GetInt("BOSS_3_COMPLETE") == 1) { spawnChance = spawnChance + 7; egypt4 = true; }
+        if (FileBasedPrefs.GetInt("SANDDESERTS_COMPLETE") == 1) { spawnChance = spawnChance + 2; egypt0 = true; }
+        if (FileBasedPrefs.GetInt("RUINS_COMPLETE") == 1) { spawnChance = spawnChance + 3; egypt1 = true; }
+        if (FileBasedPrefs.GetInt("TEMPLE_COMPLETE") == 1) { spawnChance = spawnChance + 4; egypt2 = true; }
+        if (FileBasedPrefs.GetInt("TREASURY_COMPLETE") == 1) { spawnChance = spawnChance + 5; egypt3 = true; }
+        if (FileBasedPrefs.GetInt("BOSS_3_COMPLETE") == 1) { spawnChance = spawnChance + 7; egypt4 = true; }
 
         // Range(int,int) excludes the max, so the roll is 0..99 and the check below is inclusive:
         // spawnChance 0 still triggers on a roll of 0, and each point adds one percent.

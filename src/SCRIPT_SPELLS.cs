@@ -45,6 +45,9 @@ public class SCRIPT_SPELLS : MonoBehaviour
 	public LineRenderer[] rail; // rai laser
 	public SCRIPT_RAIL_DECREASE[] railFlash; // partcula de rai laser
 	public SCRIPT_BLOOD_MANAGER bloodManager;
+	public SCRIPT_MANAGER_SPELLS spellsManager;
+	public SCRIPT_MANAGER_ROADMAP roadmapManager;
+	public SCRIPT_MANAGER_UPGRADES upgradesManager;
 	public GameObject electricParticle; // impacto do rai laser
 	public Sprite[] MagicSpell2; //invencibilidade
 	public Sprite[] MagicSpell3; //DOT
@@ -85,19 +88,19 @@ public class SCRIPT_SPELLS : MonoBehaviour
 			usingMagic = false;
 			// Slot 2 plays its sound with PlayOneShot, so releasing the key leaves that sound
 			// running instead of cutting it off.
-			if(SCRIPT_PLAYER_SYSTEM.selectedSpell != 2)
+			if(SCRIPT_SPELL_SWITCH.selectedSpell != 2)
 			audioSource.Stop();
 		}
 
 		if(hardInput.GetKey("UseMagic") != 0 && !SCRIPT_PLAYER_SYSTEM.dead && SCRIPT_PLAYER_SYSTEM.mana > 0 && !SCRIPT_PLAYER_SYSTEM.paused
-		&& !SCRIPT_PLAYER_SYSTEM.spellsOpened && !SCRIPT_PLAYER_SYSTEM.statsOpened && !SCRIPT_PLAYER_SYSTEM.roadmapOpened &&
-		!SCRIPT_PLAYER_SYSTEM.upgradesOpened)
+		&& !spellsManager.getSpellsOpened() && !SCRIPT_PLAYER_SYSTEM.statsOpened && !roadmapManager.getRoadmapOpened() &&
+		!upgradesManager.getUpgradesOpened())
 		{//se mantem o commando de ataque "ataque magico"
-			if((SCRIPT_PLAYER_SYSTEM.hasSpell1 != 0 && SCRIPT_PLAYER_SYSTEM.selectedSpell == 0) ||
-			(SCRIPT_PLAYER_SYSTEM.hasSpell2 != 0 && SCRIPT_PLAYER_SYSTEM.selectedSpell == 1) ||
-			(SCRIPT_PLAYER_SYSTEM.hasSpell3 != 0 && SCRIPT_PLAYER_SYSTEM.selectedSpell == 2) ||
-			(SCRIPT_PLAYER_SYSTEM.hasSpell4 != 0 && SCRIPT_PLAYER_SYSTEM.selectedSpell == 3) || 
-			(SCRIPT_PLAYER_SYSTEM.hasSpell5 != 0 && SCRIPT_PLAYER_SYSTEM.selectedSpell == 4)) //NAO  NECESSRIO, s para erro de rai por cima da tela
+			if((SCRIPT_PLAYER_SYSTEM.hasSpell1 != 0 && SCRIPT_SPELL_SWITCH.selectedSpell == 0) ||
+			(SCRIPT_PLAYER_SYSTEM.hasSpell2 != 0 && SCRIPT_SPELL_SWITCH.selectedSpell == 1) ||
+			(SCRIPT_PLAYER_SYSTEM.hasSpell3 != 0 && SCRIPT_SPELL_SWITCH.selectedSpell == 2) ||
+			(SCRIPT_PLAYER_SYSTEM.hasSpell4 != 0 && SCRIPT_SPELL_SWITCH.selectedSpell == 3) || 
+			(SCRIPT_PLAYER_SYSTEM.hasSpell5 != 0 && SCRIPT_SPELL_SWITCH.selectedSpell == 4)) //NAO  NECESSRIO, s para erro de rai por cima da tela
 			{
 				// Seconds the key has been held. It is reset to 0 only when casting ends below.
 				// Sound and casting start at 0.1 s, and the slot 0 drain starts at 0.2 s.
@@ -114,35 +117,35 @@ public class SCRIPT_SPELLS : MonoBehaviour
 				if(SCRIPT_PLAYER_SYSTEM.canUseMagic)
 				{
 				//luz da "bola de fogo"
-				if(SCRIPT_PLAYER_SYSTEM.selectedSpell == 0 && SCRIPT_PLAYER_SYSTEM.hasSpell1 != 0)
+				if(SCRIPT_SPELL_SWITCH.selectedSpell == 0 && SCRIPT_PLAYER_SYSTEM.hasSpell1 != 0)
 				{
 					((Light)magicLight.GetComponent(typeof(Light))).color = spell1Color;
 					((Light)magicLight.GetComponent(typeof(Light))).intensity = 1;
 					((Light)magicLight.GetComponent(typeof(Light))).range = 10;
 				}
 				//luz da invencibilidade
-				if(SCRIPT_PLAYER_SYSTEM.selectedSpell == 1 && SCRIPT_PLAYER_SYSTEM.hasSpell2 != 0)
+				if(SCRIPT_SPELL_SWITCH.selectedSpell == 1 && SCRIPT_PLAYER_SYSTEM.hasSpell2 != 0)
 				{
 					((Light)magicLight.GetComponent(typeof(Light))).color = spell2Color;
 					((Light)magicLight.GetComponent(typeof(Light))).intensity = 1;
 					((Light)magicLight.GetComponent(typeof(Light))).range = 10;
 				}
 				//luz do DOT
-				if(SCRIPT_PLAYER_SYSTEM.selectedSpell == 2 && SCRIPT_PLAYER_SYSTEM.hasSpell3 != 0)
+				if(SCRIPT_SPELL_SWITCH.selectedSpell == 2 && SCRIPT_PLAYER_SYSTEM.hasSpell3 != 0)
 				{
 					((Light)magicLight.GetComponent(typeof(Light))).color = spell3Color;
 					((Light)magicLight.GetComponent(typeof(Light))).intensity = 1;
 					((Light)magicLight.GetComponent(typeof(Light))).range = 10;
 				}
 				//luz da Lightning
-				if(SCRIPT_PLAYER_SYSTEM.selectedSpell == 3 && SCRIPT_PLAYER_SYSTEM.hasSpell4 != 0)
+				if(SCRIPT_SPELL_SWITCH.selectedSpell == 3 && SCRIPT_PLAYER_SYSTEM.hasSpell4 != 0)
 				{
 					((Light)magicLight.GetComponent(typeof(Light))).color = spell4Color;
 					((Light)magicLight.GetComponent(typeof(Light))).intensity = 2;
 					((Light)magicLight.GetComponent(typeof(Light))).range = 30;
 				}
 				//luz do ima
-				if(SCRIPT_PLAYER_SYSTEM.selectedSpell == 4 && SCRIPT_PLAYER_SYSTEM.hasSpell5 != 0)
+				if(SCRIPT_SPELL_SWITCH.selectedSpell == 4 && SCRIPT_PLAYER_SYSTEM.hasSpell5 != 0)
 				{
 					((Light)magicLight.GetComponent(typeof(Light))).color = spell1Color;
 					((Light)magicLight.GetComponent(typeof(Light))).intensity = 1;
@@ -155,7 +158,7 @@ public class SCRIPT_SPELLS : MonoBehaviour
 				if(downTime >= 0.1f)
 				{
 					//som da bola de fogo 
-					if(SCRIPT_PLAYER_SYSTEM.selectedSpell == 0 && SCRIPT_PLAYER_SYSTEM.hasSpell1 != 0)
+					if(SCRIPT_SPELL_SWITCH.selectedSpell == 0 && SCRIPT_PLAYER_SYSTEM.hasSpell1 != 0)
 					{
 						audioSource.clip = magic1;
 						if(!audioSource.isPlaying)
@@ -164,7 +167,7 @@ public class SCRIPT_SPELLS : MonoBehaviour
 						InvokeRepeating("MagicFunction", 0, 0.1f);
 					}
 					//som da invencibilidade
-					if(SCRIPT_PLAYER_SYSTEM.selectedSpell == 1 && SCRIPT_PLAYER_SYSTEM.hasSpell2 != 0)
+					if(SCRIPT_SPELL_SWITCH.selectedSpell == 1 && SCRIPT_PLAYER_SYSTEM.hasSpell2 != 0)
 					{
 						audioSource.clip = magic2;
 						if(!audioSource.isPlaying)
@@ -176,14 +179,14 @@ public class SCRIPT_SPELLS : MonoBehaviour
 						MagicSpell2Sprite.SetActive(true);
 					}
 					//som do dot
-					if(SCRIPT_PLAYER_SYSTEM.selectedSpell == 2 && SCRIPT_PLAYER_SYSTEM.hasSpell3 != 0)
+					if(SCRIPT_SPELL_SWITCH.selectedSpell == 2 && SCRIPT_PLAYER_SYSTEM.hasSpell3 != 0)
 					{
 						// Slot 3 has no branch here, so it gets only its light and sprite.
 						StartCoroutine(MagicFunction());
 						InvokeRepeating("MagicFunction", 0, 1.0f);
 					}
 					//som do ima
-					if(SCRIPT_PLAYER_SYSTEM.selectedSpell == 4 && SCRIPT_PLAYER_SYSTEM.hasSpell5 != 0)
+					if(SCRIPT_SPELL_SWITCH.selectedSpell == 4 && SCRIPT_PLAYER_SYSTEM.hasSpell5 != 0)
 					{
 						StartCoroutine(MagicFunction());
 						InvokeRepeating("MagicFunction", 0, 1.0f);
@@ -218,7 +221,7 @@ public class SCRIPT_SPELLS : MonoBehaviour
 			// stats screen open, casting is not cleared here.
 			if(!alreadyDone)
 			{
-				if(!SCRIPT_PLAYER_SYSTEM.paused && SCRIPT_PLAYER_SYSTEM.spellsOpened == false && !SCRIPT_PLAYER_SYSTEM.statsOpened)
+				if(!SCRIPT_PLAYER_SYSTEM.paused && spellsManager.getSpellsOpened() == false && !SCRIPT_PLAYER_SYSTEM.statsOpened)
 				{
 				alreadyDone = true;
 				
@@ -232,7 +235,7 @@ public class SCRIPT_SPELLS : MonoBehaviour
 		GetComponent<SpriteRenderer>().sprite = spriteNone; //retira a magia
 		
 		//animacao da magia
-		if(usingMagic == true && SCRIPT_PLAYER_SYSTEM.selectedSpell == 0 && SCRIPT_PLAYER_SYSTEM.hasSpell1 != 0)
+		if(usingMagic == true && SCRIPT_SPELL_SWITCH.selectedSpell == 0 && SCRIPT_PLAYER_SYSTEM.hasSpell1 != 0)
 		{
 			// The animation runs at 10 frames per second on game time and wraps around. For
 			// example, Time.time 3.47 with 4 sprites gives 34.7 % 4 = 2.7, which is frame 2. The
@@ -245,28 +248,28 @@ public class SCRIPT_SPELLS : MonoBehaviour
 		}
 		//sprite da bola de fogo
 		
-		if(usingMagic == true && SCRIPT_PLAYER_SYSTEM.selectedSpell == 1 && SCRIPT_PLAYER_SYSTEM.hasSpell2 != 0)
+		if(usingMagic == true && SCRIPT_SPELL_SWITCH.selectedSpell == 1 && SCRIPT_PLAYER_SYSTEM.hasSpell2 != 0)
 		{
 			int spriteIndex = (int)(Time.time*10 % MagicSpell2.Length);
 			GetComponent<SpriteRenderer>().sprite = MagicSpell2[spriteIndex];
 		}
 		//sprite da invencibilidade
 		
-		if(usingMagic == true && SCRIPT_PLAYER_SYSTEM.selectedSpell == 2 && SCRIPT_PLAYER_SYSTEM.hasSpell3 != 0)
+		if(usingMagic == true && SCRIPT_SPELL_SWITCH.selectedSpell == 2 && SCRIPT_PLAYER_SYSTEM.hasSpell3 != 0)
 		{
 			int spriteIndex = (int)(Time.time*10 % MagicSpell3.Length);
 			GetComponent<SpriteRenderer>().sprite = MagicSpell3[spriteIndex];
 		}
 		//sprite do DOT
 		
-		if(usingMagic == true && SCRIPT_PLAYER_SYSTEM.selectedSpell == 3 && SCRIPT_PLAYER_SYSTEM.hasSpell4 != 0)
+		if(usingMagic == true && SCRIPT_SPELL_SWITCH.selectedSpell == 3 && SCRIPT_PLAYER_SYSTEM.hasSpell4 != 0)
 		{
 			int spriteIndex = (int)(Time.time*10 % MagicSpell4.Length);
 			GetComponent<SpriteRenderer>().sprite = MagicSpell4[spriteIndex];
 		}
 		//sprite do lightning
 		
-		if(usingMagic == true && SCRIPT_PLAYER_SYSTEM.selectedSpell == 4 && SCRIPT_PLAYER_SYSTEM.hasSpell5 != 0)
+		if(usingMagic == true && SCRIPT_SPELL_SWITCH.selectedSpell == 4 && SCRIPT_PLAYER_SYSTEM.hasSpell5 != 0)
 		{
 			int spriteIndex = (int)(Time.time*10 % MagicSpell5.Length);
 			GetComponent<SpriteRenderer>().sprite = MagicSpell5[spriteIndex];
@@ -284,7 +287,7 @@ public class SCRIPT_SPELLS : MonoBehaviour
         // Each cast picks a pitch between 0.9 and 1.1, so repeated casts do not sound identical.
         audioSource.pitch = Random.Range(0.9f, 1.1f); //o som varia de 0.9 a 1.1x, ns no forando muito
 		
-		if(SCRIPT_PLAYER_SYSTEM.selectedSpell == 0 && SCRIPT_PLAYER_SYSTEM.hasSpell1 != 0)
+		if(SCRIPT_SPELL_SWITCH.selectedSpell == 0 && SCRIPT_PLAYER_SYSTEM.hasSpell1 != 0)
 		{
 			//animacao do rai
 			railFlash[0].PlayRail();
@@ -310,7 +313,7 @@ public class SCRIPT_SPELLS : MonoBehaviour
 			UsingMagic();
 		}
 		
-		if(SCRIPT_PLAYER_SYSTEM.selectedSpell == 2 && SCRIPT_PLAYER_SYSTEM.hasSpell3 != 0)
+		if(SCRIPT_SPELL_SWITCH.selectedSpell == 2 && SCRIPT_PLAYER_SYSTEM.hasSpell3 != 0)
 		{
 			yield return new WaitForSeconds(0.1f);
 			audioSource.PlayOneShot(magic3);
@@ -324,7 +327,7 @@ public class SCRIPT_SPELLS : MonoBehaviour
 			usingMagic = false;
 		}
 		
-		if(SCRIPT_PLAYER_SYSTEM.selectedSpell == 4 && SCRIPT_PLAYER_SYSTEM.hasSpell5 != 0)
+		if(SCRIPT_SPELL_SWITCH.selectedSpell == 4 && SCRIPT_PLAYER_SYSTEM.hasSpell5 != 0)
 		{
 			yield return new WaitForSeconds(0.1f);
 			audioSource.PlayOneShot(magic5);
@@ -479,7 +482,7 @@ public class SCRIPT_SPELLS : MonoBehaviour
 		Position16.y += Random.Range(-spreadFactor/2, spreadFactor/2);
 		
 		//magia 1
-		if(SCRIPT_PLAYER_SYSTEM.selectedSpell == 0 && SCRIPT_PLAYER_SYSTEM.hasSpell1 != 0)
+		if(SCRIPT_SPELL_SWITCH.selectedSpell == 0 && SCRIPT_PLAYER_SYSTEM.hasSpell1 != 0)
 		{
 		// Rays reach up to 1000 units, but only hits within MaxDistance × 3 count below.
 		Physics.Raycast(Raycaster.position, Position, out hit, 1000);
@@ -723,7 +726,7 @@ public class SCRIPT_SPELLS : MonoBehaviour
 		}
 		
 		//magia 3
-		if(SCRIPT_PLAYER_SYSTEM.selectedSpell == 2 && SCRIPT_PLAYER_SYSTEM.hasSpell3 != 0)
+		if(SCRIPT_SPELL_SWITCH.selectedSpell == 2 && SCRIPT_PLAYER_SYSTEM.hasSpell3 != 0)
 		{
 			Rigidbody Clone;
 			// Wisdom of 10 or more fires the big DOT projectile.
@@ -738,7 +741,7 @@ public class SCRIPT_SPELLS : MonoBehaviour
 			Clone.velocity= MagicSpellOrigin.forward*10;
 		}
 		//magia 5
-		if(SCRIPT_PLAYER_SYSTEM.selectedSpell == 4 && SCRIPT_PLAYER_SYSTEM.hasSpell5 != 0)
+		if(SCRIPT_SPELL_SWITCH.selectedSpell == 4 && SCRIPT_PLAYER_SYSTEM.hasSpell5 != 0)
 		{
 			Rigidbody Clone;
 			Clone = Instantiate(MagicSpell5Projectile, MagicSpellOrigin.position, MagicSpellOrigin.rotation) as Rigidbody;

@@ -60,7 +60,7 @@ public class SCRIPT_SPELL_SWITCH : MonoBehaviour
 		curse.SetActive(true);
 		// A saved index only counts if the matching spell is still owned; otherwise the chain
 		// keeps testing and ends in the fallback.
-		if (PlayerPrefs.GetInt("Active Spell") == 0 && SCRIPT_PLAYER_SYSTEM.hasSpell1 == 1)
+		if (FileBasedPrefs.GetInt("Active Spell") == 0 && SCRIPT_PLAYER_SYSTEM.hasSpell1 == 1)
 		{
 			stormRage.SetActive(true);
 			holyGuard.SetActive(false);
@@ -74,7 +74,7 @@ public class SCRIPT_SPELL_SWITCH : MonoBehaviour
 		}
 		else
 		{
-			if (PlayerPrefs.GetInt("Active Spell") == 1 && SCRIPT_PLAYER_SYSTEM.hasSpell2 == 1)
+			if (FileBasedPrefs.GetInt("Active Spell") == 1 && SCRIPT_PLAYER_SYSTEM.hasSpell2 == 1)
 			{
 				stormRage.SetActive(false);
 				holyGuard.SetActive(true);
@@ -88,7 +88,7 @@ public class SCRIPT_SPELL_SWITCH : MonoBehaviour
 			}
 			else
 			{
-				if (PlayerPrefs.GetInt("Active Spell") == 2 && SCRIPT_PLAYER_SYSTEM.hasSpell3 == 1)
+				if (FileBasedPrefs.GetInt("Active Spell") == 2 && SCRIPT_PLAYER_SYSTEM.hasSpell3 == 1)
 				{
 					stormRage.SetActive(false);
 					holyGuard.SetActive(false);
@@ -102,7 +102,7 @@ public class SCRIPT_SPELL_SWITCH : MonoBehaviour
 				}
 				else
 				{
-					if (PlayerPrefs.GetInt("Active Spell") == 3 && SCRIPT_PLAYER_SYSTEM.hasSpell4 == 1)
+					if (FileBasedPrefs.GetInt("Active Spell") == 3 && SCRIPT_PLAYER_SYSTEM.hasSpell4 == 1)
 					{
 						stormRage.SetActive(false);
 						holyGuard.SetActive(false);
@@ -116,7 +116,7 @@ public class SCRIPT_SPELL_SWITCH : MonoBehaviour
 					}
 					else
 					{
-						if (PlayerPrefs.GetInt("Active Spell") == 4 && SCRIPT_PLAYER_SYSTEM.hasSpell5 == 1)
+						if (FileBasedPrefs.GetInt("Active Spell") == 4 && SCRIPT_PLAYER_SYSTEM.hasSpell5 == 1)
 						{
 							stormRage.SetActive(false);
 							holyGuard.SetActive(false);
@@ -130,7 +130,7 @@ public class SCRIPT_SPELL_SWITCH : MonoBehaviour
 						}
 						else
 						{
-							if (PlayerPrefs.GetInt("Active Spell") == 5 && SCRIPT_PLAYER_SYSTEM.hasSpell6 == 1)
+							if (FileBasedPrefs.GetInt("Active Spell") == 5 && SCRIPT_PLAYER_SYSTEM.hasSpell6 == 1)
 							{
 								stormRage.SetActive(false);
 								holyGuard.SetActive(false);
@@ -144,7 +144,7 @@ public class SCRIPT_SPELL_SWITCH : MonoBehaviour
 							}
 							else
 							{
-								if (PlayerPrefs.GetInt("Active Spell") == 6 && SCRIPT_PLAYER_SYSTEM.hasSpell7 == 1)
+								if (FileBasedPrefs.GetInt("Active Spell") == 6 && SCRIPT_PLAYER_SYSTEM.hasSpell7 == 1)
 								{
 									stormRage.SetActive(false);
 									holyGuard.SetActive(false);
@@ -158,7 +158,7 @@ public class SCRIPT_SPELL_SWITCH : MonoBehaviour
 								}
 								else
 								{
-									if (PlayerPrefs.GetInt("Active Spell") == 7 && SCRIPT_PLAYER_SYSTEM.hasSpell8 == 1)
+									if (FileBasedPrefs.GetInt("Active Spell") == 7 && SCRIPT_PLAYER_SYSTEM.hasSpell8 == 1)
 									{
 										stormRage.SetActive(false);
 										holyGuard.SetActive(false);
@@ -619,7 +619,7 @@ public class SCRIPT_SPELL_SWITCH : MonoBehaviour
 	
 	/// <summary>
 	/// Applies selectedSpell: highlights its bar icon, updates the HUD icon, saves it to
-	/// PlayerPrefs and activates only its spell object. Expects selectedSpell in 0 to 7 and an
+	/// FileBasedPrefs and activates only its spell object. Expects selectedSpell in 0 to 7 and an
 	/// owned spell there.
 	/// </summary>
 	public virtual void setSelectedSpell()
@@ -642,7 +642,7 @@ public class SCRIPT_SPELL_SWITCH : MonoBehaviour
 		}
 		spellsHUD.sprite = spellIcons[selectedSpell];
 		// Stored so Init can restore this choice next time.
-		PlayerPrefs.SetInt("Active Spell", selectedSpell);
+		FileBasedPrefs.SetInt("Active Spell", selectedSpell);
 		if (selectedSpell == 0)
 		{
 			if (SCRIPT_PLAYER_SYSTEM.hasSpell1 == 1)

@@ -102,6 +102,38 @@ public partial class SCRIPT_SPRITE_BREAKABLE : MonoBehaviour
 		freezeTime += time;
 	}
 	
+	/// <summary>
+	/// Lowers health and shows the broken sprite for the share of health lost; at 0 the light goes
+	/// off, the sound plays, the particles spawn and a destroyable sprite is removed.
+	/// </summary>
+	public virtual void processDamage(float damage)
+	{
+		health -= damage;
+		float share = health / maxHealth;
+		if (share <= 0)
+			spriteRenderer.sprite = broken100;
+		else if (share <= 0.25f)
+			spriteRenderer.sprite = broken75;
+		else if (share <= 0.5f)
+			spriteRenderer.sprite = broken50;
+		else if (share <= 0.75f)
+			spriteRenderer.sprite = broken25;
+		else if (share < 1)
+			spriteRenderer.sprite = broken10;
+
+		if (health <= 0)
+		{
+			if (lightToDisable != null)
+				lightToDisable.enabled = false;
+			if (playsSound)
+				GetComponent<AudioSource>().Play();
+			if (deathParticles != null)
+				Instantiate(deathParticles, transform.position, transform.rotation);
+			if (destroyable)
+				Destroy(gameObject);
+		}
+	}
+
 	public virtual void OnTriggerEnter(Collider col)
 	{
 		if (canBeTriggerBroken)

@@ -15,9 +15,9 @@ public class SCRIPT_TROPHY_MANAGER : MonoBehaviour
     /// </summary>
     public virtual void Awake()
     {
-        if(PlayerPrefs.GetInt("BOSS_1_COMPLETE") == 1) medievalTrophy.SetActive(true);
-        if(PlayerPrefs.GetInt("BOSS_2_COMPLETE") == 1) antarcticTrophy.SetActive(true);
-        if(PlayerPrefs.GetInt("BOSS_3_COMPLETE") == 1) egyptTrophy.SetActive(true);
-        if(PlayerPrefs.GetInt("BOSS_4_COMPLETE") == 1) industrialTrophy.SetActive(true);
+        if(FileBasedPrefs.GetInt("BOSS_1_COMPLETE") == 1) medievalTrophy.SetActive(true);
+        if(FileBasedPrefs.GetInt("BOSS_2_COMPLETE") == 1) antarcticTrophy.SetActive(true);
+        if(FileBasedPrefs.GetInt("BOSS_3_COMPLETE") == 1) egyptTrophy.SetActive(true);
+        if(FileBasedPrefs.GetInt("BOSS_4_COMPLETE") == 1) industrialTrophy.SetActive(true);
     }
 }

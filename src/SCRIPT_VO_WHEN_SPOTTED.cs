@@ -81,7 +81,7 @@ public class SCRIPT_VO_WHEN_SPOTTED : MonoBehaviour
 		// Nothing changes when the ray misses or the hit is out of range. The HUD keeps whatever
 		// state the last in-range frame left it in; only the final else branch below hides it for
 		// untagged targets.
-		if ((Distance < MaxDistance) && !Runtime.RuntimeServices.EqualityOperator(Hit, null) && (Hit.collider != null))
+		if ((Distance < MaxDistance) && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(Hit, null) && (Hit.collider != null))
 		{
 			// This is a substring test, so any tag containing "Enemy" or "Boss" enters this block.
 			// The signs and corpses below use exact Equals matches instead. If an enemy-tagged

@@ -78,7 +78,7 @@ public class SCRIPT_WEAPON_DAGGER : MonoBehaviour {
         }
         // This release branch runs only once per press, because hasPressedButton is set while held
         // and cleared below.
-        if (canAttack && hardInput.GetKey("Shoot") == 0 && !(SCRIPT_PLAYER_SYSTEM.waitTimer > 0) && !SCRIPT_PLAYER_SYSTEM.paused && !playerScript.spellsOpened && !SCRIPT_PLAYER_SYSTEM.statsOpened && !spellsManager.getSpellsOpened() && !roadmapManager.getRoadmapOpened() && !upgradesManager.getUpgradesOpened() && hasPressedButton) {
+        if (canAttack && hardInput.GetKey("Shoot") == 0 && !(SCRIPT_PLAYER_SYSTEM.waitTimer > 0) && !SCRIPT_PLAYER_SYSTEM.paused && !spellsManager.getSpellsOpened() && !SCRIPT_PLAYER_SYSTEM.statsOpened && !spellsManager.getSpellsOpened() && !roadmapManager.getRoadmapOpened() && !upgradesManager.getUpgradesOpened() && hasPressedButton) {
             // A release between 0.2 and full charge matches neither branch and does nothing except
             // reset the timers.
             if (!(cooldownTimer > 0.2f) && !(preparingProcess >= DONE_PREPARING)) {

@@ -168,7 +168,7 @@ public class SCRIPT_WEAPON_WAND : MonoBehaviour {
 					// Shoot code
 					if (SCRIPT_PLAYER_SYSTEM.mana != 0 && SCRIPT_PLAYER_SYSTEM.wandCanShoot == true)
 					{
-						if (hardInput.GetKeyUp("Shoot") && SCRIPT_PLAYER_SYSTEM.waitTimer <= 0 && SCRIPT_PLAYER_SYSTEM.paused == false && (!(playerScript.spellsOpened)) && SCRIPT_PLAYER_SYSTEM.statsOpened == false && spellsManager.getSpellsOpened() == false && roadmapManager.getRoadmapOpened() == false && upgradesManager.getUpgradesOpened() == false)
+						if (hardInput.GetKeyUp("Shoot") && SCRIPT_PLAYER_SYSTEM.waitTimer <= 0 && SCRIPT_PLAYER_SYSTEM.paused == false && (!(spellsManager.getSpellsOpened())) && SCRIPT_PLAYER_SYSTEM.statsOpened == false && spellsManager.getSpellsOpened() == false && roadmapManager.getRoadmapOpened() == false && upgradesManager.getUpgradesOpened() == false)
 						{
 							// Releasing always restarts the hold timer, whichever shot follows.
 							cooldownTimer = 0;
@@ -202,7 +202,7 @@ public class SCRIPT_WEAPON_WAND : MonoBehaviour {
 				// hits, from 0.1 up to 0.51, because the check allows one step past 0.5.
 				if (SCRIPT_PLAYER_SYSTEM.mana != 0 && SCRIPT_PLAYER_SYSTEM.wandCanShoot == true)
 				{
-					if (hardInput.GetKey("Shoot") != 0 && SCRIPT_PLAYER_SYSTEM.waitTimer <= 0 && SCRIPT_PLAYER_SYSTEM.paused == false && (!(playerScript.spellsOpened)) && SCRIPT_PLAYER_SYSTEM.statsOpened == false && spellsManager.getSpellsOpened() == false && roadmapManager.getRoadmapOpened() == false && upgradesManager.getUpgradesOpened() == false)
+					if (hardInput.GetKey("Shoot") != 0 && SCRIPT_PLAYER_SYSTEM.waitTimer <= 0 && SCRIPT_PLAYER_SYSTEM.paused == false && (!(spellsManager.getSpellsOpened())) && SCRIPT_PLAYER_SYSTEM.statsOpened == false && spellsManager.getSpellsOpened() == false && roadmapManager.getRoadmapOpened() == false && upgradesManager.getUpgradesOpened() == false)
 					{
 						// Normal loop
 						int index = (int)(Time.time * frameRate % lightningGun.Length);
@@ -249,7 +249,7 @@ public class SCRIPT_WEAPON_WAND : MonoBehaviour {
             {
 				if (SCRIPT_PLAYER_SYSTEM.mana != 0 && SCRIPT_PLAYER_SYSTEM.wandCanShoot == true)
 				{
-					if (hardInput.GetKeyDown("Shoot") && SCRIPT_PLAYER_SYSTEM.waitTimer <= 0 && SCRIPT_PLAYER_SYSTEM.paused == false && (!(playerScript.spellsOpened)) && SCRIPT_PLAYER_SYSTEM.statsOpened == false && spellsManager.getSpellsOpened() == false && roadmapManager.getRoadmapOpened() == false && upgradesManager.getUpgradesOpened() == false)
+					if (hardInput.GetKeyDown("Shoot") && SCRIPT_PLAYER_SYSTEM.waitTimer <= 0 && SCRIPT_PLAYER_SYSTEM.paused == false && (!(spellsManager.getSpellsOpened())) && SCRIPT_PLAYER_SYSTEM.statsOpened == false && spellsManager.getSpellsOpened() == false && roadmapManager.getRoadmapOpened() == false && upgradesManager.getUpgradesOpened() == false)
 					{
 						StartCoroutine(FreezeStaffFunction());
 					}

@@ -30,8 +30,8 @@ public class splashscreen : MonoBehaviour
     {
 
         // Mixer volumes come from saved preferences each frame; a missing key reads as 0.
-        sfxMixer.SetFloat("sfxVol", PlayerPrefs.GetFloat("SFXVolume"));
-        musicMixer.SetFloat("musicVol", PlayerPrefs.GetFloat("MusicVolume"));
+        sfxMixer.SetFloat("sfxVol", FileBasedPrefs.GetFloat("SFXVolume"));
+        musicMixer.SetFloat("musicVol", FileBasedPrefs.GetFloat("MusicVolume"));
 
         // Any key skips the four-second wait and loads the scene at once.
         if (
