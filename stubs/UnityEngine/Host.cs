@@ -125,11 +125,15 @@ namespace UnityEngine
 		}
 
 		// Sets every empty inspector field of a component as a scene with blank art would: sprites,
-		// clips, textures, materials and fonts are blank placeholders (arrays of artLength), UI widgets,
-		// panels, lights, audio sources and image effects are new objects, and a field of a project
-		// script's type points at that script's object in the scene if there is one.
-		public static void Fill(Component c, int artLength = 40)
+		// clips, textures, materials and fonts are blank placeholders (arrays of artLength; arrays of
+		// objects and engine components get objectsLength), UI widgets,
+		// panels (with an Image), lights, audio sources and image effects are new objects, and a field of a project
+		// script's type points at that script in the component's own hierarchy, else in the scene.
+		// With createScripts, a project script that the hierarchy lacks is made as a new child of its
+		// root (and filled the same way), as a scene that holds every referenced script would.
+		public static void Fill(Component c, int artLength = 40, bool createScripts = false, int objectsLength = 16)
 		{
+			Transform root = c.transform.root;
 			foreach (FieldInfo f in Engine.Fields(c.GetType()))
 			{
 				if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsStatic || f.IsInitOnly)
@@ -138,20 +142,39 @@ namespace UnityEngine
 				Type t = f.FieldType;
 				if (t.IsArray)
 				{
-					if (v is Array a && a.Length > 0 || !IsArt(t.GetElementType()))
+					Type e = t.GetElementType();
+					if (v is Array a && a.Length > 0 || !IsArt(e) && e != typeof(GameObject) && !(typeof(Component).IsAssignableFrom(e) && e.Assembly == typeof(Host).Assembly))
 						continue;
-					Array arr = Array.CreateInstance(t.GetElementType(), artLength);
-					for (int i = 0; i < artLength; i++)
-						arr.SetValue(Blank(t.GetElementType(), f.Name + i), i);
+					int n = IsArt(e) ? artLength : objectsLength;
+					Array arr = Array.CreateInstance(e, n);
+					for (int i = 0; i < n; i++)
+						arr.SetValue(Under(root, Blank(e, f.Name + i)), i);
 					f.SetValue(c, arr);
 				}
 				else if (v == null || v is Object o && !o)
 				{
-					object made = Blank(t, f.Name);
+					object made = t.Assembly != typeof(Host).Assembly && typeof(Component).IsAssignableFrom(t) ? (object)root.gameObject.GetComponentInChildren(t, true) ?? Object.FindObjectOfType(t) : Under(root, Blank(t, f.Name));
+					if (made == null && createScripts && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract)
+					{
+						var g = new GameObject(f.Name);
+						g.transform.SetParent(root, false);
+						made = g.AddComponent(t);
+						f.SetValue(c, made);
+						Fill((Component)made, artLength, true);
+					}
 					if (made != null)
 						f.SetValue(c, made);
 				}
 			}
+		}
+
+		// Objects made for a component live under its root, so they stay and go with it.
+		static object Under(Transform root, object made)
+		{
+			GameObject g = made is Component c ? c.gameObject : made as GameObject;
+			if (g != null)
+				g.transform.SetParent(root, true);
+			return made;
 		}
 
 		static bool IsArt(Type t)
@@ -168,11 +191,9 @@ namespace UnityEngine
 				return o;
 			}
 			if (t == typeof(GameObject))
-				return new GameObject(name);
+				return new GameObject(name, typeof(UI.Image));
 			if (!typeof(Component).IsAssignableFrom(t) || t.IsAbstract)
 				return null;
-			if (t.Assembly != typeof(Host).Assembly)
-				return Object.FindObjectOfType(t);
 			if (t == typeof(Transform))
 				return new GameObject(name).transform;
 			var g = new GameObject(name);

@@ -734,7 +734,17 @@ namespace UnityEngine.SceneManagement
 			Debug.Log("Scene loaded: " + name);
 			if (builders.TryGetValue(name, out Action build))
 				build();
-			sceneLoaded?.Invoke(active, LoadSceneMode.Single);
+			foreach (Delegate d in sceneLoaded?.GetInvocationList() ?? new Delegate[0])
+			{
+				try
+				{
+					((UnityAction<Scene, LoadSceneMode>)d)(active, LoadSceneMode.Single);
+				}
+				catch (Exception e)
+				{
+					Debug.LogException(e);
+				}
+			}
 		}
 	}
 }
