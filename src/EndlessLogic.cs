@@ -117,13 +117,9 @@ public class EndlessLogic : MonoBehaviour {
 			allKilled = true;
 			for (int j = 0; j < monsterList.Count; j++)
 			{
-				// A destroyed or missing entry stops the check, so such a wave is not counted as
-				// finished here.
+				// A destroyed entry (a monster whose death removes it) counts as dead.
 				if (!monsterList[j])
-				{
-					allKilled = false;
-					return; // if the game hasn't found monster in list, it doesn't execute rest of the function
-				}
+					continue;
 
 				if (((GameObject)monsterList[j]).GetComponent(typeof(SCRIPT_ENEMY)) != null)
 				{
@@ -225,15 +221,14 @@ public class EndlessLogic : MonoBehaviour {
 			Transform spawner = spawners[(int)Random.Range(0, spawners.Length)];
 			GameObject monster = null;
 
-			// The wave > 1 branch catches every later wave, so only level 1 and level 2 monster
-			// arrays are used.
+			// Waves 2-3 use level 2 monsters, 4-6 level 3, later ones level 4.
 			if (wave <= 1) {
 				monster = (GameObject)Instantiate(
 					monsters_level_1[(int)Random.Range(0, monsters_level_1.Length)], spawner.position, spawner.rotation);
-			} else if (wave > 1) {
+			} else if (wave <= 3) {
 				monster = (GameObject)Instantiate(
 					monsters_level_2[(int)Random.Range(0, monsters_level_2.Length)], spawner.position, spawner.rotation);
-			}else if (wave > 3) {
+			}else if (wave <= 6) {
 				monster = (GameObject)Instantiate(
 					monsters_level_3[(int)Random.Range(0, monsters_level_3.Length)], spawner.position, spawner.rotation);
 			}else if (wave > 6) {

@@ -25,11 +25,11 @@ public class OBJ_SMG_EXPLOSIVE_BULLET : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		Explosion();
 		if (FileBasedPrefs.GetInt("UnlockedGuns") != 0)
 		{
 			damage *= 2;
 		}
+		Explosion();
 	}
 
 	public virtual void Explosion()
@@ -83,8 +83,8 @@ public class OBJ_SMG_EXPLOSIVE_BULLET : MonoBehaviour
 		if (Physics.Linecast(base.transform.position, hit.transform.position,out hitInfo, layerMask))
 		{
 		}
-		// Damage applies only when the first thing on the line is not tagged Walls or Map.
-		if (!RuntimeServices.EqualityOperator(hitInfo, null) && (UnityEngine.Object) hitInfo.collider != null && hitInfo.transform.tag != "Walls" && hitInfo.transform.tag != "Map")
+		// Damage applies only when the first thing on the line is not tagged Wall or Map.
+		if (!RuntimeServices.EqualityOperator(hitInfo, null) && (UnityEngine.Object) hitInfo.collider != null && hitInfo.transform.tag != "Wall" && hitInfo.transform.tag != "Map")
 		{
 			if (hit.transform.tag == "Enemy")
 			{

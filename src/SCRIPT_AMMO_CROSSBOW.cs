@@ -44,7 +44,7 @@ public class SCRIPT_AMMO_CROSSBOW : MonoBehaviour
 			{
 				done = true;
 				col.SendMessage("GiveAmmoCrossbow", ammoValue, SendMessageOptions.DontRequireReceiver);
-				col.SendMessage("ReloadAfterPickupCrossbow", SendMessageOptions.DontRequireReceiver);
+				col.BroadcastMessage("ReloadAfterPickupCrossbow", SendMessageOptions.DontRequireReceiver);
 				Destroy(base.gameObject);
 			}
 		}

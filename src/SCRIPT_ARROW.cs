@@ -133,7 +133,7 @@ public class SCRIPT_ARROW : MonoBehaviour
 				if((SCRIPT_PLAYER_SYSTEM.crossbowAmmo < SCRIPT_PLAYER_SYSTEM.crossbowAmmoMax) && (SCRIPT_PLAYER_SYSTEM.crossbowAmmo <= 0))
 				{
 					(col).SendMessage("GiveAmmoCrossbow", 1);
-					(col).SendMessage("ReloadAfterPickupCrossbow", SendMessageOptions.DontRequireReceiver);
+					(col).BroadcastMessage("ReloadAfterPickupCrossbow", SendMessageOptions.DontRequireReceiver);
 					GameObject.Destroy(gameObject);
 				}
 			}

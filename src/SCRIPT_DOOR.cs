@@ -33,8 +33,7 @@ public class SCRIPT_DOOR : UnityEngine.MonoBehaviour {
             PlayAudio();
             alreadyDone = true;
         }
-        // Non-elevator level-start doors take the slow path, but that path only moves when
-        // opensDown is set; an upward level-start door sets isOpenedSlow and never moves.
+        // Non-elevator level-start doors take the slow path.
         if (!(SCRIPT_PLAYER_SYSTEM.entering) && !(elevator) && opensOnLevelStart && !(alreadyDone)) {
             isOpenedSlow = true;
             PlayAudio();
@@ -71,9 +70,9 @@ public class SCRIPT_DOOR : UnityEngine.MonoBehaviour {
         ManageElevator();
         // The slow path moves 1 unit per second for 1.9 seconds, about the same distance as the
         // fast path.
-        if (isOpenedSlow && !((timePassed >= 1.9f)) && opensDown) {
+        if (isOpenedSlow && !((timePassed >= 1.9f))) {
             timePassed += UnityEngine.Time.deltaTime * 1;
-            transform.Translate(0, -1 * UnityEngine.Time.deltaTime * 1, 0);
+            transform.Translate(0, (opensDown ? -1 : 1) * UnityEngine.Time.deltaTime * 1, 0);
         } else {
             // Checks isOpened rather than isOpenedSlow, so a slow-only door never sets doneOpening
             // here.

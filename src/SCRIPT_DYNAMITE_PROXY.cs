@@ -42,7 +42,7 @@ public class SCRIPT_DYNAMITE_PROXY : UnityEngine.MonoBehaviour {
             if (SCRIPT_PLAYER_SYSTEM.gotDynamite == 0) {
                 collider.SendMessage("PickupDynamite");
                 // Picking up the weapon for the first time also selects it.
-                SCRIPT_WEAPON_SWITCH.selectedWeapon = 7;
+                collider.transform.GetChild(0).GetChild(0).GetChild(0).SendMessage("pickupWeapon", 8);
                 UnityEngine.Object.Destroy(gameObject);
             }
         }

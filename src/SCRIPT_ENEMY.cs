@@ -730,7 +730,7 @@ public class SCRIPT_ENEMY : MonoBehaviour
 					yield return new WaitForSeconds(frameRate / 100 / 3);
 					if(!dead && !stunned) spriteRenderer.sprite = attackSprites[7];
 				}
-				else if(attackSprites.Length == 7 && !stunned && !dead && wraithRanged && hasBothAttacks && !(Vector3.Distance(Target.position, transform.position) > attackMeleeRange))
+				else if(attackSpritesSecondAttack.Length == 8 && !stunned && !dead && wraithRanged && hasBothAttacks && !(Vector3.Distance(Target.position, transform.position) > attackMeleeRange))
 				{
 					if(!dead && !stunned) spriteRenderer.sprite = attackSpritesSecondAttack[0];
 					yield return new WaitForSeconds(frameRate / 100 / 3);

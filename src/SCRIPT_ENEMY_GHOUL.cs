@@ -403,7 +403,7 @@ public virtual IEnumerator  ApplyExplosiveDamage ( float damage   ){
 		if(frozen == true)
 			damage *= 2;
 		health -= damage;
-			if(damage >= health && dead == false)
+			if(health <= 0 && dead == false)
 			{
 				burnTime = 0;
 				isBurning = false;
@@ -440,7 +440,7 @@ public virtual void  ApplyBurnDamage ( float damage   ){
 		(GetComponent(typeof(AudioSource)) as AudioSource).Play();
 		chaseRange += 10;
 		health -= damage;
-			if(damage >= health && dead == false)
+			if(health <= 0 && dead == false)
 			{
 				StartCoroutine(DeathBurn());
 				dead = true;

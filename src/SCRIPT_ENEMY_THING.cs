@@ -342,9 +342,7 @@ public class SCRIPT_ENEMY_THING : MonoBehaviour
 		chaseRange += 10;
 		if (frozen) damage *= 2;
 		health -= damage;
-		// The overkill test compares the damage with the health left after subtracting it. For
-		// example, health 6 hit for 3 leaves 3, and 3 < 3 is false, so the overkill death plays.
-		if (!(damage < health))
+		if (!(health > 0))
 		{
 			burnTime = 0;
 			isBurning = false;
@@ -375,8 +373,7 @@ public class SCRIPT_ENEMY_THING : MonoBehaviour
 		chaseRange += 10;
 		if (frozen) damage *= 2;
 		health -= damage;
-		// Same test as for explosions: it checks the damage against the health left after the hit.
-		if (!(damage < health))
+		if (!(health > 0))
 		{
 			StartCoroutine(DeathBurn());
 			dead = true;

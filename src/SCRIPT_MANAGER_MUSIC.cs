@@ -172,7 +172,7 @@ public class SCRIPT_MANAGER_MUSIC : MonoBehaviour {
             currentTrackName = "Medieval 05 - Ceorl";
         } else if (randomIndex == 5) {
             musicSource.clip = music_graveyard_2;
-            currentTrackName = "Medieval 05 - Bastille";
+            currentTrackName = "Medieval 06 - Bastille";
         } else if (randomIndex == 6) {
             musicSource.clip = music_graveyard_3;
             currentTrackName = "Medieval 07 - The Keep";
@@ -219,7 +219,7 @@ public class SCRIPT_MANAGER_MUSIC : MonoBehaviour {
 			currentTrackName = "Medieval 05 - Ceorl";
 		} else if (SceneManager.GetActiveScene().name.Equals ("GRAVEYARD_LEVEL_2")) {
 			musicSource.clip = music_graveyard_2;
-			currentTrackName = "Medieval 05 - Bastille";
+			currentTrackName = "Medieval 06 - Bastille";
 		} else if (SceneManager.GetActiveScene().name.Equals ("GRAVEYARD_LEVEL_3")) {
 			musicSource.clip = music_graveyard_3;
 			currentTrackName = "Medieval 07 - The Keep";

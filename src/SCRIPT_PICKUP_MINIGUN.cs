@@ -11,10 +11,9 @@ public class SCRIPT_PICKUP_MINIGUN : MonoBehaviour {
                 Destroy(gameObject);
             }
             if (SCRIPT_PLAYER_SYSTEM.gotMinigun==0) {
-                // Here the holder is told before the player script, unlike the other pickups; 7 is
-                // the weapon slot.
-                col.transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).SendMessage("pickupWeapon", 7);
                 col.SendMessage("PickupMinigun", true);
+                // 7 is the weapon slot.
+                col.transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).SendMessage("pickupWeapon", 7);
                 Destroy(gameObject);
             }
         }

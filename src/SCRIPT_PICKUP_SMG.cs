@@ -49,8 +49,8 @@ public class SCRIPT_PICKUP_SMG : MonoBehaviour
 			{
 				// The weapon index 6 goes to the object three children deep under the player, so
 				// this relies on that hierarchy.
-				col.transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).SendMessage("pickupWeapon", 6);
 				col.SendMessage("PickupSMG");
+				col.transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).SendMessage("pickupWeapon", 6);
 				UnityEngine.Object.Destroy(gameObject);
 			}
 		}

@@ -406,7 +406,7 @@ public class SCRIPT_PLAYER_SYSTEM : MonoBehaviour
         curScene = scene.name;
 
 
-        if (scene.name.Contains("MAIN_MENU"))
+        if (scene.name.Contains("SCENE_MENU"))
         {
             footstepsSource.Stop();
             unlockPoints = 0;
@@ -1383,7 +1383,7 @@ public class SCRIPT_PLAYER_SYSTEM : MonoBehaviour
         {
             // Typed characters pile up in one buffer and are matched with Contains, so a code
             // fires however much was typed before it. The buffer is only emptied by cheatActivated
-            // or by the toggle and level-warp codes.
+            // or by the reset, toggle and level-warp codes.
             cheatString = (cheatString + Input.inputString);
 
             if (cheatString.Contains("ihet"))
@@ -1456,6 +1456,7 @@ public class SCRIPT_PLAYER_SYSTEM : MonoBehaviour
                 FileBasedPrefs.SetInt("wandUpgrade2", 0);
                 FileBasedPrefs.SetInt("crossbowUpgrade1", 0);
                 FileBasedPrefs.SetInt("crossbowUpgrade2", 0);
+                cheatString = "";
             }
             if (cheatString.Contains("downfall"))
             {
@@ -2996,9 +2997,9 @@ public class SCRIPT_PLAYER_SYSTEM : MonoBehaviour
             btnBackToHub.interactable = false;
             NoMoreLives = true;
             NoMoreLivesScreen.SetActive(true);
-            // The comparison uses the plain score, but the stored value adds 12000 per unlock
-            // point. For example, 5000 score and 2 points store 29000.
-            if (score > FileBasedPrefs.GetInt("Highscore", 0))
+            // The stored value adds 12000 per unlock point. For example, 5000 score and 2 points
+            // store 29000.
+            if (score + (unlockPoints * 12000) > FileBasedPrefs.GetInt("Highscore", 0))
                 FileBasedPrefs.SetInt("Highscore", score + (unlockPoints * 12000));
         }
         else if (endless == 1)

@@ -20,6 +20,7 @@ public class SCRIPT_PROJECTILE_DYNAMITE : MonoBehaviour {
     public virtual System.Collections.IEnumerator Explosion () {
         //Wait for fuse
         yield return new WaitForSeconds(fuseTime);
+        OnTriggerEnter(GetComponent<Collider>());
     }
     public virtual void OnTriggerEnter (Collider collider) {
                 // The sphere is gathered before any tag check, for every trigger contact.
@@ -75,10 +76,10 @@ public class SCRIPT_PROJECTILE_DYNAMITE : MonoBehaviour {
     }
     public virtual void RaycastHits (Collider hit, float outputDamage) {
         RaycastHit hitDetection = new RaycastHit();
-        // The first thing on the line from the blast to the target decides the check; a Walls or
+        // The first thing on the line from the blast to the target decides the check; a Wall or
         // Map hit blocks the damage.
         Physics.Linecast (transform.position, hit.transform.position, out hitDetection);
-        if(hitDetection.collider != null && hitDetection.transform.tag != "Walls" && hitDetection.transform.tag != "Map") {
+        if(hitDetection.collider != null && hitDetection.transform.tag != "Wall" && hitDetection.transform.tag != "Map") {
                 // Enemy, EnemyBat and EnemyImp take ApplyExplosiveDamage; Barrel, Player,
                 // Decoration and Secret take ApplyDamage.
                 if(hit.transform.tag == "Enemy"){

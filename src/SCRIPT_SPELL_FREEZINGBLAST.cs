@@ -129,8 +129,8 @@ public class SCRIPT_SPELL_FREEZINGBLAST : MonoBehaviour
 		
 		instanceUsingMagic.velocity = MagicSpellOrigin.forward * 10;
 
-		// The projectile's lifetime is set to the blast range, while Start resets the timer to 1
-		// before this call on the new instance takes effect.
+		// The projectile's lifetime is set to the blast range, over the default of 1 that its
+		// Awake set during Instantiate.
 		instanceUsingMagic.GetComponent<SCRIPT_SPELL_FROST> ().setProperties(spellsManager.getFreezingBlastRange(), spellsManager.getFreezingBlastFreezeTime());
 
 		usingMagic = false;

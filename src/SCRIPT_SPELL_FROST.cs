@@ -28,7 +28,7 @@ public class SCRIPT_SPELL_FROST : MonoBehaviour
 		freezeTime = time;
 	}
 
-	public void Start ()
+	public void Awake ()
 	{
 		collisionEvents = new ParticleCollisionEvent[16];
 		// Default lifetime of one second, used unless setProperties sets another.

@@ -55,10 +55,10 @@ public class SCRIPT_WALL_BREAKABLE : MonoBehaviour {
 				if (damageParticle != null) Instantiate(damageParticle, transform.position, transform.rotation);
 			}
 			((BoxCollider)(GetComponent(typeof(BoxCollider)))).enabled = false;
-			// This runs on every damage call once the wall is below a quarter health, so
-			// SecretRevealed can be sent to the player more than once. It sends without
+			// SecretRevealed is sent once: isSecret is cleared after it. It sends without
 			// DontRequireReceiver, so Unity logs an error if the player has no receiver for it.
 			if (isSecret) player.SendMessage("SecretRevealed");
+			isSecret = false;
 		}
 		// Health is clamped to zero so further hits keep it there. Later calls still replay this
 		// branch and every branch above it.
@@ -99,6 +99,7 @@ public class SCRIPT_WALL_BREAKABLE : MonoBehaviour {
 			}
 			((BoxCollider)(GetComponent(typeof(BoxCollider)))).enabled = false;
 			if (isSecret) player.SendMessage("SecretRevealed");
+			isSecret = false;
 		}
 		if (!(health > 0)) {
 			audio.PlayOneShot(audioClip);
@@ -136,6 +137,7 @@ public class SCRIPT_WALL_BREAKABLE : MonoBehaviour {
 			}
 			((BoxCollider)(GetComponent(typeof(BoxCollider)))).enabled = false;
 			if (isSecret) player.SendMessage("SecretRevealed");
+			isSecret = false;
 		}
 		if (!(health > 0)) {
 			audio.PlayOneShot(audioClip);
@@ -173,6 +175,7 @@ public class SCRIPT_WALL_BREAKABLE : MonoBehaviour {
 			}
 			((BoxCollider)(GetComponent(typeof(BoxCollider)))).enabled = false;
 			if (isSecret) player.SendMessage("SecretRevealed");
+			isSecret = false;
 		}
 		if (!(health > 0)) {
 			audio.PlayOneShot(audioClip);

@@ -80,7 +80,7 @@ public class SCRIPT_WEAPON_REACTOR : MonoBehaviour
         AudioClip randomSound = shootSound[UnityEngine.Random.Range(0, shootSound.Length)];
         audioSource.pitch = UnityEngine.Random.Range(0.9f, 1.1f);
         // Stays false for the whole sequence and is set back to true only after the last sprite.
-        SCRIPT_PLAYER_SYSTEM.railgunCanShoot = false;
+        SCRIPT_PLAYER_SYSTEM.chainReactorCanShoot = false;
 
         chargingLight.enabled = true;
         audioSource.PlayOneShot(randomSound);
@@ -171,7 +171,7 @@ public class SCRIPT_WEAPON_REACTOR : MonoBehaviour
         yield return new WaitForSeconds(rateOfFire);
         GetComponent<SpriteRenderer>().sprite = spritesShoot[37];
         // This reset and the attacking reset run only if the coroutine reaches its end.
-        SCRIPT_PLAYER_SYSTEM.railgunCanShoot = true;
+        SCRIPT_PLAYER_SYSTEM.chainReactorCanShoot = true;
         attacking = false;
     }
 
@@ -193,12 +193,10 @@ public class SCRIPT_WEAPON_REACTOR : MonoBehaviour
     {
         attacking = false;
         GetComponent<SpriteRenderer>().sprite = spritesShoot[0];
-        SCRIPT_PLAYER_SYSTEM.railgunCanShoot = false;
+        SCRIPT_PLAYER_SYSTEM.chainReactorCanShoot = false;
         chargingLight.enabled = false;
         muzzleflash.ResetMuzzle();
         GameObject.Find("WEAPONS").GetComponent<Animation>().Play("drawWeapon");
-        // chainReactorCanShoot is not touched here. It keeps its previous value until EnableTheGun
-        // runs.
         StartCoroutine(EnableTheGun());
     }
 

@@ -98,9 +98,8 @@ public class SCRIPT_BOSS_ARCTIC_TENTACLE : MonoBehaviour
 			StartCoroutine(Attack());
 		}
 		
-		// This runs every frame, so burnTime at 0 keeps the colour white and the fire light off.
-		// It also sets burnDamage back to 1. Nothing shown counts burnTime down, so once it is
-		// above 0 it stays there until a death path or this reset clears it.
+		// burnTime counts down; at 0 the colour is white, the fire light off and burnDamage 1.
+		burnTime -= Time.deltaTime;
 		if (burnTime <= 0) {
 			isBurning = false;
 			fireLight.SetActive(false);
@@ -380,8 +379,7 @@ public class SCRIPT_BOSS_ARCTIC_TENTACLE : MonoBehaviour
 	{
 		spriteRenderer.color = burnColor;
 		stunned = true;
-		// Burn damage adds to burnTime and sets burnDamage, but does not set isBurning. The burn
-		// death here only happens if isBurning was set elsewhere.
+		isBurning = true;
 		burnTime += damage;
 		burnDamage = damage;
 		audioSource.PlayOneShot(hurtSound);

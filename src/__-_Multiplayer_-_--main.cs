@@ -564,7 +564,7 @@ SCRIPT_PLAYER_SYSTEM pSystem = (col.gameObject.GetComponent(typeof(SCRIPT_PLAYER
 // world.
 if ( SCRIPT_PLAYER_SYSTEM.gotFlamethrower == 1 && SCRIPT_PLAYER_SYSTEM.fuelAmmo < SCRIPT_PLAYER_SYSTEM.fuelAmmoMax )
 {
-col.SendMessage("PickupFlamethrower", ammo );
+col.SendMessage("GiveAmmoFuel", ammo );
 UnityEngine.Object.Destroy( gameObject) ;
 }
 
@@ -665,6 +665,7 @@ UnityEngine.Object.Destroy( gameObject) ;
 public class SCRIPT_FLOATING : MonoBehaviour {
 
 	private float timer;
+	private float theta;
 
 	public int bobbingSpeed;
 
@@ -688,7 +689,6 @@ randomStart = UnityEngine.Random.Range( 0 ,60f );
 float waveslice = 0 * Time.deltaTime;
 int flicker = 1;
 int moveY = 1;
-float theta = 0 ;
 if ( Mathf.Abs(flicker) == 0 && Mathf.Abs(moveY) == 0 )
 {
 theta = randomStart;

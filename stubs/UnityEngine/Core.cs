@@ -172,7 +172,7 @@ namespace UnityEngine
 		[EngineState] internal bool activeSelfState = true;
 		[EngineState] internal bool keptOnLoad;
 		[EngineState] internal bool isPrefab;
-		[EngineState] Transform transformComponent;
+		[EngineState] internal Transform transformComponent;
 		public string tag = "Untagged";
 		public int layer;
 		public bool isStatic;
@@ -993,6 +993,7 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		internal bool requested;
+		internal int framesLoaded;
 		public bool allowSceneActivation = true;
 		public float progress;
 		public bool isDone;

@@ -237,6 +237,8 @@ namespace UnityEngine
 				if (g.GetComponent(r.m_Type0) == null)
 					AddComponent(g, r.m_Type0);
 			}
+			if (type == typeof(RectTransform))
+				return g.transform as RectTransform ?? ToRect(g);
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.owner = g;
 			SerializedDefaults(c);
@@ -249,6 +251,21 @@ namespace UnityEngine
 					Call(c, "OnEnable");
 			}
 			return c;
+		}
+
+		// As in Unity, a RectTransform takes the place of the plain Transform, keeping its pose and family.
+		static RectTransform ToRect(GameObject g)
+		{
+			Transform t = g.transform;
+			var r = new RectTransform { owner = g, localPosition = t.localPosition, localRotation = t.localRotation, localScale = t.localScale, parentTransform = t.parentTransform };
+			r.children.AddRange(t.children);
+			foreach (Transform ch in r.children)
+				ch.parentTransform = r;
+			if (r.parentTransform != null)
+				r.parentTransform.children[r.parentTransform.children.IndexOf(t)] = r;
+			g.components[g.components.IndexOf(t)] = r;
+			g.transformComponent = r;
+			return r;
 		}
 
 		// What Unity's serializer gives a new component: empty arrays and lists, "" strings.
@@ -329,6 +346,8 @@ namespace UnityEngine
 		static GameObject CloneObject(GameObject src, Dictionary<Object, Object> map, List<GameObject> made, bool isRoot)
 		{
 			var g = new GameObject(isRoot ? src.name + "(Clone)" : src.name);
+			if (src.transform is RectTransform)
+				ToRect(g);
 			made.Add(g);
 			g.tag = src.tag;
 			g.layer = src.layer;
@@ -640,12 +659,19 @@ namespace UnityEngine
 			Broadcast("LateUpdate");
 			AudioSource.StepAll(Time.unscaledDeltaTime);
 			RunCoroutines(c => c.waitingOn is WaitForEndOfFrame);
+			RunDestroys();
+			SceneManager.EndOfFrame();
+			// What the loaded scene's objects destroyed while waking is gone before the next frame.
+			RunDestroys();
+		}
+
+		internal static void RunDestroys()
+		{
 			foreach (var d in destroys.Where(d => Time.time >= d.Value).ToList())
 			{
 				destroys.Remove(d);
 				DestroyNow(d.Key);
 			}
-			SceneManager.EndOfFrame();
 		}
 	}
 }

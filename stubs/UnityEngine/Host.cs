@@ -13,7 +13,8 @@ namespace UnityEngine
 	{
 		public static readonly List<string> loadedScenes = new List<string>();
 
-		// A fresh world: no objects, time 0, no input, an empty build list and a new save folder.
+		// A fresh world: no objects, time 0, no input, an empty build list, a new save folder, the default
+		// screen, cursor and random sequence.
 		public static void Reset(string persistentDataPath = null)
 		{
 			Engine.Reset();
@@ -24,6 +25,17 @@ namespace UnityEngine
 			Debug.logs.Clear();
 			loadedScenes.Clear();
 			Application.isQuitting = false;
+			// A fresh player also starts on the default screen mode, quality level, frame cap, display and speakers.
+			Screen.SetResolution(1920, 1080, true, 60);
+			QualitySettings.SetQualityLevel(QualitySettings.names.Length - 1);
+			Application.targetFrameRate = -1;
+			foreach (Display d in Display.displays)
+				d.active = false;
+			AudioSettings.Reset(new AudioConfiguration { speakerMode = AudioSpeakerMode.Stereo, sampleRate = 48000 });
+			Cursor.lockState = CursorLockMode.None;
+			Cursor.visible = true;
+			// Every run draws the same random numbers, so a run can be repeated.
+			Random.InitState(0);
 			Application.persistentDataPath = persistentDataPath ?? Path.Combine(Path.GetTempPath(), "unity-standin-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(Application.persistentDataPath);
 		}
@@ -40,11 +52,18 @@ namespace UnityEngine
 			SceneManager.builders[scene] = build;
 		}
 
+		// How many frames an async scene load takes until its progress reaches 0.9 (1 by default).
+		public static void AsyncLoadFrames(int frames)
+		{
+			SceneManager.loadFrames = Math.Max(1, frames);
+		}
+
 		// Loads a scene now, as the first scene of a run (or as a finished load would).
 		public static void LoadScene(string scene)
 		{
 			SceneManager.LoadScene(scene);
 			SceneManager.EndOfFrame();
+			Engine.RunDestroys();
 		}
 
 		// A prefab asset: gets no messages and is not found until it is instantiated.

@@ -331,7 +331,7 @@ namespace UnityEngine
 		{
 			Vector3 start = transform.position;
 			var flags = CollisionFlags.None;
-			var hits = new List<Collider>();
+			var hits = new List<(Collider, Vector3)>();
 			for (int i = 0; i < 3; i++)
 			{
 				float m = i == 0 ? motion.x : i == 1 ? motion.y : motion.z;
@@ -340,19 +340,21 @@ namespace UnityEngine
 				Vector3 step = i == 0 ? new Vector3(m, 0f, 0f) : i == 1 ? new Vector3(0f, m, 0f) : new Vector3(0f, 0f, m);
 				Vector3 before = transform.position;
 				transform.position = before + step;
-				List<Collider> blocking = Physics.Blocking(this);
+				List<Collider> blocking = Physics.Blocking(this, before);
 				if (blocking.Count == 0)
 					continue;
 				transform.position = before;
-				hits.AddRange(blocking.Where(b => !hits.Contains(b)));
+				// As in Unity (PhysX's side and down passes), a hit's moveDirection is that of the pass that met it.
+				Vector3 pass = i == 1 ? step.normalized : new Vector3(motion.x, 0f, motion.z).normalized;
+				hits.AddRange(blocking.Where(b => !hits.Exists(h => h.Item1 == b)).Select(b => (b, pass)));
 				flags |= i == 1 ? (m < 0f ? CollisionFlags.Below : CollisionFlags.Above) : CollisionFlags.Sides;
 			}
 			isGrounded = (flags & CollisionFlags.Below) != 0;
 			collisionFlags = flags;
 			velocity = Time.deltaTime > 0f ? (transform.position - start) / Time.deltaTime : Vector3.zero;
-			foreach (Collider c in hits)
+			foreach (var (c, pass) in hits)
 			{
-				var hit = new ControllerColliderHit { controller = this, collider = c, point = c.ClosestPoint(transform.position), moveDirection = motion.normalized, moveLength = motion.magnitude };
+				var hit = new ControllerColliderHit { controller = this, collider = c, point = c.ClosestPoint(transform.position), moveDirection = pass, moveLength = motion.magnitude };
 				hit.normal = (transform.position - hit.point).normalized;
 				Engine.SendMessage(new[] { gameObject }, "OnControllerColliderHit", hit, SendMessageOptions.DontRequireReceiver);
 			}
@@ -578,7 +580,8 @@ namespace UnityEngine
 			{
 				if ((layerMask & (1 << c.gameObject.layer)) == 0)
 					continue;
-				if (c.RayHit(origin, dir, out float d, out Vector3 n) && d <= maxDistance)
+				// As in Unity, a ray that starts inside a collider does not hit that collider.
+				if (c.RayHit(origin, dir, out float d, out Vector3 n) && d > 0f && d <= maxDistance)
 					hits.Add(new RaycastHit { point = origin + dir * d, normal = n, distance = d, collider = c });
 			}
 			return hits.OrderBy(h => h.distance).ToArray();
@@ -740,10 +743,19 @@ namespace UnityEngine
 			return a.bounds.Intersects(b.bounds);
 		}
 
-		// Solid colliders that a character controller overlaps where it stands.
-		internal static List<Collider> Blocking(CharacterController cc)
+		// Solid colliders that a step of a character controller (from `from` to where it stands now) runs
+		// into: those it would move further into. As in Unity, it slides along what it touches (a floor it
+		// stands on) and can move out of what it was put inside.
+		internal static List<Collider> Blocking(CharacterController cc, Vector3 from)
 		{
-			return Colliders().Where(c => c != cc && !c.isTrigger && c.gameObject != cc.gameObject && !Ignored(cc, c) && Overlap(cc, c)).ToList();
+			cc.Segment(out Vector3 p, out Vector3 q, out float r);
+			Vector3 back = from - cc.transform.position;
+			return Colliders().Where(c => c != cc && !c.isTrigger && c.gameObject != cc.gameObject && !Ignored(cc, c) && Gap(c, p, q, r) < -1e-4f && Gap(c, p, q, r) < Gap(c, p + back, q + back, r)).ToList();
+		}
+
+		static float Gap(Collider c, Vector3 p, Vector3 q, float r)
+		{
+			return Enumerable.Range(0, 9).Min(i => c.DistanceTo(Vector3.Lerp(p, q, i / 8f))) - r;
 		}
 
 		// ---- the fixed step ----
@@ -1101,6 +1113,7 @@ namespace UnityEngine.AI
 
 		internal override void StepAgent(float dt)
 		{
+			float v = velocity.magnitude;
 			velocity = Vector3.zero;
 			if (!enabled || !hasDestination || isStopped)
 				return;
@@ -1108,8 +1121,11 @@ namespace UnityEngine.AI
 			float dist = to.magnitude;
 			if (dist <= Mathf.Max(stoppingDistance, 1e-3f))
 				return;
-			float step = Mathf.Min(speed * dt, dist - stoppingDistance);
-			velocity = to / dist * speed;
+			// As in Unity, the agent speeds up by `acceleration` from the velocity it has, so a
+			// script that sets velocity to zero every frame holds it (nearly) still.
+			v = Mathf.Min(speed, v + acceleration * dt);
+			float step = Mathf.Min(v * dt, dist - stoppingDistance);
+			velocity = to / dist * v;
 			if (updatePosition)
 				transform.position += to / dist * step;
 		}

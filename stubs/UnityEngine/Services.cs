@@ -609,10 +609,14 @@ namespace UnityEngine.SceneManagement
 		static Scene active = new Scene { name = "", buildIndex = -1 };
 		public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
 
+		// End-of-frame steps an async load takes to reach 0.9 (Host.AsyncLoadFrames).
+		internal static int loadFrames = 1;
+
 		internal static void Reset()
 		{
 			buildList.Clear();
 			builders.Clear();
+			loadFrames = 1;
 			sceneLoaded = null;
 			active = new Scene { name = "", buildIndex = -1 };
 		}
@@ -704,6 +708,8 @@ namespace UnityEngine.SceneManagement
 			{
 				if (!op.requested)
 					op.requested = true;
+				else if (op.progress < 0.9f && ++op.framesLoaded < loadFrames)
+					op.progress = 0.9f * op.framesLoaded / loadFrames;
 				else
 				{
 					op.progress = 0.9f;

@@ -31,6 +31,7 @@ namespace UnityEngine.EventSystems
 
 namespace UnityEngine.UI
 {
+	[RequireComponent(typeof(RectTransform))]
 	public class Graphic : EventSystems.UIBehaviour
 	{
 		public Color color = Color.white;
@@ -39,7 +40,7 @@ namespace UnityEngine.UI
 
 		public RectTransform rectTransform
 		{
-			get { return null; }
+			get { return transform as RectTransform; }
 		}
 
 		public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)

@@ -6,105 +6,22 @@ using UnityEngine;
 // blank art by Host.Fill, then woken up).
 public static class Rigs
 {
-	public static readonly string[] Scenes = { "SCENE_SPLASH", "SCENE_MENU", "SCENE_INTRO", "SCENE_HUB", "DUNGEONS_LEVEL_1", "DUNGEONS_LEVEL_2", "CASTLE_LEVEL_1", "CASTLE_LEVEL_2", "GRAVEYARD_LEVEL_1", "GRAVEYARD_LEVEL_2", "BOSS_LEVEL_1", "ICEDESERTS_LEVEL_1", "ABANDONEDBASE_LEVEL_1", "SCENE_STORY_1", "SCENE_STORY_2", "SCENE_STORY_3", "SCENE_STORY_4", "SCENE_STORY_5", "ENDLESS_MEDIEVAL_1", "DEV", "Level Editor" };
+	public static readonly string[] Scenes = GameScenes.BuildList;
 
-	// The player object (tagged Player) with its managers; child(0).child(0).child(0) holds the
-	// weapon switch. Loads `scene` (a level by default) so that OnSceneLoaded sets the player up.
+	// The player object as GameScenes (the start) builds it; see there.
 	public static SCRIPT_PLAYER_SYSTEM Player(string scene = "DUNGEONS_LEVEL_1", Action<GameObject> setup = null)
 	{
-		if (SceneBuilderMissing())
-			Host.BuildList(Scenes);
-		var root = new GameObject("OBJ_PLAYER");
-		root.tag = "Player";
-		root.SetActive(false);
-		root.transform.position = new Vector3(0, 1, 0);
-		root.AddComponent<CharacterController>();
-		root.AddComponent<SCRIPT_PLAYER_SYSTEM>();
-		root.AddComponent<SCRIPT_MANAGER_PERKS>();
-		root.AddComponent<SCRIPT_MANAGER_UPGRADES>();
-		root.AddComponent<SCRIPT_STAGE_MANAGER>();
-		root.AddComponent<SCRIPT_PLAYER_MOVEMENT>();
-		root.AddComponent<SCRIPT_PLAYER_FOOTSTEPS>();
-		root.AddComponent<SCRIPT_PUSH_OBJECTS>();
-		GameObject camera = Child(root, "Main Camera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
-		camera.AddComponent<SimpleSmoothMouseLook>();
-		GameObject holder = Child(camera, "WeaponHolder");
-		GameObject weapons = Child(holder, "WEAPONS");
-		weapons.AddComponent<Animation>();
-		var weaponSwitch = weapons.AddComponent<SCRIPT_WEAPON_SWITCH>();
-		weaponSwitch.dagger = Weapon(weapons, "dagger", typeof(SCRIPT_WEAPON_DAGGER));
-		weaponSwitch.axe = Weapon(weapons, "axe", typeof(SCRIPT_WEAPON_AXE));
-		weaponSwitch.pistol = Weapon(weapons, "pistol", typeof(SCRIPT_WEAPON_PISTOL));
-		weaponSwitch.wand = Weapon(weapons, "wand", typeof(SCRIPT_WEAPON_WAND));
-		weaponSwitch.shotgun = Weapon(weapons, "shotgun", typeof(SCRIPT_WEAPON_SHOTGUN));
-		weaponSwitch.superShotgun = Weapon(weapons, "superShotgun", typeof(SCRIPT_WEAPON_SUPERSHOTGUN));
-		weaponSwitch.smg = Weapon(weapons, "smg", typeof(SCRIPT_WEAPON_SMG));
-		weaponSwitch.minigun = Weapon(weapons, "minigun", typeof(SCRIPT_MINIGUN));
-		weaponSwitch.dynamite = Weapon(weapons, "dynamite", typeof(SCRIPT_WEAPON_DYNAMITE));
-		weaponSwitch.rocketlauncher = Weapon(weapons, "rocketlauncher", typeof(SCRIPT_WEAPON_ROCKETLAUNCHER));
-		weaponSwitch.crossbow = Weapon(weapons, "crossbow", typeof(SCRIPT_WEAPON_CROSSBOW));
-		weaponSwitch.flamethrower = Weapon(weapons, "flamethrower", typeof(SCRIPT_FLAMETHROWER));
-		weaponSwitch.railgun = Weapon(weapons, "railgun", typeof(SCRIPT_WEAPON_LASERGUN));
-		weaponSwitch.railgun.AddComponent<SCRIPT_WEAPON_RAILGUN>().enabled = false;
-		weaponSwitch.reactor = Weapon(weapons, "reactor", typeof(SCRIPT_WEAPON_REACTOR));
-		GameObject managers = Child(root, "Managers");
-		managers.AddComponent<SCRIPT_MANAGER_SETTINGS>().onlyApplySettings = true;
-		managers.AddComponent<SCRIPT_MANAGER_SPELLS>();
-		managers.AddComponent<SCRIPT_MANAGER_ROADMAP>();
-		managers.AddComponent<SCRIPT_MANAGER_MUSIC>();
-		managers.AddComponent<SCRIPT_FOV_MANAGER>();
-		managers.AddComponent<SCRIPT_SHIELD>();
-		managers.AddComponent<SCRIPT_MUG_MANAGER>();
-		managers.AddComponent<SCRIPT_SPELL_SWITCH>();
-		foreach (Component c in root.GetComponentsInChildren<Component>(true))
-			Host.Fill(c, createScripts: true);
-		Companions(root);
-		setup?.Invoke(root);
-		root.SetActive(true);
-		Host.Step();
-		if (scene != null)
-			Host.LoadScene(scene);
-		return root.GetComponent<SCRIPT_PLAYER_SYSTEM>();
+		return GameScenes.Player(scene, setup);
 	}
 
-	// A weapon as the holder keeps it: inactive until selected, with its sprite and sound.
-	static GameObject Weapon(GameObject weapons, string name, Type script)
-	{
-		GameObject g = Child(weapons, name);
-		g.SetActive(false);
-		g.AddComponent<SpriteRenderer>();
-		g.AddComponent<AudioSource>();
-		g.AddComponent(script);
-		return g;
-	}
-
-	// Engine components that scripts read from their own object (GetComponent) in a scene.
 	public static void Companions(GameObject root)
 	{
-		foreach (SCRIPT_MUZZLEFLASH m in root.GetComponentsInChildren<SCRIPT_MUZZLEFLASH>(true))
-		{
-			if (m.GetComponent<Light>() == null)
-				m.gameObject.AddComponent<Light>();
-		}
-		foreach (SCRIPT_RAIL_DECREASE r in root.GetComponentsInChildren<SCRIPT_RAIL_DECREASE>(true))
-		{
-			if (r.GetComponent<LineRenderer>() == null)
-				r.gameObject.AddComponent<LineRenderer>();
-		}
-	}
-
-	static bool SceneBuilderMissing()
-	{
-		return UnityEngine.SceneManagement.SceneManager.sceneCountInBuildSettings == 0;
+		GameScenes.Companions(root);
 	}
 
 	public static GameObject Child(GameObject parent, string name)
 	{
-		var g = new GameObject(name);
-		g.transform.SetParent(parent.transform, false);
-		return g;
+		return GameScenes.Child(parent, name);
 	}
 
 	// A wide floor tagged Map under the origin.

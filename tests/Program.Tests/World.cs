@@ -8,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test starts in a fresh world: the engine stand-in reset with a new save folder, the input
-// bindings back on their defaults, and every static field of the game's scripts and of the outside
+// bindings back on their defaults, the build's store client, no achievements or stats, and every static field of the game's scripts and of the outside
 // stand-ins back at the value it had when the program was loaded.
 public abstract class World
 {
@@ -31,9 +31,26 @@ public abstract class World
 		return list;
 	}
 
+	// Collections are copied, so a test's changes to them don't reach the next test.
 	static object Copy(object v)
 	{
-		return v is Array a ? a.Clone() : v;
+		if (v is Array a)
+			return a.Clone();
+		if (v is UnityScript.Lang.Array us)
+		{
+			var copy = new UnityScript.Lang.Array();
+			foreach (object item in us)
+				copy.Push(item);
+			return copy;
+		}
+		if (v is System.Collections.IList list && v.GetType().IsGenericType)
+		{
+			var copy = (System.Collections.IList)Activator.CreateInstance(v.GetType());
+			foreach (object item in list)
+				copy.Add(item);
+			return copy;
+		}
+		return v;
 	}
 
 	protected World()
@@ -43,5 +60,8 @@ public abstract class World
 		foreach (var (f, v) in initialStatics)
 			f.SetValue(null, Copy(v));
 		hardInput.ResetAll();
+		DefineChecker.Instance = new DefineChecker();
+		SteamManager.Handler.Clear();
+		GalaxyManager.Instance.StatsAndAchievements.Clear();
 	}
 }
