@@ -65,6 +65,17 @@ public static class GameScenes
 		foreach (Component c in root.GetComponentsInChildren<Component>(true))
 			Host.Fill(c, createScripts: true);
 		Companions(root);
+		var system = root.GetComponent<SCRIPT_PLAYER_SYSTEM>();
+		// The player lives across scenes, so it holds no endless logic: an endless scene has its own.
+		UnityEngine.Object.DestroyImmediate(system.endlessLogic.gameObject);
+		system.endlessLogic = null;
+		// The info line is a prefab with its text; the music plays on the music manager's source; the
+		// camera plays the death animation.
+		system.info = Host.Prefab("Info");
+		system.info.AddComponent<Text>();
+		system.info.AddComponent<SCRIPT_UI_INFO>();
+		system.musicSource = system.musicManager.musicSource;
+		camera.AddComponent<Animation>();
 		setup?.Invoke(root);
 		root.SetActive(true);
 		if (scene != null)

@@ -44,8 +44,7 @@ public class EnemyTests : World
 			Rigs.Floor();
 			build();
 		});
-		// A campaign level's player has no endless-mode logic.
-		SCRIPT_PLAYER_SYSTEM player = Rigs.Player(scene, root => root.GetComponent<SCRIPT_PLAYER_SYSTEM>().endlessLogic = null);
+		SCRIPT_PLAYER_SYSTEM player = Rigs.Player(scene);
 		Host.Seconds(0.3f);
 		Host.Press(KeyCode.Space);
 		Host.Step();

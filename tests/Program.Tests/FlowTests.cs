@@ -37,16 +37,9 @@ public class FlowTests : World
 		});
 	}
 
-	// The player as a campaign level holds it: the endless-mode logic lives only in endless scenes;
-	// the camera plays the death animation.
 	static SCRIPT_PLAYER_SYSTEM Player(string scene = "DUNGEONS_LEVEL_1")
 	{
-		return Rigs.Player(scene, root =>
-		{
-			root.GetComponentInChildren<Camera>(true).gameObject.AddComponent<Animation>();
-			foreach (EndlessLogic e in root.GetComponentsInChildren<EndlessLogic>(true))
-				Object.Destroy(e.gameObject);
-		});
+		return Rigs.Player(scene);
 	}
 
 	static void NoExceptions()
@@ -451,10 +444,6 @@ public class FlowTests : World
 		Level("DUNGEONS_LEVEL_1");
 		Level("DUNGEONS_LEVEL_2");
 		SCRIPT_PLAYER_SYSTEM player = Player("DUNGEONS_LEVEL_2");
-		GameObject info = Host.Prefab("INFO");
-		info.AddComponent<Text>();
-		info.AddComponent<SCRIPT_UI_INFO>();
-		player.info = info;
 		Host.Seconds(0.3f);
 		AnyKey();
 		SCRIPT_PLAYER_SYSTEM.pistolAmmo = 5;

@@ -12,19 +12,7 @@ public class LevelTests : World
 	{
 		Host.BuildList(Rigs.Scenes);
 		Host.SceneBuilder(scene, () => { Rigs.Floor(); build?.Invoke(); });
-		// The player object lives across scenes, so it holds no scene's endless logic; its music is
-		// the music manager's source; its info line prefab carries SCRIPT_UI_INFO; its camera has
-		// the death animation.
-		SCRIPT_PLAYER_SYSTEM p = Rigs.Player(scene, root =>
-		{
-			var ps = root.GetComponent<SCRIPT_PLAYER_SYSTEM>();
-			ps.endlessLogic = null;
-			ps.musicSource = root.GetComponentInChildren<SCRIPT_MANAGER_MUSIC>(true).musicSource;
-			ps.info = Host.Prefab("Info");
-			ps.info.AddComponent<UnityEngine.UI.Text>();
-			ps.info.AddComponent<SCRIPT_UI_INFO>();
-			root.GetComponentInChildren<Camera>(true).gameObject.AddComponent<Animation>();
-		});
+		SCRIPT_PLAYER_SYSTEM p = Rigs.Player(scene);
 		Host.Seconds(0.3f);
 		Host.Press(KeyCode.Space);
 		Host.Step(2);

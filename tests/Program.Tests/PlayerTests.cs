@@ -32,15 +32,7 @@ public class PlayerTests : World
 		Level(scene, build, floor);
 		SCRIPT_PLAYER_SYSTEM player = Rigs.Player(scene, root =>
 		{
-			var p = root.GetComponent<SCRIPT_PLAYER_SYSTEM>();
-			// A campaign level has no endless logic; the info line is a prefab with its text.
-			p.endlessLogic = null;
-			p.info = Host.Prefab("Info");
-			p.info.AddComponent<Text>();
-			p.info.AddComponent<SCRIPT_UI_INFO>();
-			p.greenColor = Color.green;
-			// The camera plays the death animation.
-			root.transform.GetChild(0).gameObject.AddComponent<Animation>();
+			root.GetComponent<SCRIPT_PLAYER_SYSTEM>().greenColor = Color.green;
 		});
 		Host.Seconds(0.3f);
 		Host.Press(KeyCode.Return);

@@ -40,10 +40,6 @@ public class SpellShopTests : World
 		});
 		player = Rigs.Player(setup: root =>
 		{
-			var info = Host.Prefab("Info");
-			info.AddComponent<Text>();
-			info.AddComponent<SCRIPT_UI_INFO>();
-			root.GetComponent<SCRIPT_PLAYER_SYSTEM>().info = info;
 			root.GetComponent<SCRIPT_PLAYER_SYSTEM>().greenColor = Color.green;
 			GameObject camera = root.transform.GetChild(0).gameObject;
 			Transform origin = Rigs.Child(camera, "MagicSpellOrigin").transform;

@@ -40,10 +40,6 @@ public class WeaponTests : World
 		player = Rigs.Player(setup: root =>
 		{
 			root.layer = PlayerLayer;
-			GameObject info = Host.Prefab("info");
-			info.AddComponent<UnityEngine.UI.Text>();
-			info.AddComponent<SCRIPT_UI_INFO>();
-			root.GetComponent<SCRIPT_PLAYER_SYSTEM>().info = info;
 			root.GetComponent<SCRIPT_PLAYER_SYSTEM>().yellowColor = Color.yellow;
 			root.GetComponentInChildren<SCRIPT_BLOOD_MANAGER>(true).name = "BLOODMANAGER";
 			setup?.Invoke(root.GetComponentInChildren<SCRIPT_WEAPON_SWITCH>(true));
