@@ -108,7 +108,7 @@ public class SCRIPT_BARREL_EXPLOSIVE : MonoBehaviour
         {
             // A wall or map piece being the first thing on the line shields the target, so it
             // takes no damage and no push.
-            if (hit1.transform.tag != "Walls" && hit1.transform.tag != "Map")
+            if (hit1.transform.tag != "Wall" && hit1.transform.tag != "Map")
             {
                 if (((Component) hit.transform).tag == "Enemy")
                 {

@@ -148,10 +148,6 @@ namespace UnityEngine
 
 	public class ScriptableObject : Object
 	{
-		public static T CreateInstance<T>() where T : ScriptableObject, new()
-		{
-			return new T();
-		}
 	}
 
 	public enum SendMessageOptions
@@ -668,11 +664,6 @@ namespace UnityEngine
 		{
 			return Engine.invokes.Any(i => i.target == this);
 		}
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
-		}
 	}
 
 	public class Transform : Component, IEnumerable
@@ -752,11 +743,6 @@ namespace UnityEngine
 			return t;
 		}
 
-		public Transform FindChild(string path)
-		{
-			return Find(path);
-		}
-
 		public bool IsChildOf(Transform p)
 		{
 			for (Transform t = this; t != null; t = t.parentTransform)
@@ -774,21 +760,6 @@ namespace UnityEngine
 				parentTransform.children.Remove(this);
 				parentTransform.children.Add(this);
 			}
-		}
-
-		public void SetAsFirstSibling()
-		{
-			if (parentTransform != null)
-			{
-				parentTransform.children.Remove(this);
-				parentTransform.children.Insert(0, this);
-			}
-		}
-
-		public void DetachChildren()
-		{
-			foreach (Transform c in children.ToArray())
-				c.SetParent(null, true);
 		}
 
 		public Vector3 lossyScale
@@ -870,11 +841,6 @@ namespace UnityEngine
 		public Vector3 TransformDirection(float x, float y, float z)
 		{
 			return rotation * new Vector3(x, y, z);
-		}
-
-		public Vector3 InverseTransformDirection(Vector3 d)
-		{
-			return Quaternion.Inverse(rotation) * d;
 		}
 
 		public void Translate(Vector3 translation)
@@ -1005,11 +971,6 @@ namespace UnityEngine
 	{
 	}
 
-	[AttributeUsage(AttributeTargets.Field)]
-	public class HideInInspector : Attribute
-	{
-	}
-
 	public class PropertyAttribute : Attribute
 	{
 	}
@@ -1026,29 +987,9 @@ namespace UnityEngine
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
-	public class TooltipAttribute : PropertyAttribute
-	{
-		public TooltipAttribute(string tooltip)
-		{
-		}
-	}
-
-	[AttributeUsage(AttributeTargets.Field)]
 	public class RangeAttribute : PropertyAttribute
 	{
 		public RangeAttribute(float min, float max)
-		{
-		}
-	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public class SpaceAttribute : PropertyAttribute
-	{
-		public SpaceAttribute()
-		{
-		}
-
-		public SpaceAttribute(float height)
 		{
 		}
 	}
@@ -1064,23 +1005,6 @@ namespace UnityEngine
 		}
 	}
 
-	[AttributeUsage(AttributeTargets.Class)]
-	public class AddComponentMenu : Attribute
-	{
-		public AddComponentMenu(string menuName)
-		{
-		}
-	}
-
-	[AttributeUsage(AttributeTargets.Class)]
-	public class ExecuteInEditMode : Attribute
-	{
-	}
-
-	[AttributeUsage(AttributeTargets.Class)]
-	public class DisallowMultipleComponent : Attribute
-	{
-	}
 }
 
 namespace UnityEngine.Events

@@ -112,16 +112,6 @@ namespace UnityEngine
 			Release(key);
 		}
 
-		// Types each character on a frame of its own, as Input.inputString delivers it.
-		public static void Type(string text)
-		{
-			foreach (char ch in text)
-			{
-				Input.pendingString = ch.ToString();
-				Step();
-			}
-		}
-
 		// Sets an axis ("Mouse X", "Mouse Y", "Mouse ScrollWheel") until it is set again.
 		public static void SetAxis(string axis, float value)
 		{

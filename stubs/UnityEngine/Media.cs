@@ -25,10 +25,6 @@ namespace UnityEngine
 		}
 	}
 
-	public class RenderTexture : Texture
-	{
-	}
-
 	[Obsolete]
 	public class MovieTexture : Texture
 	{
@@ -196,15 +192,6 @@ namespace UnityEngine
 		}
 	}
 
-	public class TrailRenderer : Renderer
-	{
-		public float time = 1f;
-
-		public void Clear()
-		{
-		}
-	}
-
 	public class TextMesh : Component
 	{
 		public string text = "";
@@ -213,19 +200,11 @@ namespace UnityEngine
 		public Font font;
 	}
 
-	public enum LightType
-	{
-		Spot,
-		Directional,
-		Point
-	}
-
 	public class Light : Behaviour
 	{
 		public Color color = Color.white;
 		public float intensity = 1f;
 		public float range = 10f;
-		public LightType type = LightType.Point;
 	}
 
 	public class Camera : Behaviour
@@ -238,7 +217,6 @@ namespace UnityEngine
 		public Color backgroundColor = Color.black;
 		public bool orthographic;
 		public float orthographicSize = 5f;
-		public RenderTexture targetTexture;
 
 		[Obsolete]
 		public float fov
@@ -263,65 +241,17 @@ namespace UnityEngine
 				return null;
 			}
 		}
-
-		public Ray ScreenPointToRay(Vector3 position)
-		{
-			return new Ray(transform.position, transform.forward);
-		}
-
-		public Ray ViewportPointToRay(Vector3 position)
-		{
-			return new Ray(transform.position, transform.forward);
-		}
-	}
-
-	public struct Ray
-	{
-		public Vector3 origin;
-		public Vector3 direction;
-
-		public Ray(Vector3 origin, Vector3 direction)
-		{
-			this.origin = origin;
-			this.direction = direction.normalized;
-		}
-
-		public Vector3 GetPoint(float distance)
-		{
-			return origin + direction * distance;
-		}
-	}
-
-	public enum WrapMode
-	{
-		Default,
-		Once,
-		Loop,
-		PingPong,
-		ClampForever
-	}
-
-	public class AnimationClip : Object
-	{
-		public float length = 1f;
 	}
 
 	public class Animation : Behaviour
 	{
-		public AnimationClip clip;
 		public bool playAutomatically = true;
-		public WrapMode wrapMode;
 		public string lastPlayed;
 		public readonly List<string> played = new List<string>();
 
 		public bool isPlaying
 		{
 			get { return lastPlayed != null; }
-		}
-
-		public bool Play()
-		{
-			return Play(clip != null ? clip.name : "");
 		}
 
 		public bool Play(string animation)
@@ -339,21 +269,6 @@ namespace UnityEngine
 		public bool IsPlaying(string name)
 		{
 			return lastPlayed == name;
-		}
-	}
-
-	public class Animator : Behaviour
-	{
-		public void SetTrigger(string name)
-		{
-		}
-
-		public void SetBool(string name, bool value)
-		{
-		}
-
-		public void Play(string name)
-		{
 		}
 	}
 
@@ -417,12 +332,6 @@ namespace UnityEngine
 		}
 	}
 
-	public class AudioListener : Behaviour
-	{
-		public static float volume = 1f;
-		public static bool pause;
-	}
-
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
@@ -450,11 +359,6 @@ namespace UnityEngine
 			time = 0f;
 		}
 
-		public void PlayDelayed(float delay)
-		{
-			Play();
-		}
-
 		public void Stop()
 		{
 			playing = false;
@@ -467,11 +371,6 @@ namespace UnityEngine
 			paused = true;
 		}
 
-		public void UnPause()
-		{
-			paused = false;
-		}
-
 		public void PlayOneShot(AudioClip clip)
 		{
 			oneShots.Add(clip);
@@ -480,10 +379,6 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip clip, float volumeScale)
 		{
 			oneShots.Add(clip);
-		}
-
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
-		{
 		}
 
 		void Awake()

@@ -16,13 +16,6 @@ namespace UnityEngine
 		VelocityChange
 	}
 
-	public enum QueryTriggerInteraction
-	{
-		UseGlobal,
-		Ignore,
-		Collide
-	}
-
 	public struct RaycastHit
 	{
 		public Vector3 point;
@@ -166,15 +159,6 @@ namespace UnityEngine
 		public Vector3 ClosestPoint(Vector3 p)
 		{
 			return bounds.ClosestPoint(p);
-		}
-
-		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-		{
-			hitInfo = default(RaycastHit);
-			if (!RayHit(ray.origin, ray.direction, out float d, out Vector3 n) || d > maxDistance)
-				return false;
-			hitInfo = new RaycastHit { point = ray.origin + ray.direction * d, normal = n, distance = d, collider = this };
-			return true;
 		}
 	}
 
@@ -360,26 +344,6 @@ namespace UnityEngine
 			}
 			return flags;
 		}
-
-		public bool SimpleMove(Vector3 speed)
-		{
-			Move(speed * Time.deltaTime);
-			return isGrounded;
-		}
-	}
-
-	public enum RigidbodyConstraints
-	{
-		None = 0,
-		FreezeRotation = 112,
-		FreezeAll = 126
-	}
-
-	public enum RigidbodyInterpolation
-	{
-		None,
-		Interpolate,
-		Extrapolate
 	}
 
 	public class Rigidbody : Component
@@ -393,8 +357,6 @@ namespace UnityEngine
 		public bool isKinematic;
 		public bool detectCollisions = true;
 		public bool freezeRotation;
-		public RigidbodyConstraints constraints;
-		public RigidbodyInterpolation interpolation;
 
 		public Vector3 position
 		{
@@ -447,41 +409,6 @@ namespace UnityEngine
 		public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode)
 		{
 			AddForce(force, mode);
-		}
-
-		public void AddRelativeForce(Vector3 force)
-		{
-			AddForce(transform.TransformDirection(force));
-		}
-
-		public void AddTorque(Vector3 torque)
-		{
-		}
-
-		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius)
-		{
-			Vector3 d = transform.position - explosionPosition;
-			if (d.magnitude <= explosionRadius)
-				AddForce(d.normalized * explosionForce * (1f - d.magnitude / explosionRadius), ForceMode.Force);
-		}
-
-		public void MovePosition(Vector3 p)
-		{
-			transform.position = p;
-		}
-
-		public void MoveRotation(Quaternion r)
-		{
-			transform.rotation = r;
-		}
-
-		public void Sleep()
-		{
-			velocity = Vector3.zero;
-		}
-
-		public void WakeUp()
-		{
 		}
 	}
 
@@ -587,11 +514,6 @@ namespace UnityEngine
 			return hits.OrderBy(h => h.distance).ToArray();
 		}
 
-		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
-		{
-			return RaycastAll(ray.origin, ray.direction, maxDistance, layerMask);
-		}
-
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
 		{
 			RaycastHit[] all = RaycastAll(origin, direction, maxDistance, layerMask);
@@ -599,19 +521,9 @@ namespace UnityEngine
 			return all.Length > 0;
 		}
 
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask, QueryTriggerInteraction query)
-		{
-			return Raycast(origin, direction, out hitInfo, maxDistance, layerMask);
-		}
-
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
 		{
 			return RaycastAll(origin, direction, maxDistance, layerMask).Length > 0;
-		}
-
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
-		{
-			return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask);
 		}
 
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask = DefaultRaycastLayers)
@@ -1071,39 +983,6 @@ namespace UnityEngine.AI
 		public bool isOnNavMesh
 		{
 			get { return true; }
-		}
-
-		public float remainingDistance
-		{
-			get { return hasDestination ? Flat(target - transform.position).magnitude : 0f; }
-		}
-
-		public bool SetDestination(Vector3 target)
-		{
-			destination = target;
-			return true;
-		}
-
-		public void ResetPath()
-		{
-			hasDestination = false;
-			velocity = Vector3.zero;
-		}
-
-		public bool Warp(Vector3 newPosition)
-		{
-			transform.position = newPosition;
-			return true;
-		}
-
-		public void Stop()
-		{
-			isStopped = true;
-		}
-
-		public void Resume()
-		{
-			isStopped = false;
 		}
 
 		static Vector3 Flat(Vector3 v)

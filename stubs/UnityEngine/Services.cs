@@ -23,16 +23,6 @@ namespace UnityEngine
 		public static float timeSinceLevelLoad;
 		public static int frameCount;
 
-		public static float fixedTime
-		{
-			get { return time; }
-		}
-
-		public static float smoothDeltaTime
-		{
-			get { return deltaTime; }
-		}
-
 		internal static void Reset()
 		{
 			timeScale = 1f;
@@ -79,7 +69,6 @@ namespace UnityEngine
 		internal static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
 		internal static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
 		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-		internal static string pendingString = "";
 		public static string inputString = "";
 		public static Vector3 mousePosition;
 
@@ -91,7 +80,7 @@ namespace UnityEngine
 			down.Clear();
 			up.Clear();
 			axes.Clear();
-			pendingString = inputString = "";
+			inputString = "";
 		}
 
 		internal static void BeginFrame()
@@ -113,8 +102,7 @@ namespace UnityEngine
 			}
 			pendingDown.Clear();
 			pendingUp.Clear();
-			inputString = pendingString + typed;
-			pendingString = "";
+			inputString = typed.ToString();
 		}
 
 		public static bool GetKey(KeyCode key)
@@ -130,21 +118,6 @@ namespace UnityEngine
 		public static bool GetKeyUp(KeyCode key)
 		{
 			return up.Contains(key);
-		}
-
-		public static bool GetMouseButton(int button)
-		{
-			return GetKey(KeyCode.Mouse0 + button);
-		}
-
-		public static bool GetMouseButtonDown(int button)
-		{
-			return GetKeyDown(KeyCode.Mouse0 + button);
-		}
-
-		public static bool GetMouseButtonUp(int button)
-		{
-			return GetKeyUp(KeyCode.Mouse0 + button);
 		}
 
 		public static bool anyKey
@@ -174,19 +147,9 @@ namespace UnityEngine
 			}
 		}
 
-		public static bool GetButton(string name)
-		{
-			return ButtonKeys(name).Any(GetKey);
-		}
-
 		public static bool GetButtonDown(string name)
 		{
 			return ButtonKeys(name).Any(GetKeyDown);
-		}
-
-		public static bool GetButtonUp(string name)
-		{
-			return ButtonKeys(name).Any(GetKeyUp);
 		}
 
 		public static float GetAxis(string name)
@@ -203,18 +166,6 @@ namespace UnityEngine
 			}
 			return axes.TryGetValue(name, out float v) ? v : 0f;
 		}
-
-		public static float GetAxisRaw(string name)
-		{
-			return GetAxis(name);
-		}
-	}
-
-	public enum RuntimePlatform
-	{
-		LinuxPlayer,
-		WindowsPlayer,
-		OSXPlayer
 	}
 
 	public static class Application
@@ -226,11 +177,6 @@ namespace UnityEngine
 		public static bool isQuitting;
 		public static string version = "1.0";
 		public static bool isEditor;
-
-		public static RuntimePlatform platform
-		{
-			get { return RuntimePlatform.LinuxPlayer; }
-		}
 
 		public static void Quit()
 		{
@@ -352,14 +298,6 @@ namespace UnityEngine
 		}
 	}
 
-	public enum FullScreenMode
-	{
-		ExclusiveFullScreen,
-		FullScreenWindow,
-		MaximizedWindow,
-		Windowed
-	}
-
 	public static class Screen
 	{
 		public static Resolution[] resolutions = new[]
@@ -411,10 +349,6 @@ namespace UnityEngine
 	{
 		public static bool visible = true;
 		public static CursorLockMode lockState = CursorLockMode.None;
-
-		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode)
-		{
-		}
 	}
 
 	public static class QualitySettings
@@ -561,23 +495,6 @@ namespace UnityEngine
 		public static int NameToLayer(string layerName)
 		{
 			return string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(layerNames, layerName);
-		}
-
-		public static string LayerToName(int layer)
-		{
-			return layer >= 0 && layer < layerNames.Length ? layerNames[layer] : "";
-		}
-
-		public static int GetMask(params string[] names)
-		{
-			int mask = 0;
-			foreach (string n in names)
-			{
-				int l = NameToLayer(n);
-				if (l >= 0)
-					mask |= 1 << l;
-			}
-			return mask;
 		}
 	}
 }

@@ -42,11 +42,6 @@ namespace UnityEngine.UI
 		{
 			get { return transform as RectTransform; }
 		}
-
-		public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
-		{
-			color = new Color(color.r, color.g, color.b, alpha);
-		}
 	}
 
 	public class MaskableGraphic : Graphic
@@ -89,12 +84,6 @@ namespace UnityEngine.UI
 	public class Selectable : EventSystems.UIBehaviour
 	{
 		public bool interactable = true;
-
-		public void Select()
-		{
-			if (EventSystems.EventSystem.current != null)
-				EventSystems.EventSystem.current.SetSelectedGameObject(gameObject);
-		}
 	}
 
 	public class Button : Selectable
@@ -131,11 +120,6 @@ namespace UnityEngine.UI
 				current = v;
 				onValueChanged.Invoke(v);
 			}
-		}
-
-		public float normalizedValue
-		{
-			get { return maxValue == minValue ? 0f : (current - minValue) / (maxValue - minValue); }
 		}
 	}
 
@@ -206,17 +190,6 @@ namespace UnityEngine.UI
 			current = 0;
 		}
 
-		public void AddOptions(List<string> list)
-		{
-			foreach (string s in list)
-				options.Add(new OptionData(s));
-		}
-
-		public void AddOptions(List<OptionData> list)
-		{
-			options.AddRange(list);
-		}
-
 		public void RefreshShownValue()
 		{
 			if (captionText != null && current < options.Count)
@@ -224,18 +197,4 @@ namespace UnityEngine.UI
 		}
 	}
 
-	public class Canvas : Behaviour
-	{
-	}
-
-	public class CanvasGroup : Behaviour
-	{
-		public float alpha = 1f;
-		public bool interactable = true;
-	}
-
-	public class Scrollbar : Selectable
-	{
-		public float value;
-	}
 }
