@@ -25,8 +25,6 @@ public static class FileBasedPrefs
 		public Kind kind;
 		public object value;
 	}
-
-	static readonly object gate = new object();
 	static readonly Dictionary<string, Entry> entries = new Dictionary<string, Entry>(StringComparer.Ordinal);
 	static string loadedFolder;
 
@@ -86,54 +84,36 @@ public static class FileBasedPrefs
 
 	public static bool HasKey(string key)
 	{
-		if (key == null)
-			return false;
-		lock (gate)
-		{
-			EnsureLoaded();
-			return entries.ContainsKey(key);
-		}
+		EnsureLoaded();
+		return entries.ContainsKey(key);
 	}
 
 	public static void DeleteAll()
 	{
-		lock (gate)
-		{
-			EnsureLoaded();
-			entries.Clear();
-			Save();
-		}
+		EnsureLoaded();
+		entries.Clear();
+		Save();
 	}
 
 	static bool TryGet(string key, Kind kind, out object value)
 	{
 		value = null;
-		if (key == null)
+		EnsureLoaded();
+		Entry e;
+		if (!entries.TryGetValue(key, out e) || e.kind != kind)
 			return false;
-		lock (gate)
-		{
-			EnsureLoaded();
-			Entry e;
-			if (!entries.TryGetValue(key, out e) || e.kind != kind)
-				return false;
-			value = e.value;
-			return true;
-		}
+		value = e.value;
+		return true;
 	}
 
 	static void Set(string key, Kind kind, object value)
 	{
-		if (key == null)
-			throw new ArgumentNullException(nameof(key));
-		lock (gate)
-		{
-			EnsureLoaded();
-			Entry old;
-			if (entries.TryGetValue(key, out old) && old.kind == kind && Equals(old.value, value))
-				return;
-			entries[key] = new Entry { kind = kind, value = value };
-			Save();
-		}
+		EnsureLoaded();
+		Entry old;
+		if (entries.TryGetValue(key, out old) && old.kind == kind && Equals(old.value, value))
+			return;
+		entries[key] = new Entry { kind = kind, value = value };
+		Save();
 	}
 
 	static string CurrentFolder()
@@ -203,10 +183,7 @@ public static class FileBasedPrefs
 			}
 			sb.Append(type).Append('\t').Append(Escape(kv.Key)).Append('\t').Append(Escape(raw)).Append('\n');
 		}
-		string path = Path.Combine(folder, FileName);
-		string temp = path + ".tmp";
-		File.WriteAllText(temp, sb.ToString(), new UTF8Encoding(false));
-		File.Move(temp, path, true);
+		File.WriteAllText(Path.Combine(folder, FileName), sb.ToString(), new UTF8Encoding(false));
 	}
 
 	static string Escape(string s)
