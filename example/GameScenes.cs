@@ -5,6 +5,7 @@ using System;
 using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.EventSystems;
+using UnityEngine.PostProcessing;
 using UnityEngine.UI;
 
 public static class GameScenes
@@ -129,22 +130,31 @@ public static class GameScenes
 		});
 	}
 
-	// The menu camera with the menu, its settings, its key binding and the objects they use; the menu's
-	// new-game label.
+	// The menu scene's objects: an EventSystem and the camera "MainMenuCamera" with SCRIPT_MENU, the
+	// settings manager, the key binding and the post-processing effects; the gallery and Continue
+	// button scripts; a label of the main menu. Only the main menu is shown.
 	public static SCRIPT_MENU Menu()
 	{
 		new GameObject("EventSystem").AddComponent<EventSystem>();
 		var camera = new GameObject("MainMenuCamera");
 		camera.SetActive(false);
 		camera.AddComponent<Camera>();
-		camera.AddComponent<SCRIPT_MANAGER_SETTINGS>();
+		var effects = camera.AddComponent<PostProcessingBehaviour>();
 		var menu = camera.AddComponent<SCRIPT_MENU>();
-		camera.AddComponent<ControlManager>();
+		var settings = camera.AddComponent<SCRIPT_MANAGER_SETTINGS>();
+		var controls = camera.AddComponent<ControlManager>();
+		var postProcessing = camera.AddComponent<PostProcessingHandler>();
+		foreach (Component c in new Component[] { menu, settings, controls, postProcessing })
+			Host.Fill(c);
+		settings.effects = postProcessing.effects = effects;
+		var gallery = menu.galleryMenu.AddComponent<SCRIPT_MENU_GALLERY>();
+		Host.Fill(gallery);
+		menu.contiune.AddComponent<SCRIPT_CONTINUE_PROGRESS>();
+		foreach (GameObject g in new[] { menu.difficultyMenu, menu.optionsMenu, menu.graphicOptionsMenu, menu.languageOptionsMenu, menu.audioOptionsMenu, menu.miscOptionsMenu, menu.controlsMenu, menu.creditsMenu, menu.ssMenu, menu.galleryMenu, menu.endlessMenu, menu.loading, menu.exitMessageMenu, menu.pressKeyToBind, menu.controlsSaved, gallery.episode1Art, gallery.episode2Art, gallery.episode3Art, gallery.episode4Art, gallery.episode5Art })
+			g.SetActive(false);
 		var newGame = new GameObject("NewGameLabel", typeof(Text));
 		newGame.AddComponent<SCRIPT_LANGUAGE_UI>().labelName = "lblNewGame";
-		newGame.transform.SetParent(camera.transform, false);
-		foreach (Component c in camera.GetComponentsInChildren<Component>(true))
-			Host.Fill(c);
+		newGame.transform.SetParent(menu.mainMenu.transform, false);
 		camera.SetActive(true);
 		return menu;
 	}

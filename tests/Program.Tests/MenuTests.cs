@@ -6,41 +6,16 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// The menu scene as SCENE_MENU holds it: an EventSystem and the camera "MainMenuCamera" with SCRIPT_MENU,
-// the settings manager, the control manager and the post-processing effects; panels and widgets are
-// what Host.Fill makes, with only the main menu shown.
+// The menu scene as SCENE_MENU holds it (GameScenes.Menu, the start's builder).
 public static class MenuScene
 {
-	public static SCRIPT_MENU Build()
-	{
-		new GameObject("EventSystem").AddComponent<EventSystem>();
-		var cam = new GameObject("MainMenuCamera");
-		cam.SetActive(false);
-		cam.AddComponent<Camera>();
-		var effects = cam.AddComponent<PostProcessingBehaviour>();
-		var menu = cam.AddComponent<SCRIPT_MENU>();
-		var settings = cam.AddComponent<SCRIPT_MANAGER_SETTINGS>();
-		cam.AddComponent<ControlManager>();
-		var pp = cam.AddComponent<PostProcessingHandler>();
-		foreach (Component c in new Component[] { menu, settings, cam.GetComponent<ControlManager>(), pp })
-			Host.Fill(c);
-		settings.effects = pp.effects = effects;
-		var gallery = menu.galleryMenu.AddComponent<SCRIPT_MENU_GALLERY>();
-		Host.Fill(gallery);
-		menu.contiune.AddComponent<SCRIPT_CONTINUE_PROGRESS>();
-		foreach (GameObject g in new[] { menu.difficultyMenu, menu.optionsMenu, menu.graphicOptionsMenu, menu.languageOptionsMenu, menu.audioOptionsMenu, menu.miscOptionsMenu, menu.controlsMenu, menu.creditsMenu, menu.ssMenu, menu.galleryMenu, menu.endlessMenu, menu.loading, menu.exitMessageMenu, menu.pressKeyToBind, menu.controlsSaved, gallery.episode1Art, gallery.episode2Art, gallery.episode3Art, gallery.episode4Art, gallery.episode5Art })
-			g.SetActive(false);
-		cam.SetActive(true);
-		return menu;
-	}
-
 	// Loads the menu scene with the player object it holds (OnSceneLoaded joins them) and runs its Start.
 	public static SCRIPT_MENU Load()
 	{
 		Host.BuildList(Rigs.Scenes);
 		Host.SceneBuilder("SCENE_MENU", () =>
 		{
-			Build();
+			GameScenes.Menu();
 			if (GameObject.FindWithTag("Player") == null)
 				Rigs.Player(null);
 		});
