@@ -38,4 +38,29 @@ public class SCRIPT_PROJECTILE : MonoBehaviour {
 			}
 		}
     }
+    public virtual void OnTriggerEnter (Collider col) {
+    	bool enemy = isCastedByPlayer && col.gameObject.tag.Contains("Enemy");
+    	if(enemy){
+    		bloodManager.InstantiateBloodVector(col, transform, false);
+    		col.SendMessage("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
+    		if(canFreezeEnemies){
+    			// The shot's damage is also how long it freezes.
+    			col.SendMessage("ApplyFreeze", damage, SendMessageOptions.DontRequireReceiver);
+    			Instantiate(frostParticle, transform.position, transform.rotation);
+    		}
+    	}
+    	else if(isCastedByPlayer && (col.gameObject.tag == "Barrel" || col.gameObject.tag == "Decoration"))
+    		col.SendMessage("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
+    	else if(!isCastedByPlayer && col.gameObject.tag == "Player")
+    		col.SendMessage("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
+    	else if(col.gameObject.tag == "Map"){
+    		tempBulletHole = Instantiate(bulletHole, transform.position, transform.rotation);
+    		tempBulletHole.transform.parent = col.transform;
+    	}
+    	else return;
+    	AudioSource.PlayClipAtPoint(hitSound, transform.position);
+    	Instantiate(isExplosiveProjectile ? explosionParticle : sparkParticle, transform.position, transform.rotation);
+    	// A piercing shot flies on through enemies; anything else it hits stops it.
+    	if(!(canPierce && enemy)) Destroy(gameObject);
+    }
 }

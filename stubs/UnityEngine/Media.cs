@@ -352,6 +352,17 @@ namespace UnityEngine
 			get { return playing && !paused; }
 		}
 
+		// As in Unity: a new object at the point plays the clip and goes away when it ends.
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
+		{
+			var g = new GameObject("One shot audio");
+			g.transform.position = position;
+			var s = g.AddComponent<AudioSource>();
+			s.clip = clip;
+			s.Play();
+			Object.Destroy(g, clip.length);
+		}
+
 		public void Play()
 		{
 			playing = clip != null;

@@ -614,7 +614,7 @@ public class WeaponTests : World
 		float first = line[0].damage;
 		Assert.InRange(first, 50, 59);
 		Assert.Equal(new[] { first - 5, first - 10 }, new[] { line[1].damage, line[2].damage });
-		GameObject wall = Wall(new Vector3(0, 1, 3));
+		GameObject wall = Wall(new Vector3(0, 1, 4));
 		Shoot(0.5f);
 		Assert.Equal(0, P.railgunAmmo); // 3 - 7, held at 0 by the player
 		Assert.Equal(1, line[0].got.Count);
@@ -772,7 +772,7 @@ public class WeaponTests : World
 			var w = W<SCRIPT_WEAPON_WAND>(s);
 			w.layermask = Shots;
 			w.projectileOrigin = Origin(s);
-			w.projectile = Projectile<SCRIPT_PROJECTILE>("orb", gravity: false);
+			w.projectile = Projectile<SCRIPT_PROJECTILE>("orb", o => o.isCastedByPlayer = true, gravity: false);
 		});
 		P.gotWand = 1;
 		P.mana = 20;
@@ -780,10 +780,15 @@ public class WeaponTests : World
 		P.manaDrain = 1;
 		Dummy[] line = { Target(new Vector3(0, 1, 5)), Target(new Vector3(0, 1, 7)) };
 		Draw(3);
+		GameObject wall = Wall(new Vector3(0, 1, 4));
 		Shoot();
 		Assert.Equal(19f, P.mana);
 		Assert.Equal(1, Count("orb(Clone)"));
+		Host.Seconds(1);
+		Assert.Equal(0, Count("orb(Clone)")); // the wall stopped it
+		Assert.Equal(1, Count("bulletHole(Clone)"));
 		Assert.Empty(line[0].got);
+		UnityEngine.Object.Destroy(wall);
 		Host.Hold(KeyCode.Mouse0);
 		Host.Seconds(2);
 		Host.Release(KeyCode.Mouse0);
@@ -792,12 +797,24 @@ public class WeaponTests : World
 		float first = line[0].damage;
 		Assert.InRange(first, 30, 39);
 		Assert.Equal(first - 5, line[1].damage);
-		Assert.Equal(1, Count("orb(Clone)"));
+		Assert.Equal(0, Count("orb(Clone)"));
+		float mana = P.mana;
+		Host.Hold(KeyCode.Mouse0);
+		Host.Seconds(0.6f);
+		float charge = W<SCRIPT_WEAPON_WAND>(sw).loading;
+		Assert.True(charge > 0);
+		Host.Release(KeyCode.Mouse0);
+		Host.Seconds(1.5f);
+		Assert.Equal(mana - 1, P.mana);
+		Assert.Equal(2, line[0].got.Count);
+		Assert.Equal(1.5f + charge * 2, line[0].last, 4); // the orb, raised by the charge
+		Assert.Single(line[1].got);
+		Assert.Equal(0, Count("orb(Clone)"));
 		P.mana = 0;
 		Shoot();
 		Assert.Equal(0f, P.mana);
-		Assert.Single(line[0].got);
-		Assert.Equal(1, Count("orb(Clone)"));
+		Assert.Equal(2, line[0].got.Count);
+		Assert.Equal(0, Count("orb(Clone)"));
 		P.mana = 20;
 		P.wandCanShoot = true;
 		up.staffUpgrade = 1;
