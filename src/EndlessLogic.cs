@@ -149,6 +149,9 @@ public class EndlessLogic : MonoBehaviour {
 		int monstersLeft1 = monstersToKill;
 		for (int j = 0; j < monsterList.Count; j++)
 		{
+			// A destroyed entry (a monster whose death removes it) counts as dead.
+			if (monsterList[j] == null)
+				monstersLeft1--;
 			if (monsterList[j] != null)
 			{
 				if (monsterList[j].GetComponent(typeof(SCRIPT_ENEMY)) != null)

@@ -16,8 +16,7 @@ public class SCRIPT_AMMO_ROCKET : MonoBehaviour
 
 	public virtual void Start()
 	{
-		// Upgrade 2 is checked last, so it wins when both are set. Each sprite is applied only
-		// when it is assigned.
+		// Each sprite is applied only when it is assigned.
 		if (FileBasedPrefs.GetInt("RocketLauncherUpgrade") == 1 && (UnityEngine.Object) upgrade1Sprite != null)
 		{
 			spriteRenderer.sprite = upgrade1Sprite;

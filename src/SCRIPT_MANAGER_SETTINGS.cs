@@ -174,6 +174,7 @@ public class SCRIPT_MANAGER_SETTINGS : MonoBehaviour
 		FindDisplays();
 		FindResolutions();
 		SetStartValues();
+		InitialResCheck();
 		setEffectsOnStart();
 		setRetroShaderOnStart();
 		setCRTShaderOnStart();

@@ -9,7 +9,6 @@ public class SCRIPT_PICKUP_DYNAMITE : MonoBehaviour {
     public void Start () {
         if (FileBasedPrefs.GetInt("DynamiteUpgrade")==1)
             spriteRenderer.sprite = dynamiteUpgrade1;
-        // Checked after upgrade 1 so the higher upgrade wins when both are saved.
         if (FileBasedPrefs.GetInt("DynamiteUpgrade")==2)
             spriteRenderer.sprite = dynamiteUpgrade2;
     }

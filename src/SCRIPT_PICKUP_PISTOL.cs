@@ -9,7 +9,6 @@ public class SCRIPT_PICKUP_PISTOL : MonoBehaviour {
     public void Start () {
         if (FileBasedPrefs.GetInt("PistolUpgrade")==1)
             spriteRenderer.sprite = upgrade1Sprite;
-        // Upgrade 2 is applied last so it overrides upgrade 1.
         if (FileBasedPrefs.GetInt("PistolUpgrade")==2)
             spriteRenderer.sprite = upgrade2Sprite;
     }

@@ -9,7 +9,6 @@ public class SCRIPT_PICKUP_RAILGUN : MonoBehaviour {
     public void Start () {
         if (FileBasedPrefs.GetInt("LaserUpgrade")==1)
             spriteRenderer.sprite = upgrade1Sprite;
-        // Applied after upgrade 1 so the higher level shows when both are set.
         if (FileBasedPrefs.GetInt("LaserUpgrade")==2)
             spriteRenderer.sprite = upgrade2Sprite;
     }

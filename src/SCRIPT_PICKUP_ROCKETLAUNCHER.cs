@@ -9,7 +9,6 @@ public class SCRIPT_PICKUP_ROCKETLAUNCHER : MonoBehaviour {
     public void Start () {
         if (FileBasedPrefs.GetInt("RocketLauncherUpgrade")==1)
             spriteRenderer.sprite = upgrade1Sprite;
-        // Overrides upgrade 1 when both are saved.
         if (FileBasedPrefs.GetInt("RocketLauncherUpgrade")==2)
             spriteRenderer.sprite = upgrade2Sprite;
     }

@@ -9,7 +9,6 @@ public class SCRIPT_PICKUP_SHOTGUN : MonoBehaviour {
     public void Start () {
         if (FileBasedPrefs.GetInt("ShotgunUpgrade")==1)
             spriteRenderer.sprite = upgrade1Sprite;
-        // Upgrade 2 is applied last so it wins over upgrade 1.
         if (FileBasedPrefs.GetInt("ShotgunUpgrade")==2)
             spriteRenderer.sprite = upgrade2Sprite;
     }

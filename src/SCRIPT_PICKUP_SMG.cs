@@ -21,8 +21,6 @@ public class SCRIPT_PICKUP_SMG : MonoBehaviour
 
 	public virtual void Start()
 	{
-		// When both upgrade flags are set, the second check runs last, so the upgrade 2 sprite
-		// wins.
 		if (FileBasedPrefs.GetInt("SmgUpgrade") == 1)
 		{
 			spriteRenderer.sprite = upgrade1Sprite;

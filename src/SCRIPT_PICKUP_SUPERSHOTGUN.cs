@@ -21,7 +21,6 @@ public class SCRIPT_PICKUP_SUPERSHOTGUN : MonoBehaviour
 
 	public virtual void Start()
 	{
-		// If both upgrade keys are 1, upgrade 2 overrides upgrade 1 because it is applied second.
 		if (FileBasedPrefs.GetInt("SuperShotgunUpgrade") == 1)
 		{
 			spriteRenderer.sprite = upgrade1Sprite;

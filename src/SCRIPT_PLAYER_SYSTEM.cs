@@ -397,6 +397,7 @@ public class SCRIPT_PLAYER_SYSTEM : MonoBehaviour
             ((SCRIPT_MANAGER_SETTINGS)script.GetComponent(typeof(SCRIPT_MANAGER_SETTINGS))).movementScript = managerSettings.movementScript;
             ((SCRIPT_MANAGER_SETTINGS)script.GetComponent(typeof(SCRIPT_MANAGER_SETTINGS))).hudCamera = managerSettings.hudCamera;
             ((SCRIPT_MANAGER_SETTINGS)script.GetComponent(typeof(SCRIPT_MANAGER_SETTINGS))).minimap = managerSettings.minimap;
+            ((SCRIPT_MANAGER_SETTINGS)script.GetComponent(typeof(SCRIPT_MANAGER_SETTINGS))).SetStartValues();
         }
         scriptShield.disableShield();
 

@@ -48,6 +48,7 @@ public class SCRIPT_SPELL_SWITCH : MonoBehaviour
 	/// </summary>
 	public virtual void Init()
 	{
+		selectedSpell = FileBasedPrefs.GetInt("Active Spell");
 		// All eight objects are switched on first so each branch below starts from the same state
 		// before turning all but one off.
 		stormRage.SetActive(true);

@@ -96,6 +96,8 @@ public class EndlessTests : World
 		Assert.Equal(2, endless.monsterList.Count);
 		endless.barrels[0].SendMessage("ApplyDamage", 1);
 		KillWave(endless);
+		Host.Step();
+		Assert.Equal(LocalizationText.GetText("lblMonstersLeft") + " 0", p.monstersLeftUI.text);
 		Assert.Equal(22, endless.monsterList.Count);
 		Assert.Contains(endless.monsterList, m => !m);
 		Host.Seconds(3.1f);

@@ -140,6 +140,7 @@ public class MenuTests : World
 	public void MENU_5_open_sub_menus_and_step_back()
 	{
 		SCRIPT_MENU menu = MenuScene.Load();
+		Host.Step(2); // past the settings' apply at load, which selects the fullscreen toggle
 		var gallery = menu.galleryMenu.GetComponent<SCRIPT_MENU_GALLERY>();
 		gallery.episode1Art.SetActive(true);
 		menu.OpenGraphicsOptions();

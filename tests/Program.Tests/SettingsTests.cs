@@ -62,6 +62,10 @@ public class SettingsTests : World
 	public void SET_2_screen_and_quality()
 	{
 		SCRIPT_MANAGER_SETTINGS s = MenuSettings();
+		Host.Step(3); // the first run of a fresh save picks the largest mode, fullscreen
+		Assert.Equal((1920, 1080, true), (Screen.width, Screen.height, Screen.fullScreen));
+		Assert.Equal(3, FileBasedPrefs.GetInt("Resolution"));
+		Assert.Equal(1, FileBasedPrefs.GetInt("Fullscreen"));
 		int level = QualitySettings.GetQualityLevel();
 		s.btnApplySettings.interactable = false;
 		s.sliderQuality.maxValue = 2;
@@ -97,6 +101,19 @@ public class SettingsTests : World
 		Assert.Equal(0, FileBasedPrefs.GetInt("SyncFramerate", -1));
 		Assert.Equal(1, PlayerPrefs.GetInt("UnitySelectMonitor"));
 		Assert.True(Display.displays[1].active);
+
+		// A later start keeps the player's mode, and the menu's settings hold it: Apply after
+		// changing only the quality writes it back.
+		Host.Reset(Application.persistentDataPath);
+		s = MenuSettings();
+		Host.Step(3);
+		s.sliderQuality.value = 1;
+		s.setQuality();
+		s.applySettings();
+		Host.Step(2);
+		Assert.Equal((1280, 720, false), (Screen.width, Screen.height, Screen.fullScreen));
+		Assert.Equal(2, FileBasedPrefs.GetInt("Resolution"));
+		Assert.Equal(0, FileBasedPrefs.GetInt("Fullscreen"));
 	}
 
 	[Fact]
@@ -116,10 +133,12 @@ public class SettingsTests : World
 	[Fact]
 	public void SET_4_retro_shader_crt_and_colour()
 	{
+		FileBasedPrefs.SetInt("ShaderCRT", 3); // chosen in an earlier session
 		SCRIPT_MANAGER_SETTINGS s = MenuSettings();
 		string[] names = { "CRT", "LCD", "Monitor", "Retro", "Custom" };
 		Preset[] presets = { s.shaderCRTPreset_CRT, s.shaderCRTPreset_LCD, s.shaderCRTPreset_Monitor, s.shaderCRTPreset_Retro, s.shaderCRTPreset_Custom };
-		for (int i = 0; i < 5; i++)
+		Assert.Same(presets[2], s.shaderCRT.curPreset);
+		for (int i = 3; i < 5; i++)
 		{
 			s.ChangeCRTShader();
 			Assert.Equal("CRT Shader : " + names[i], s.shaderCRTText.text);
@@ -216,7 +235,7 @@ public class SettingsTests : World
 		Assert.NotEqual("Display", display);
 		Assert.Equal(display + " 1", s.dropdownDisplay.options[0].text);
 		Assert.Equal("CRT Shader : " + LocalizationText.GetText("lblOff"), s.shaderCRTText.text);
-		Assert.Equal(LocalizationText.GetText("lblLow"), s.txtQuality.text);
+		Assert.Equal(LocalizationText.GetText("lblHigh"), s.txtQuality.text);
 		Assert.Equal(Color.red, buttons.btnRU.color);
 		foreach (Image b in new[] { buttons.btnEN, buttons.btnPL, buttons.btnDE, buttons.btnFR, buttons.btnES, buttons.btnZN, buttons.btnBR })
 			Assert.Equal(Color.white, b.color);

@@ -128,23 +128,23 @@ public class SpellShopTests : World
 	[Fact]
 	public void SPELL_2_choose_the_active_spell()
 	{
-		Player(new[] { 0, 2 }, 0);
+		Player(new[] { 1, 4, 7 }, 4);
 		var sw = player.spellsSwitch;
-		Assert.Equal("TFFFFFFF", string.Concat(spells.Select(g => g.activeSelf ? "T" : "F")));
+		Assert.Equal("FFFFTFFF", string.Concat(spells.Select(g => g.activeSelf ? "T" : "F")));
 		Enter();
 		Host.SetAxis("Mouse ScrollWheel", 0.1f);
 		Host.Step(2);
-		Assert.Equal(0, SCRIPT_SPELL_SWITCH.selectedSpell);
+		Assert.Equal(4, SCRIPT_SPELL_SWITCH.selectedSpell);
 		Host.Hold(KeyCode.E);
 		Host.Step();
 		Host.SetAxis("Mouse ScrollWheel", 0f);
 		Host.Release(KeyCode.E);
 		Host.Step();
-		Assert.Equal(2, SCRIPT_SPELL_SWITCH.selectedSpell);
-		Assert.Equal("FFTFFFFF", string.Concat(spells.Select(g => g.activeSelf ? "T" : "F")));
-		Assert.Same(sw.spellIcons[2], sw.spellsHUD.sprite);
-		Assert.Equal(LocalizationText.GetText("lblSpell3Name"), sw.spellNameLabel.text);
-		Assert.Equal(2, FileBasedPrefs.GetInt("Active Spell"));
+		Assert.Equal(7, SCRIPT_SPELL_SWITCH.selectedSpell); // the next owned after the saved one
+		Assert.Equal("FFFFFFFT", string.Concat(spells.Select(g => g.activeSelf ? "T" : "F")));
+		Assert.Same(sw.spellIcons[7], sw.spellsHUD.sprite);
+		Assert.Equal(LocalizationText.GetText("lblSpell8Name"), sw.spellNameLabel.text);
+		Assert.Equal(7, FileBasedPrefs.GetInt("Active Spell"));
 		Assert.True(sw.spellBar.activeSelf);
 		Host.Seconds(1.1f);
 		Assert.False(sw.spellBar.activeSelf);
