@@ -10,7 +10,18 @@ using UnityEngine.UI;
 
 public static class GameScenes
 {
-	public static readonly string[] BuildList = { "SCENE_SPLASH", "SCENE_MENU", "SCENE_INTRO", "SCENE_HUB", "DUNGEONS_LEVEL_1", "DUNGEONS_LEVEL_2", "CASTLE_LEVEL_1", "CASTLE_LEVEL_2", "GRAVEYARD_LEVEL_1", "GRAVEYARD_LEVEL_2", "BOSS_LEVEL_1", "ICEDESERTS_LEVEL_1", "ABANDONEDBASE_LEVEL_1", "SCENE_STORY_1", "SCENE_STORY_2", "SCENE_STORY_3", "SCENE_STORY_4", "SCENE_STORY_5", "ENDLESS_MEDIEVAL_1", "DEV", "Level Editor" };
+	// Every scene that the scripts load by name.
+	public static readonly string[] BuildList =
+	{
+		"SCENE_SPLASH", "SCENE_MENU", "SCENE_INTRO", "SCENE_HUB", "SCENE_STORY_1", "SCENE_STORY_2", "SCENE_STORY_3", "SCENE_STORY_4", "SCENE_STORY_5",
+		"DUNGEONS_LEVEL_1", "DUNGEONS_LEVEL_2", "DUNGEONS_LEVEL_3", "DUNGEONS_LEVEL_4", "CASTLE_LEVEL_1", "CASTLE_LEVEL_2", "CASTLE_LEVEL_3", "CASTLE_LEVEL_4",
+		"GRAVEYARD_LEVEL_1", "GRAVEYARD_LEVEL_2", "GRAVEYARD_LEVEL_3", "BOSS_MEDIEVAL",
+		"ICEDESERTS_LEVEL_1", "ICEDESERTS_LEVEL_2", "ICECAVES_LEVEL_1", "ICECAVES_LEVEL_2", "ARCTICLABS_LEVEL_1", "ARCTICLABS_LEVEL_2", "ARCTICLABS_LEVEL_3", "ARCTICLABS_LEVEL_4", "BOSS_ARCTIC",
+		"SANDDESERTS_LEVEL_1", "SANDDESERTS_LEVEL_2", "RUINS_LEVEL_1", "RUINS_LEVEL_2", "TEMPLE_LEVEL_1", "TEMPLE_LEVEL_2", "TEMPLE_LEVEL_3", "TREASURY_LEVEL_1", "TREASURY_LEVEL_2", "TREASURY_LEVEL_3", "TREASURY_LEVEL_4", "BOSS_EGYPT",
+		"ABANDONEDBASE_LEVEL_1", "ABANDONEDBASE_LEVEL_2", "ABANDONEDBASE_LEVEL_3", "FACTORY_LEVEL_1", "FACTORY_LEVEL_2", "FACTORY_LEVEL_3", "MILITARY_LEVEL_1", "MILITARY_LEVEL_2", "MILITARY_LEVEL_3", "MILITARY_LEVEL_4", "CITY_LEVEL_1", "CITY_LEVEL_2", "BLOCKS_LEVEL_1", "BLOCKS_LEVEL_2", "BOSS_INDUSTRIAL",
+		"HELLCASTLE_LEVEL_1", "HELLCASTLE_LEVEL_2", "HELLEGYPT_LEVEL_1", "HELLEGYPT_LEVEL_2", "HELLEGYPT_LEVEL_3", "HELLCITY_LEVEL_1", "HELLCITY_LEVEL_2", "HELLCITY_LEVEL_3", "HELLBASE_LEVEL_1", "HELLBASE_LEVEL_2", "BOSS_HELL",
+		"ENDLESS_MEDIEVAL_1", "DEV", "Level Editor"
+	};
 
 	// The player object (tagged Player) with its managers; child(0).child(0).child(0) holds the
 	// weapon switch. Loads `scene` (a level by default) so that OnSceneLoaded sets the player up; with
@@ -58,7 +69,7 @@ public static class GameScenes
 		managers.AddComponent<SCRIPT_MANAGER_SETTINGS>().onlyApplySettings = true;
 		managers.AddComponent<SCRIPT_MANAGER_SPELLS>();
 		managers.AddComponent<SCRIPT_MANAGER_ROADMAP>();
-		managers.AddComponent<SCRIPT_MANAGER_MUSIC>();
+		Child(root, "AUDIO_MUSIC").AddComponent<SCRIPT_MANAGER_MUSIC>();
 		managers.AddComponent<SCRIPT_FOV_MANAGER>();
 		managers.AddComponent<SCRIPT_SHIELD>();
 		managers.AddComponent<SCRIPT_MUG_MANAGER>();
@@ -67,6 +78,10 @@ public static class GameScenes
 			Host.Fill(c, createScripts: true);
 		Companions(root);
 		var system = root.GetComponent<SCRIPT_PLAYER_SYSTEM>();
+		// The announcer's and info lines' colours, as the scene sets them (opaque).
+		(system.normalColor, system.whiteColor, system.redColor, system.blueColor, system.yellowColor, system.purpleColor, system.greenColor) = (Color.white, Color.white, Color.red, Color.blue, Color.yellow, new Color(0.5f, 0f, 0.5f), Color.green);
+		// The mouse turns the player's body; the camera looks up and down.
+		camera.GetComponent<SimpleSmoothMouseLook>().characterBody = root;
 		// The player lives across scenes, so it holds no endless logic: an endless scene has its own.
 		UnityEngine.Object.DestroyImmediate(system.endlessLogic.gameObject);
 		system.endlessLogic = null;

@@ -45,7 +45,7 @@ public class BossTests : World
 				e.bossLegsSprite = legs;
 				e.nextStage = final.gameObject;
 			});
-		}, "BOSS_LEVEL_1");
+		}, "BOSS_MEDIEVAL");
 		Assert.False(portal.GetComponent<BoxCollider>().enabled);
 		boss.SendMessage("ApplyDamage", 1000f);
 		Host.Seconds(1.5f);
@@ -172,7 +172,7 @@ public class BossTests : World
 				e.exit = exit;
 				e.part2 = head.gameObject;
 			});
-		}, "BOSS_LEVEL_1");
+		}, "BOSS_EGYPT");
 		player.transform.position = new Vector3(0, 0.73f, 5);
 		Host.Seconds(3);
 		Assert.False(body.detectedPlayer);
@@ -278,7 +278,7 @@ public class BossTests : World
 				e.part5 = true;
 				e.explosion = Host.Prefab("OBJ_BOSS_EXPLOSION");
 			});
-		}, "BOSS_LEVEL_1");
+		}, "BOSS_HELL");
 		FileBasedPrefs.SetInt("SingleStage", 0);
 		FileBasedPrefs.SetInt("Difficulty", 2);
 		Assert.Equal(-2, deathCamera.depth);

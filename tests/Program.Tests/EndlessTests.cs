@@ -7,14 +7,13 @@ using Xunit;
 public class EndlessTests : World
 {
 	// The endless level as the scene holds it: the "Endless" object with its spawners, monster lists
-	// and barrels, and "AUDIO_MUSIC"; the player enters it (a key after the entry screen).
+	// and barrels; the player (with its "AUDIO_MUSIC") enters it (a key after the entry screen).
 	static EndlessLogic Level(params (string name, bool staged)[][] monsters)
 	{
 		EndlessLogic endless = null;
 		FileBasedPrefs.SetInt("Endless", 1);
 		LevelTests.Enter("ENDLESS_MEDIEVAL_1", () =>
 		{
-			Host.Make<SCRIPT_MANAGER_MUSIC>("AUDIO_MUSIC");
 			var barrel = LevelTests.Device<SCRIPT_BARREL>(new Vector3(-5, 1, 0), null, 1f);
 			var kinds = monsters.Select(l => l.Select(m => Skeleton(m.name, m.staged)).ToArray()).ToArray();
 			endless = Host.Make<EndlessLogic>("Endless", e =>
@@ -129,5 +128,6 @@ public class EndlessTests : World
 		Assert.NotEqual(endless.music_endless_medieval, music.musicSource.clip);
 		Assert.StartsWith("Medieval ", music.lblCurrentTrack.text);
 		Assert.DoesNotContain("Outtake", music.lblCurrentTrack.text);
+		Assert.True(music.musicSource.isPlaying);
 	}
 }

@@ -457,6 +457,7 @@ public class FlowTests : World
 		Assert.Equal(1, SCRIPT_PLAYER_SYSTEM.unlockPoints);
 		Assert.Equal(statPoints + 1, player.statPoints);
 		Assert.Equal(player.maxExp, player.currentExp);
+		Host.Step(); // the info line stays on screen
 		Assert.Equal("Cheat: everything unlocked!", player.infoBox.GetChild(0).GetComponent<Text>().text);
 
 		Keys("ihtk");

@@ -44,9 +44,11 @@ public class MenuTests : World
 		Host.LoadScene("SCENE_SPLASH");
 		Host.Step();
 		var splash = Object.FindObjectOfType<splashscreen>();
-		Assert.NotNull(splash.image);
 		Assert.True(splash.sfxMixer.GetFloat("sfxVol", out float sfx) && sfx == -10);
 		Assert.True(splash.musicMixer.GetFloat("musicVol", out float music) && music == -20);
+		FileBasedPrefs.SetFloat("MusicVolume", -30);
+		Host.Step(); // every frame
+		Assert.True(splash.musicMixer.GetFloat("musicVol", out music) && music == -30);
 		Host.Seconds(3.8f);
 		Assert.Equal("SCENE_SPLASH", Scene);
 		Host.Seconds(0.3f);

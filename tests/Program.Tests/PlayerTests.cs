@@ -32,7 +32,6 @@ public class PlayerTests : World
 		Level(scene, build, floor);
 		SCRIPT_PLAYER_SYSTEM player = Rigs.Player(scene, root =>
 		{
-			root.GetComponent<SCRIPT_PLAYER_SYSTEM>().greenColor = Color.green;
 		});
 		Host.Seconds(0.3f);
 		Host.Press(KeyCode.Return);

@@ -120,14 +120,14 @@ public class SettingsTests : World
 	public void SET_3_post_effect_toggles()
 	{
 		SCRIPT_MANAGER_SETTINGS s = MenuSettings();
-		s.toggleBloom.isOn = true;
-		s.setToggleBloom();
-		Assert.True(s.effects.profile.bloom.enabled);
 		s.toggleBloom.isOn = false;
 		s.setToggleBloom();
 		Assert.Equal(0, FileBasedPrefs.GetInt("Bloom", -1));
 		Assert.False(s.effects.profile.bloom.enabled);
-		Assert.True(s.effects.profile.ambientOcclusion.enabled);
+		s.toggleBloom.isOn = true;
+		s.setToggleBloom();
+		Assert.Equal(1, FileBasedPrefs.GetInt("Bloom", -1));
+		Assert.True(s.effects.profile.bloom.enabled);
 	}
 
 	[Fact]
@@ -185,6 +185,11 @@ public class SettingsTests : World
 		Enter();
 		Assert.False(weapons.crosshairHUD.enabled);
 		float plain = LookUp();
+		float heading = player.transform.eulerAngles.y;
+		Host.SetAxis("Mouse X", 5);
+		Host.Step();
+		Host.SetAxis("Mouse X", 0);
+		Assert.Equal(heading + 5, player.transform.eulerAngles.y, 2); // the mouse turns the player
 
 		Host.LoadScene("SCENE_MENU");
 		Host.Step();

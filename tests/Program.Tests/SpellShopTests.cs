@@ -40,7 +40,6 @@ public class SpellShopTests : World
 		});
 		player = Rigs.Player(setup: root =>
 		{
-			root.GetComponent<SCRIPT_PLAYER_SYSTEM>().greenColor = Color.green;
 			GameObject camera = root.transform.GetChild(0).gameObject;
 			Transform origin = Rigs.Child(camera, "MagicSpellOrigin").transform;
 			origin.localPosition = new Vector3(0, 0, 1);

@@ -40,7 +40,6 @@ public class WeaponTests : World
 		player = Rigs.Player(setup: root =>
 		{
 			root.layer = PlayerLayer;
-			root.GetComponent<SCRIPT_PLAYER_SYSTEM>().yellowColor = Color.yellow;
 			root.GetComponentInChildren<SCRIPT_BLOOD_MANAGER>(true).name = "BLOODMANAGER";
 			setup?.Invoke(root.GetComponentInChildren<SCRIPT_WEAPON_SWITCH>(true));
 		});
@@ -532,7 +531,7 @@ public class WeaponTests : World
 		Shoot(0.1f); // while drawing
 		Assert.Equal(0, Count("ball"));
 		Host.Seconds(0.3f);
-		Assert.True(P.railgunCanShoot);
+		Assert.True(P.chainReactorCanShoot);
 		Host.Hold(KeyCode.Mouse0);
 		Host.Step();
 		Host.Release(KeyCode.Mouse0);
