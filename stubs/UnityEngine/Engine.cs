@@ -120,7 +120,12 @@ namespace UnityEngine
 		internal static bool Call(Component c, string name, object arg = null, bool hasArg = false)
 		{
 			if (!(c is MonoBehaviour mb) || c.destroyed)
+			{
+				// The engine's own components get only Awake (a ParticleSystem or AudioSource that plays on awake).
+				if (name == "Awake" && !c.destroyed)
+					FindMethod(c.GetType(), name)?.Invoke(c, null);
 				return false;
+			}
 			MethodInfo m = hasArg ? PickMethod(c.GetType(), name, arg) : Methods(c.GetType(), name).FirstOrDefault(x => x.GetParameters().Length == 0) ?? FindMethod(c.GetType(), name);
 			if (m == null)
 				return false;

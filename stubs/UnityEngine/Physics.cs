@@ -324,14 +324,30 @@ namespace UnityEngine
 				Vector3 step = i == 0 ? new Vector3(m, 0f, 0f) : i == 1 ? new Vector3(0f, m, 0f) : new Vector3(0f, 0f, m);
 				Vector3 before = transform.position;
 				transform.position = before + step;
-				List<Collider> blocking = Physics.Blocking(this, before);
-				if (blocking.Count == 0)
+				// As PhysX's sweep, a pass meets what it runs into or comes to touch; what it would run into
+				// stops it just short, so that an overlap query of its own capsule does not find it.
+				List<Collider> met = Physics.Blocking(this, before, 1e-4f);
+				if (met.Count == 0)
 					continue;
-				transform.position = before;
+				List<Collider> blocking = Physics.Blocking(this, before, -1e-4f, met);
+				if (blocking.Count > 0)
+				{
+					float lo = 0f, hi = 1f;
+					for (int k = 0; k < 12; k++)
+					{
+						float mid = (lo + hi) * 0.5f;
+						transform.position = before + step * mid;
+						if (Physics.Blocking(this, before, 1e-4f, blocking).Count > 0)
+							hi = mid;
+						else
+							lo = mid;
+					}
+					transform.position = before + step * lo;
+					flags |= i == 1 ? (m < 0f ? CollisionFlags.Below : CollisionFlags.Above) : CollisionFlags.Sides;
+				}
 				// As in Unity (PhysX's side and down passes), a hit's moveDirection is that of the pass that met it.
 				Vector3 pass = i == 1 ? step.normalized : new Vector3(motion.x, 0f, motion.z).normalized;
-				hits.AddRange(blocking.Where(b => !hits.Exists(h => h.Item1 == b)).Select(b => (b, pass)));
-				flags |= i == 1 ? (m < 0f ? CollisionFlags.Below : CollisionFlags.Above) : CollisionFlags.Sides;
+				hits.AddRange(met.Where(b => !hits.Exists(h => h.Item1 == b)).Select(b => (b, pass)));
 			}
 			isGrounded = (flags & CollisionFlags.Below) != 0;
 			collisionFlags = flags;
@@ -541,6 +557,8 @@ namespace UnityEngine
 			return Colliders().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0 && c.DistanceTo(position) <= radius).ToArray();
 		}
 
+		// Touching (within a millimetre) is not overlapping: in Unity a character controller keeps its skin
+		// away from what it touches, so a query of its own capsule does not find it.
 		public static int OverlapCapsuleNonAlloc(Vector3 point0, Vector3 point1, float radius, Collider[] results, int layerMask = AllLayers)
 		{
 			int n = 0;
@@ -552,7 +570,7 @@ namespace UnityEngine
 					continue;
 				bool near = false;
 				for (int i = 0; i <= 8 && !near; i++)
-					near = c.DistanceTo(Vector3.Lerp(point0, point1, i / 8f)) <= radius;
+					near = c.DistanceTo(Vector3.Lerp(point0, point1, i / 8f)) < radius - 1e-3f;
 				if (near)
 					results[n++] = c;
 			}
@@ -634,35 +652,39 @@ namespace UnityEngine
 			return any;
 		}
 
-		static bool Overlap(Collider a, Collider b)
+		// Whether two colliders overlap by more than skin (touching counts when skin is 0).
+		static bool Overlap(Collider a, Collider b, float skin = 0f)
 		{
 			if (a is SphereCollider sa)
-				return b.DistanceTo(sa.transform.TransformPoint(sa.center)) <= sa.WorldRadius;
+				return b.DistanceTo(sa.transform.TransformPoint(sa.center)) <= sa.WorldRadius - skin;
 			if (b is SphereCollider)
-				return Overlap(b, a);
+				return Overlap(b, a, skin);
 			if (a is CapsuleCollider ca && !(b is CapsuleCollider))
 			{
 				ca.Segment(out Vector3 p, out Vector3 q, out float r);
 				for (int i = 0; i <= 8; i++)
 				{
-					if (b.DistanceTo(Vector3.Lerp(p, q, i / 8f)) <= r)
+					if (b.DistanceTo(Vector3.Lerp(p, q, i / 8f)) <= r - skin)
 						return true;
 				}
 				return false;
 			}
 			if (b is CapsuleCollider && !(a is CapsuleCollider))
-				return Overlap(b, a);
-			return a.bounds.Intersects(b.bounds);
+				return Overlap(b, a, skin);
+			Bounds inner = a.bounds;
+			inner.min += Vector3.one * skin;
+			inner.max -= Vector3.one * skin;
+			return inner.Intersects(b.bounds);
 		}
 
-		// Solid colliders that a step of a character controller (from `from` to where it stands now) runs
-		// into: those it would move further into. As in Unity, it slides along what it touches (a floor it
-		// stands on) and can move out of what it was put inside.
-		internal static List<Collider> Blocking(CharacterController cc, Vector3 from)
+		// Solid colliders (of among, else all) that a step of a character controller (from `from` to where it
+		// stands now) runs into: those it would move further into, or come closer to than within. As in Unity,
+		// it slides along what it touches (a floor it stands on) and can move out of what it was put inside.
+		internal static List<Collider> Blocking(CharacterController cc, Vector3 from, float within = -1e-4f, List<Collider> among = null)
 		{
 			cc.Segment(out Vector3 p, out Vector3 q, out float r);
 			Vector3 back = from - cc.transform.position;
-			return Colliders().Where(c => c != cc && !c.isTrigger && c.gameObject != cc.gameObject && !Ignored(cc, c) && Gap(c, p, q, r) < -1e-4f && Gap(c, p, q, r) < Gap(c, p + back, q + back, r)).ToList();
+			return (among ?? Colliders()).Where(c => c != cc && !c.isTrigger && c.gameObject != cc.gameObject && !Ignored(cc, c) && Gap(c, p, q, r) < within && Gap(c, p, q, r) < Gap(c, p + back, q + back, r)).ToList();
 		}
 
 		static float Gap(Collider c, Vector3 p, Vector3 q, float r)
@@ -730,26 +752,28 @@ namespace UnityEngine
 			if (rb.drag > 0f)
 				rb.velocity *= Mathf.Clamp01(1f - rb.drag * dt);
 			Collider[] own = rb.GetComponentsInChildren<Collider>().Where(c => c.enabled && !c.isTrigger).ToArray();
-			Vector3 before = rb.transform.position;
-			rb.transform.position = before + rb.velocity * dt;
+			Vector3 v = rb.velocity;
 			var hits = new List<(Collider, Collider)>();
-			foreach (Collider mine in own)
+			// As CharacterController.Move, the step goes axis by axis: an axis that would run into a solid
+			// collider (more than touching it) is undone and stopped, so a crate slides on the floor it rests on.
+			foreach (Vector3 axis in new[] { Vector3.right, Vector3.up, Vector3.forward })
 			{
-				foreach (Collider other in all)
-				{
-					if (other.isTrigger || own.Contains(other) || other.attachedRigidbody == rb || Ignored(mine, other) || !Overlap(mine, other))
-						continue;
-					hits.Add((mine, other));
-				}
+				if (Vector3.Dot(v, axis) == 0f)
+					continue;
+				Vector3 before = rb.transform.position;
+				rb.transform.position = before + Vector3.Scale(v, axis) * dt;
+				var blocked = own.SelectMany(mine => all.Where(other => !other.isTrigger && !own.Contains(other) && other.attachedRigidbody != rb && !Ignored(mine, other) && Overlap(mine, other, 1e-4f)).Select(other => (mine, other))).ToList();
+				if (blocked.Count == 0)
+					continue;
+				rb.transform.position = before;
+				rb.velocity -= Vector3.Scale(rb.velocity, axis);
+				hits.AddRange(blocked.Except(hits));
 			}
 			if (hits.Count == 0)
 			{
 				colliding.RemoveWhere(p => own.Contains(p.Item1));
 				return;
 			}
-			rb.transform.position = before;
-			Vector3 v = rb.velocity;
-			rb.velocity = Vector3.zero;
 			foreach (var pair in hits)
 			{
 				if (!colliding.Add(pair))

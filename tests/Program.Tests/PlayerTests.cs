@@ -353,9 +353,14 @@ public class PlayerTests : World
 		Assert.Null(GameObject.FindWithTag("Player"));
 		Assert.NotNull(GameObject.Find("PlayerStart"));
 
-		// A wide crate ahead: walking into it at a slant pushes it by the controller's velocity × 2.
+		// A wide crate ahead (its drag stands in for the floor's friction): walking into it at a slant pushes it
+		// by the controller's velocity × 2; it slides sideways and comes to rest on the floor.
 		Rigidbody crate = null;
-		SCRIPT_PLAYER_SYSTEM player = Enter(() => crate = Box("Crate", new Vector3(0, 0.5f, 2), new Vector3(4, 1, 1)).gameObject.AddComponent<Rigidbody>(), scene: "DUNGEONS_LEVEL_1");
+		SCRIPT_PLAYER_SYSTEM player = Enter(() =>
+		{
+			crate = Box("Crate", new Vector3(0, 0.5f, 2), new Vector3(4, 1, 1)).gameObject.AddComponent<Rigidbody>();
+			crate.drag = 5;
+		}, scene: "DUNGEONS_LEVEL_1");
 		var controller = player.GetComponent<CharacterController>();
 		Host.Hold(KeyCode.W);
 		Host.Hold(KeyCode.D);
@@ -363,7 +368,7 @@ public class PlayerTests : World
 		for (int i = 0; i < 40; i++)
 		{
 			Host.Step();
-			if (crate.velocity != Vector3.zero)
+			if (pushes.Count == 0 && crate.velocity != Vector3.zero)
 			{
 				pushes.Add(crate.velocity);
 				Assert.Equal(controller.velocity * 2f * Time.fixedDeltaTime, crate.velocity);
@@ -373,15 +378,28 @@ public class PlayerTests : World
 		Assert.True(pushes[0].x > 0);
 		Host.Release(KeyCode.W);
 		Host.Release(KeyCode.D);
+		Host.Seconds(2);
+		Assert.True(crate.velocity.magnitude < 1e-3f);
+		Assert.True(crate.transform.position.x > 0.1f);
+		Assert.Equal(0.5f, crate.transform.position.y, 3);
+		// Walking straight at it (a step ends just touching it), the player stops against it and pushes it away.
+		Vector3 at = crate.transform.position;
+		player.transform.position = at + new Vector3(0, 0.5f, -3);
+		Host.Hold(KeyCode.W);
+		Host.Step(30);
+		Host.Release(KeyCode.W);
+		Assert.True(crate.transform.position.z > at.z + 0.01f);
+		Assert.InRange(crate.transform.position.z - player.transform.position.z, 1f, 1.01f);
+		Host.Seconds(2);
 		// Standing on it pushes nothing.
-		player.transform.position = new Vector3(crate.transform.position.x, 2.05f, 2);
+		player.transform.position = crate.transform.position + new Vector3(0, 1.55f, 0);
 		for (int i = 0; i < 10; i++)
 		{
 			Host.Step();
-			Assert.Equal(Vector3.zero, crate.velocity);
+			Assert.True(crate.velocity.magnitude < 1e-3f);
 		}
 		Assert.True(controller.isGrounded);
-		Assert.Equal(2.05f, player.transform.position.y, 3);
+		Assert.Equal(2f, player.transform.position.y, 3);
 	}
 
 	[Fact]

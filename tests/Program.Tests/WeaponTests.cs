@@ -724,7 +724,8 @@ public class WeaponTests : World
 				Host.Fill(c, createScripts: true);
 			smg.layermask = akimbo.layermask = Shots;
 			smg.nailsOrigin = Origin(s);
-			smg.projectileNails = Projectile<SCRIPT_NAIL_DAMAGE>("nail", gravity: false).gameObject;
+			// The nail's own particle system (playOnAwake) is its emitter: its particles land where its ray does.
+			smg.projectileNails = Projectile<SCRIPT_NAIL_DAMAGE>("nail", n => n.emitter = n.gameObject.AddComponent<ParticleSystem>(), gravity: false).gameObject;
 		});
 		P.gotSMG = 1;
 		P.smgAmmo = 30;
@@ -762,6 +763,7 @@ public class WeaponTests : World
 		Host.Step();
 		Assert.True(P.smgAmmo < ammo);
 		Assert.Equal(ammo - P.smgAmmo, Count("nail(Clone)"));
+		Assert.Equal(Enumerable.Repeat("ApplyDamage 3", ammo - P.smgAmmo), enemy.got.Skip(hits));
 	}
 
 	[Fact]
