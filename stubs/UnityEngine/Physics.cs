@@ -768,6 +768,13 @@ namespace UnityEngine
 				rb.transform.position = before;
 				rb.velocity -= Vector3.Scale(rb.velocity, axis);
 				hits.AddRange(blocked.Except(hits));
+				// Resting on what it landed on, it slows by the default material's friction (0.6).
+				if (axis == Vector3.up && v.y < 0f)
+				{
+					Vector3 slide = new Vector3(rb.velocity.x, 0f, rb.velocity.z);
+					float slow = 0.6f * -gravity.y * dt;
+					rb.velocity -= slide.magnitude <= slow ? slide : slide.normalized * slow;
+				}
 			}
 			if (hits.Count == 0)
 			{

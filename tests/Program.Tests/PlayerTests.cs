@@ -352,14 +352,10 @@ public class PlayerTests : World
 		Assert.Null(GameObject.FindWithTag("Player"));
 		Assert.NotNull(GameObject.Find("PlayerStart"));
 
-		// A wide crate ahead (its drag stands in for the floor's friction): walking into it at a slant pushes it
-		// by the controller's velocity × 2; it slides sideways and comes to rest on the floor.
+		// A wide crate ahead: walking into it at a slant pushes it by the controller's velocity × 2; it
+		// slides sideways and comes to rest on the floor.
 		Rigidbody crate = null;
-		SCRIPT_PLAYER_SYSTEM player = Enter(() =>
-		{
-			crate = Box("Crate", new Vector3(0, 0.5f, 2), new Vector3(4, 1, 1)).gameObject.AddComponent<Rigidbody>();
-			crate.drag = 5;
-		}, scene: "DUNGEONS_LEVEL_1");
+		SCRIPT_PLAYER_SYSTEM player = Enter(() => crate = Box("Crate", new Vector3(0, 0.5f, 2), new Vector3(4, 1, 1)).gameObject.AddComponent<Rigidbody>(), scene: "DUNGEONS_LEVEL_1");
 		var controller = player.GetComponent<CharacterController>();
 		Host.Hold(KeyCode.W);
 		Host.Hold(KeyCode.D);
@@ -387,7 +383,7 @@ public class PlayerTests : World
 		Host.Hold(KeyCode.W);
 		Host.Step(30);
 		Host.Release(KeyCode.W);
-		Assert.True(crate.transform.position.z > at.z + 0.01f);
+		Assert.True(crate.transform.position.z > at.z + 0.001f); // friction soon stops the small push
 		Assert.InRange(crate.transform.position.z - player.transform.position.z, 1f, 1.01f);
 		Host.Seconds(2);
 		// Standing on it pushes nothing.

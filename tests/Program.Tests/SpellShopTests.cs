@@ -381,7 +381,7 @@ public class SpellShopTests : World
 		Assert.Equal(10, SCRIPT_PLAYER_SYSTEM.mana);
 		Assert.Equal(2, SCRIPT_PLAYER_SYSTEM.dynamiteAmmo);
 		Assert.Equal(30, proxy.GetComponent<Rigidbody>().velocity.z, 0);
-		// A wall ahead stops it (the floor has no friction here), and it comes to rest there.
+		// A wall ahead stops it, and it comes to rest there.
 		var wall = new GameObject("Wall");
 		wall.transform.position = proxy.transform.position + new Vector3(0, 0, 6);
 		wall.AddComponent<BoxCollider>().size = new Vector3(10, 10, 1);
