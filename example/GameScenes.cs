@@ -162,6 +162,9 @@ public static class GameScenes
 		foreach (Component c in new Component[] { menu, settings, controls, postProcessing })
 			Host.Fill(c);
 		settings.effects = postProcessing.effects = effects;
+		// The volume sliders run from -40 (off) to 0, as the scene sets them.
+		settings.sfxSlider.minValue = settings.musicSlider.minValue = -40;
+		settings.sfxSlider.maxValue = settings.musicSlider.maxValue = 0;
 		var gallery = menu.galleryMenu.AddComponent<SCRIPT_MENU_GALLERY>();
 		Host.Fill(gallery);
 		menu.contiune.AddComponent<SCRIPT_CONTINUE_PROGRESS>();

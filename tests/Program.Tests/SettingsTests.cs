@@ -23,14 +23,14 @@ public class SettingsTests : World
 	[Fact]
 	public void SET_1_audio_volume_and_speaker_mode()
 	{
+		FileBasedPrefs.SetFloat("MusicVolume", -20); // saved in an earlier session
 		SCRIPT_MANAGER_SETTINGS s = MenuSettings();
-		s.musicSlider.minValue = -40;
-		s.musicSlider.maxValue = 0;
-		s.musicSlider.value = -20;
+		Assert.Equal((-20f, "50%"), (s.musicSlider.value, s.txtMusic.text));
+		s.musicSlider.value = -10;
 		s.RegulateMusic();
-		Assert.Equal("50%", s.txtMusic.text);
-		Assert.Equal(-20f, FileBasedPrefs.GetFloat("MusicVolume"));
-		Assert.True(s.musicMixer.GetFloat("musicVol", out float vol) && vol == -20);
+		Assert.Equal("75%", s.txtMusic.text);
+		Assert.Equal(-10f, FileBasedPrefs.GetFloat("MusicVolume"));
+		Assert.True(s.musicMixer.GetFloat("musicVol", out float vol) && vol == -10);
 
 		s.musicSlider.value = s.musicSlider.minValue;
 		s.RegulateMusic();
