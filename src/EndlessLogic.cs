@@ -149,9 +149,6 @@ public class EndlessLogic : MonoBehaviour {
 		int monstersLeft1 = monstersToKill;
 		for (int j = 0; j < monsterList.Count; j++)
 		{
-			// A destroyed entry (a monster whose death removes it) counts as dead.
-			if (monsterList[j] == null)
-				monstersLeft1--;
 			if (monsterList[j] != null)
 			{
 				if (monsterList[j].GetComponent(typeof(SCRIPT_ENEMY)) != null)
@@ -166,6 +163,9 @@ public class EndlessLogic : MonoBehaviour {
 				}
 
 			}
+			// A destroyed entry (a monster whose death removes it) counts as dead.
+			else
+				monstersLeft1--;
 		}
 
 		monstersLeft = monstersLeft1;
