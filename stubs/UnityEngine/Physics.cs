@@ -839,17 +839,18 @@ namespace UnityEngine
 		bool playing;
 		int pendingRays;
 		float aliveUntil;
+		float playEnd;
 		internal readonly List<(GameObject, ParticleCollisionEvent)> events = new List<(GameObject, ParticleCollisionEvent)>();
 		public int particleCount;
 
 		public bool isPlaying
 		{
-			get { return playing; }
+			get { return playing && (main.loop || Time.time < playEnd); }
 		}
 
 		public bool isStopped
 		{
-			get { return !playing; }
+			get { return !isPlaying; }
 		}
 
 		void Awake()
@@ -867,7 +868,9 @@ namespace UnityEngine
 		{
 			playing = true;
 			pendingRays++;
-			aliveUntil = Time.time + 1f;
+			// A play that does not loop ends after main.duration; its particles live one second more.
+			playEnd = Time.time + main.duration;
+			aliveUntil = playEnd + 1f;
 		}
 
 		public void Stop()
@@ -894,12 +897,12 @@ namespace UnityEngine
 		{
 			particleCount += count;
 			pendingRays++;
-			aliveUntil = Time.time + 1f;
+			aliveUntil = Mathf.Max(aliveUntil, Time.time + 1f);
 		}
 
 		public bool IsAlive()
 		{
-			return playing || Time.time < aliveUntil;
+			return isPlaying || Time.time < aliveUntil;
 		}
 
 		public bool IsAlive(bool withChildren)

@@ -174,6 +174,12 @@ public class EffectsTests : World
 		UnityEngine.Object.Destroy(last);
 		Host.Step(2);
 		Assert.False(holder);
+		var smoke = Host.Make<SCRIPT_DESTROY_EMPTY_PS>("Smoke", e => e.gameObject.AddComponent<ParticleSystem>().main.duration = 0.5f);
+		smoke.GetComponent<ParticleSystem>().Emit(3);
+		Host.Seconds(1.2f);
+		Assert.True(smoke);
+		Host.Seconds(0.4f);
+		Assert.False(smoke);
 		var item = Host.Make<SCRIPT_ITEM_PHYSICS>("Potion", i => i.transform.position = new Vector3(3, 4, 3));
 		Host.Seconds(1f);
 		Assert.Equal(2f, item.transform.position.y, 1);
