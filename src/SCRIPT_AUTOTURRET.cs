@@ -98,9 +98,9 @@ public class SCRIPT_AUTOTURRET : MonoBehaviour
 		this.scanningDirection = this.transform.forward;
 		// Scanning and shooting both reach 20 units and only hit layers in layermask, so an enemy
 		// can be locked only within range of the shot.
-		Physics.Raycast(this.transform.position, this.scanningDirection, out scanHit, (float) 20, (int) layermask);
-		// The beam ends at whatever the scan ray hit in this frame.
-		this.scanningLineRenderer.SetPosition(1, this.scanHit.point);
+		bool scanHitSomething = Physics.Raycast(this.transform.position, this.scanningDirection, out scanHit, (float) 20, (int) layermask);
+		// The beam ends at whatever the scan ray hit in this frame, or at full range on a miss.
+		this.scanningLineRenderer.SetPosition(1, scanHitSomething ? this.scanHit.point : this.transform.position + this.scanningDirection * 20);
 		// A missed raycast leaves scanHit.transform null, so that check is what rules out misses
 		// before the tag is read.
 		if (!RuntimeServices.EqualityOperator(this.scanHit, null) && this.scanHit.transform != null && scanHit.transform.tag.Contains("Enemy"))
