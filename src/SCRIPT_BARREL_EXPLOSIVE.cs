@@ -92,6 +92,10 @@ public class SCRIPT_BARREL_EXPLOSIVE : MonoBehaviour
             }
 
         }
+
+        spriteRenderer.sprite = broken;
+        Instantiate(explosion, transform.position, transform.rotation);
+        Instantiate(particles, transform.position, transform.rotation);
     }
 
     public virtual void RaycastHits (Collider hit, float outputDamage)

@@ -358,6 +358,8 @@ public class LevelTests : World
 		Assert.True(barrel.GetComponent<Rigidbody>().velocity.x > 0);
 		Assert.NotNull(GameObject.Find("breakParticles(Clone)"));
 		Assert.True(bomb);
+		Assert.Equal(bomb.broken, bomb.spriteRenderer.sprite);
+		Assert.NotNull(GameObject.Find(bomb.explosion.name + "(Clone)"));
 		barrel.ResetBarrel();
 		Assert.Equal(1, barrel.life);
 		Assert.Equal(barrel.okSprite, barrel.spriteRenderer.sprite);
