@@ -88,8 +88,10 @@ public class SCRIPT_BLOOD_MANAGER : UnityEngine.MonoBehaviour
 		}
 		else {
 			// Destroy first, then remove, then push, so index 0 is always the oldest live decal.
-			UnityEngine.Object.Destroy((UnityEngine.Object)Boo.Lang.Runtime.RuntimeServices.Coerce(decalPool[0], typeof(UnityEngine.Object)));
-			decalPool.RemoveAt(0);
+			if (decalPool.length > 0) {
+				UnityEngine.Object.Destroy((UnityEngine.Object)Boo.Lang.Runtime.RuntimeServices.Coerce(decalPool[0], typeof(UnityEngine.Object)));
+				decalPool.RemoveAt(0);
+			}
 			decalPool.Push(decalObject);
 		}
 	}

@@ -62,6 +62,13 @@ public class EffectsTests : World
 		Assert.Equal(5, decals.Count(d => !d));
 		Assert.False(decals[4]);
 		Assert.True(decals[5]);
+		// With the slider at 0 the pool empties, and a new splat goes as soon as it lands.
+		blood.bloodSplatsSlider.value = 0;
+		Host.Step(21);
+		drop.emitter.Emit(1);
+		Host.Step(2);
+		Assert.Equal(0, SCRIPT_BLOOD_MANAGER.decalPool.length);
+		Assert.Equal(0, Count("Splat(Clone)"));
 		// Napalm leaves a fire per hit; fires are capped at 50, the oldest goes first.
 		var napalm = Host.Make<SCRIPT_SPAWN_NAPALM>("Napalm", n => { n.transform.position = new Vector3(2, 1, 0); n.emitter = n.gameObject.AddComponent<ParticleSystem>(); n.Napalm = Host.Prefab("Fire"); });
 		for (int i = 0; i < 51; i++)
