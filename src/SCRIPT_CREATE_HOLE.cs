@@ -7,12 +7,12 @@ public class SCRIPT_CREATE_HOLE : MonoBehaviour
     public GameObject decalHole;
 
     /// <summary>
-    /// Tag match is by substring, so any tag containing one of these words counts; a null hit
+    /// Tag match is by substring, so any tag containing one of these words is rejected; a null hit
     /// transform would throw.
     /// </summary>
     public virtual bool appropriateObject(RaycastHit hit)
     {
-        return (hit.transform.tag.Contains("Enemy") || hit.transform.tag.Contains("Decoration") || hit.transform.tag.Contains("Spiderweb") || hit.transform.tag.Contains("Barrel") || hit.transform.tag.Contains("Turret") || hit.transform.tag.Contains("Enemy"));
+        return !(hit.transform.tag.Contains("Enemy") || hit.transform.tag.Contains("Decoration") || hit.transform.tag.Contains("Spiderweb") || hit.transform.tag.Contains("Barrel") || hit.transform.tag.Contains("Turret") || hit.transform.tag.Contains("Enemy"));
     }
 
     /// <summary>

@@ -37,6 +37,17 @@ public class EffectsTests : World
 		Assert.True(Vector3.Distance(Vector3.back, hole.up) < 1e-4f);
 		Assert.Same(wall.transform, hole.parent);
 		Assert.Equal(1, Count("sparkParticle(Clone)"));
+		// A hole spawned near the wall marks it; one near an enemy leaves none.
+		GameObject holePrefab = Host.Prefab("Hole");
+		var imp = new GameObject("Imp") { tag = "Enemy" };
+		imp.transform.position = new Vector3(3, 2.5f, 0);
+		imp.AddComponent<BoxCollider>();
+		foreach (Vector3 at in new[] { new Vector3(0, 2.5f, 4), new Vector3(3, 2.5f, -1) })
+			Host.Make<SCRIPT_CREATE_HOLE>("Scorch", h => { h.transform.position = at; h.decalHole = holePrefab; });
+		Host.Step();
+		Assert.Equal(new Vector3(0, 2.5f, 4.5f), GameObject.Find("Hole(Clone)").transform.position);
+		Assert.Equal(1, Count("Hole(Clone)"));
+		UnityEngine.Object.Destroy(imp);
 		var skeleton = LevelTests.Monster<SCRIPT_ENEMY>(new Vector3(0, 1, 2), e => e.skeletonMelee = true);
 		Assert.True(Physics.Raycast(new Vector3(0, 1, 0), Vector3.forward, out hit));
 		blood.InstantiateBloodRaycast(hit, false);
