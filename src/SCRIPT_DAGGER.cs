@@ -14,6 +14,7 @@ public class SCRIPT_DAGGER : MonoBehaviour
     public int penetratedObjects;
     public Transform trail;
     public float timer;
+    private bool converted;
 
     public SCRIPT_DAGGER()
     {
@@ -28,6 +29,11 @@ public class SCRIPT_DAGGER : MonoBehaviour
     /// </summary>
     public virtual void convertToPickup()
     {
+        if (this.converted)
+        {
+            return;
+        }
+        this.converted = true;
         this.trail.SetParent(null);
         UnityEngine.Object.Instantiate(this.magicParticle, base.transform.position, base.transform.rotation);
         this.dagger.collectDagger();

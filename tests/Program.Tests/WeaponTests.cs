@@ -648,7 +648,7 @@ public class WeaponTests : World
 		Host.Seconds(0.5f);
 		Assert.Single(enemy.got); // released between a stab and a throw // released between a stab and a throw
 		Assert.Equal(0, Count("thrown"));
-		UnityEngine.Object.Destroy(enemy.gameObject);
+		// The throw passes through the enemy and ends on the wall, its second contact.
 		Wall(new Vector3(0, 1, 4));
 		Host.Hold(KeyCode.Mouse0);
 		Host.Seconds(0.6f);
@@ -658,6 +658,7 @@ public class WeaponTests : World
 		Assert.False(dagger.canAttack);
 		Host.Seconds(2);
 		Assert.Equal(0, Count("thrown(Clone)"));
+		Assert.Equal(2, enemy.got.Count);
 		Assert.Equal(1, Count("magic(Clone)"));
 		Assert.Null(dagger.instancedDagger);
 		Assert.True(dagger.canAttack);
