@@ -216,8 +216,8 @@ public class SCRIPT_ENEMY_ARCTIC_BOSS : MonoBehaviour
     }
     /// <summary>
     /// Unlike ApplyDamage, this has no wait, so stunned and canMove are set back at once. A lethal
-    /// hit also spawns an explosion here; a lethal hit while frozen spawns a second explosion and
-    /// starts Death twice.
+    /// hit also spawns an explosion here; Death and the explosion happen only once, even while
+    /// frozen.
     /// </summary>
     public virtual void ApplySMGDamage(float damage) {
         if (this.everyTentacleKilled) {
@@ -232,14 +232,13 @@ public class SCRIPT_ENEMY_ARCTIC_BOSS : MonoBehaviour
             }
             this.chaseRange+=10;
             this.health-=damage;
-            // Nothing checks dead here, so a later hit on a boss already at 0 health starts Death
-            // again.
-            if (!(this.health > 0f)) {
+            // Both checks skip a boss that is already dead, so Death starts only once.
+            if (!(this.health > 0f) && !this.dead) {
                 UnityEngine.Object.Instantiate(this.explosion, this.transform.position, this.transform.rotation);
                 this.StartCoroutine(this.Death());
                 this.dead = true;
             }
-            if (!(this.health > 0f) && this.frozen) {
+            if (!(this.health > 0f) && this.frozen && !this.dead) {
                 UnityEngine.Object.Instantiate(this.explosion, this.transform.position, this.transform.rotation);
                 this.StartCoroutine(this.Death());
                 this.dead = true;
@@ -286,13 +285,12 @@ public class SCRIPT_ENEMY_ARCTIC_BOSS : MonoBehaviour
             }
             this.chaseRange+=10;
             this.health-=damage;
-            // Nothing checks dead here, so a later hit on a boss already at 0 health starts Death
-            // again.
-            if (!(this.health > 0f)) {
+            // Both checks skip a boss that is already dead, so Death starts only once.
+            if (!(this.health > 0f) && !this.dead) {
                 this.StartCoroutine(this.Death());
                 this.dead = true;
             }
-            if (!(this.health > 0f) && this.frozen) {
+            if (!(this.health > 0f) && this.frozen && !this.dead) {
                 this.StartCoroutine(this.Death());
                 this.dead = true;
             }
@@ -313,13 +311,12 @@ public class SCRIPT_ENEMY_ARCTIC_BOSS : MonoBehaviour
             }
             this.chaseRange+=10;
             this.health-=damage;
-            // Nothing checks dead here, so a later hit on a boss already at 0 health starts Death
-            // again.
-            if (!(this.health > 0f)) {
+            // Both checks skip a boss that is already dead, so Death starts only once.
+            if (!(this.health > 0f) && !this.dead) {
                 this.StartCoroutine(this.Death());
                 this.dead = true;
             }
-            if (!(this.health > 0f) && this.frozen) {
+            if (!(this.health > 0f) && this.frozen && !this.dead) {
                 this.StartCoroutine(this.Death());
                 this.dead = true;
             }
@@ -344,8 +341,8 @@ public class SCRIPT_ENEMY_ARCTIC_BOSS : MonoBehaviour
             yield return new WaitForSeconds(time);
             this.spriteRenderer.color = Color.white;
             // Death can also trigger here, once the freeze ends, for a boss that reached 0 while
-            // frozen.
-            if ((!(this.health > 0f) && this.frozen)) {
+            // frozen and is not already dead.
+            if ((!(this.health > 0f) && this.frozen && !this.dead)) {
                 this.StartCoroutine(this.Death());
                 this.dead = true;
             }
