@@ -305,14 +305,13 @@ public class SCRIPT_ENEMY_BOSS_INDUSTRIAL : MonoBehaviour
 			hurtSource.PlayOneShot(hurtSound);
 		chaseRange += 10f;
 		health -= damage;
-		// The dead flag prevents a second Death() here, but a frozen boss at zero health can still
-		// start another.
+		// The dead flag prevents a second Death() here, also for a frozen boss at zero health.
 		if (!(health > 0) && !dead && !frozen)
 		{
 			StartCoroutine(Death());
 			dead = true;
 		}
-		if (!(health > 0) && frozen)
+		if (!(health > 0) && !dead && frozen)
 		{
 			StartCoroutine(Death());
 			dead = true;
@@ -335,13 +334,13 @@ public class SCRIPT_ENEMY_BOSS_INDUSTRIAL : MonoBehaviour
 			hurtSource.PlayOneShot(hurtSound);
 		chaseRange += 10f;
 		health -= damage;
-		if (!(health > 0))
+		if (!(health > 0) && !dead)
 		{
 			Instantiate(explosion, transform.position, transform.rotation);
 			StartCoroutine(Death());
 			dead = true;
 		}
-		if (!(health > 0) && frozen)
+		if (!(health > 0) && !dead && frozen)
 		{
 			Instantiate(explosion, transform.position, transform.rotation);
 			StartCoroutine(Death());
@@ -362,12 +361,12 @@ public class SCRIPT_ENEMY_BOSS_INDUSTRIAL : MonoBehaviour
 			hurtSource.PlayOneShot(hurtSound);
 		chaseRange += 10f;
 		health -= damage;
-		if (!(health > 0) && !frozen)
+		if (!(health > 0) && !dead && !frozen)
 		{
 			StartCoroutine(Death());
 			dead = true;
 		}
-		if (!(health > 0) && frozen)
+		if (!(health > 0) && !dead && frozen)
 		{
 			StartCoroutine(Death());
 			dead = true;
@@ -388,12 +387,12 @@ public class SCRIPT_ENEMY_BOSS_INDUSTRIAL : MonoBehaviour
 		chaseRange += 10f;
 		// Burn damage is scaled to a tenth, e.g. 50 burn removes 5 health.
 		health -= damage / 10f;
-		if (!(health > 0))
+		if (!(health > 0) && !dead)
 		{
 			StartCoroutine(Death());
 			dead = true;
 		}
-		if (!(health > 0) && frozen)
+		if (!(health > 0) && !dead && frozen)
 		{
 			StartCoroutine(Death());
 			dead = true;
@@ -413,12 +412,12 @@ public class SCRIPT_ENEMY_BOSS_INDUSTRIAL : MonoBehaviour
 			hurtSource.PlayOneShot(hurtSound);
 		chaseRange += 10f;
 		health -= damage;
-		if (!(health > 0))
+		if (!(health > 0) && !dead)
 		{
 			StartCoroutine(Death());
 			dead = true;
 		}
-		if (!(health > 0) && frozen)
+		if (!(health > 0) && !dead && frozen)
 		{
 			StartCoroutine(Death());
 			dead = true;
@@ -444,7 +443,7 @@ public class SCRIPT_ENEMY_BOSS_INDUSTRIAL : MonoBehaviour
 		yield return new WaitForSeconds(time);
 		spriteRenderer.color = Color.white;
 		// A boss that reached zero health while frozen dies when the freeze ends.
-		if (!(health > 0) && frozen)
+		if (!(health > 0) && !dead && frozen)
 		{
 			StartCoroutine(Death());
 			dead = true;
@@ -584,7 +583,8 @@ public class SCRIPT_ENEMY_BOSS_INDUSTRIAL : MonoBehaviour
 			stage2Boss.gameObject.SetActive(true);
 			stage2Boss.gameObject.transform.position = transform.position;
 			stage2Boss.gameObject.transform.rotation = transform.rotation;
-			Destroy(gameObject);
+			spriteRenderer.enabled = false;
+			Destroy(gameObject, prizes.Length * 0.1f);
 		}
 		if (stage2 && !stage3)
 		{
@@ -631,7 +631,8 @@ public class SCRIPT_ENEMY_BOSS_INDUSTRIAL : MonoBehaviour
 			stage3Boss.gameObject.SetActive(true);
 			stage3Boss.gameObject.transform.position = transform.position;
 			stage3Boss.gameObject.transform.rotation = transform.rotation;
-			Destroy(gameObject);
+			spriteRenderer.enabled = false;
+			Destroy(gameObject, prizes.Length * 0.1f);
 			SCRIPT_PLAYER_SYSTEM.shakeTime = false;
 		}
 		if (!stage2 && stage3)

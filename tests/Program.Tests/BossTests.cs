@@ -225,6 +225,7 @@ public class BossTests : World
 			stage3 = Robot(false, true, false);
 			stage2 = Robot(true, false, false);
 			stage1 = Robot(false, false, true);
+			stage1.prizes = Prizes(3);
 			stage1.stage2Boss = stage2.transform;
 			stage2.stage3Boss = stage3.transform;
 		}, "ABANDONEDBASE_LEVEL_1");
@@ -241,16 +242,18 @@ public class BossTests : World
 		Host.Seconds(1);
 		Assert.True(stage1 == null);
 		Assert.True(stage2.gameObject.activeSelf);
-		Assert.Equal(1, Count("OBJ_PRIZE(Clone)"));
-		stage2.SendMessage("ApplyDamage", 1000f);
-		Host.Seconds(1);
+		Assert.Equal(3, Count("OBJ_PRIZE(Clone)"));
+		// Killed while frozen, stage 2 dies once, also when the freeze ends.
+		stage2.SendMessage("ApplyFreeze", 1f);
+		stage2.SendMessage("ApplySMGDamage", 1000f);
+		Host.Seconds(2);
 		Assert.True(stage3.gameObject.activeSelf);
-		Assert.Equal(2, Count("OBJ_PRIZE(Clone)"));
+		Assert.Equal(4, Count("OBJ_PRIZE(Clone)"));
 		Assert.False(exit.isOpened);
 		stage3.SendMessage("ApplyDamage", 1000f);
 		Host.Seconds(1);
 		Assert.True(exit.isOpened);
-		Assert.Equal(3, Count("OBJ_PRIZE(Clone)"));
+		Assert.Equal(5, Count("OBJ_PRIZE(Clone)"));
 		Assert.True(SteamManager.Handler.IsAchieved("fourthBoss"));
 		Assert.Equal(1, SCRIPT_PLAYER_SYSTEM.kills);
 		EnemyTests.Clean();
