@@ -506,7 +506,7 @@ public class SCRIPT_ENEMY_EGYPT : MonoBehaviour
 			// death routine takes over from here.
 			yield break;
 		}
-		if (health <= 0 && frozen)
+		if (health <= 0 && frozen && !dead)
 		{
 			DeathFrozen();
 			dead = true;
@@ -540,7 +540,7 @@ public class SCRIPT_ENEMY_EGYPT : MonoBehaviour
 			damage *= 2;
 		}
 		health -= damage;
-		if (health <= 0 && !frozen)
+		if (health <= 0 && !dead && !frozen)
 		{
 			isBurning = false;
 			burnTime = 0;
@@ -548,7 +548,7 @@ public class SCRIPT_ENEMY_EGYPT : MonoBehaviour
 			dead = true;
 			yield break;
 		}
-		if (health <= 0 && frozen)
+		if (health <= 0 && frozen && !dead)
 		{
 			DeathFrozen();
 			dead = true;
@@ -589,12 +589,12 @@ public class SCRIPT_ENEMY_EGYPT : MonoBehaviour
 		health -= damage;
 		// isBurning is set only by Update, so a first fire hit that kills outright does not start
 		// DeathBurn here. Update's own check catches it on the next frame.
-		if (health <= 0 && isBurning == true)
+		if (health <= 0 && isBurning == true && !dead)
 		{
 			StartCoroutine(DeathBurn());
 			dead = true;
 		}
-		if (health <= 0 && frozen)
+		if (health <= 0 && frozen && !dead)
 		{
 			DeathFrozen();
 			dead = true;
@@ -624,12 +624,12 @@ public class SCRIPT_ENEMY_EGYPT : MonoBehaviour
 			damage *= 2;
 		}
 		health -= damage;
-		if (health <= 0 && !frozen)
+		if (health <= 0 && !dead && !frozen)
 		{
 			StartCoroutine(DeathMagic());
 			dead = true;
 		}
-		if (health <= 0 && frozen)
+		if (health <= 0 && frozen && !dead)
 		{
 			DeathFrozen();
 			dead = true;
