@@ -236,7 +236,7 @@ public class SCRIPT_ENEMY_EGYPT_BOSS_BODY : MonoBehaviour
 		((AudioSource)this.GetComponent(typeof(AudioSource))).PlayOneShot(hurtSound);
 		chaseRange += 10;
 		health -= damage;
-		if (health <= 0)
+		if (health <= 0 && !(frozen))
 		{
 			Instantiate(explosion, transform.position, transform.rotation);
 			StartCoroutine(Death());
@@ -294,7 +294,7 @@ public class SCRIPT_ENEMY_EGYPT_BOSS_BODY : MonoBehaviour
 		}
 		chaseRange += 10;
 		health -= damage;
-		if (health <= 0)
+		if (health <= 0 && !(frozen))
 		{
 			StartCoroutine(Death());
 			dead = true;
@@ -321,7 +321,7 @@ public class SCRIPT_ENEMY_EGYPT_BOSS_BODY : MonoBehaviour
 		}
 		chaseRange += 10;
 		health -= damage;
-		if (health <= 0)
+		if (health <= 0 && !(frozen))
 		{
 			StartCoroutine(Death());
 			dead = true;
@@ -352,9 +352,9 @@ public class SCRIPT_ENEMY_EGYPT_BOSS_BODY : MonoBehaviour
 		spriteRenderer.color = frozenColor;
 		yield return new WaitForSeconds(time);
 		spriteRenderer.color = Color.white;
-		// Health that reaches zero during a freeze is handled here when the freeze ends, so the
-		// kill happens on thaw.
-		if (health <= 0 && frozen)
+		// Health that reaches zero during a freeze without a death already started is handled
+		// here when the freeze ends.
+		if (health <= 0 && frozen && !(dead))
 		{
 			StartCoroutine(Death());
 			dead = true;
