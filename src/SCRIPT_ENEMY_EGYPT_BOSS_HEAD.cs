@@ -331,13 +331,13 @@ public class SCRIPT_ENEMY_EGYPT_BOSS_HEAD : MonoBehaviour
             GetComponent<AudioSource>().PlayOneShot(hurtSound);
         chaseRange += 10;
         health -= damage;
-        if (health <= 0)
+        if (health <= 0 && !dead)
         {
            Instantiate(explosion, transform.position, transform.rotation);
             StartCoroutine(Death());
             dead = true;
         }
-        if (health <= 0 && frozen)
+        if (health <= 0 && frozen && !dead)
         {
             Instantiate(explosion, transform.position, transform.rotation);
             StartCoroutine(Death());
@@ -388,12 +388,12 @@ public class SCRIPT_ENEMY_EGYPT_BOSS_HEAD : MonoBehaviour
         // Burn deals a tenth of the incoming value. 50 burn becomes 5 health, or 10 under the
         // curse.
         health -= (damage / 10);
-        if (health <= 0)
+        if (health <= 0 && !dead)
         {
             StartCoroutine(Death());
             dead = true;
         }
-        if (health <= 0 && frozen)
+        if (health <= 0 && frozen && !dead)
         {
             StartCoroutine(Death());
             dead = true;
@@ -415,12 +415,12 @@ public class SCRIPT_ENEMY_EGYPT_BOSS_HEAD : MonoBehaviour
             GetComponent<AudioSource>().PlayOneShot(hurtSound);
         chaseRange += 10;
         health -= damage;
-        if (health <= 0)
+        if (health <= 0 && !dead)
         {
             StartCoroutine(Death());
             dead = true;
         }
-        if (health <= 0 && frozen)
+        if (health <= 0 && frozen && !dead)
         {
             StartCoroutine(Death());
             dead = true;
@@ -447,7 +447,7 @@ public class SCRIPT_ENEMY_EGYPT_BOSS_HEAD : MonoBehaviour
         spriteRenderer.color = Color.white;
         // A head brought to zero health while frozen dies when the freeze ends, if no damage call
         // has already started Death.
-        if (health <= 0 && frozen)
+        if (health <= 0 && frozen && !dead)
         {
             StartCoroutine(Death());
             dead = true;
