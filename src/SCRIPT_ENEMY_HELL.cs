@@ -499,7 +499,7 @@ public class SCRIPT_ENEMY_HELL : MonoBehaviour
 		}
 
 		// A frozen enemy always shatters through DeathFrozen, whatever killed it.
-		if (health <= 0 && frozen)
+		if (health <= 0 && frozen && !dead)
 		{
 			DeathFrozen ();
 			dead = true;
@@ -544,7 +544,7 @@ public class SCRIPT_ENEMY_HELL : MonoBehaviour
 			dead = true;
 		}
 
-		if (health <= 0 && frozen)
+		if (health <= 0 && frozen && !dead)
 		{
 			DeathFrozen ();
 			dead = true;
@@ -584,13 +584,13 @@ public class SCRIPT_ENEMY_HELL : MonoBehaviour
 
 		// Tests isBurning as it stands before Update marks this burn. On a first hit the flag may
 		// still be false, and the kill is then picked up by Update's burn-death check.
-		if (health <= 0 && isBurning)
+		if (health <= 0 && isBurning && !dead)
 		{
 			StartCoroutine(DeathBurn());
 			dead = true;
 		}
 		
-		if (health <= 0 && frozen)
+		if (health <= 0 && frozen && !dead)
 		{
 			DeathFrozen ();
 			dead = true;
@@ -618,13 +618,13 @@ public class SCRIPT_ENEMY_HELL : MonoBehaviour
 			damage = damage * 2;
 		health -= damage;
 
-		if (health <= 0)
+		if (health <= 0 && !dead && !frozen)
 		{
 			StartCoroutine(DeathMagic());
 			dead = true;
 		}
 		
-		if (health <= 0 && frozen)
+		if (health <= 0 && frozen && !dead)
 		{
 			DeathFrozen ();
 			dead = true;
