@@ -293,7 +293,7 @@ public class SCRIPT_ENEMY_MEDIEVAL_BOSS_FINALSTAGE : MonoBehaviour
 		health = health - damage;
 
 	//Is I Dead?
-		if (health <= 0)
+		if ((health <= 0) && !frozen)
 		{
 			Instantiate(explosion, transform.position, transform.rotation);
 //Death Coroutine
@@ -372,7 +372,7 @@ public class SCRIPT_ENEMY_MEDIEVAL_BOSS_FINALSTAGE : MonoBehaviour
 		health = health - (damage / 10);
 
 	//Is I Dead?
-		if ((health <= 0))
+		if ((health <= 0) && !frozen)
 		{
 //Death Coroutine
 			StartCoroutine(Death());
@@ -411,7 +411,7 @@ public class SCRIPT_ENEMY_MEDIEVAL_BOSS_FINALSTAGE : MonoBehaviour
 		health = health - (damage);
 
 	//Is I Dead?
-		if ((health <= 0))
+		if ((health <= 0) && !frozen)
 		{
 //Death Coroutine
 			StartCoroutine(Death());
@@ -455,7 +455,7 @@ public class SCRIPT_ENEMY_MEDIEVAL_BOSS_FINALSTAGE : MonoBehaviour
 		spriteRenderer.color = Color.white;
 		
 		// If health reached zero while frozen, death is triggered here when the freeze ends.
-		if ((health <= 0) && frozen)
+		if ((health <= 0) && frozen && !dead)
 		{
 //Death Coroutine
 			StartCoroutine(Death());
