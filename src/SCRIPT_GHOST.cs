@@ -70,7 +70,7 @@ public class SCRIPT_GHOST : MonoBehaviour {
 		
 		// Chasing re-targets the player every frame. While frozen the destination is left
 		// unchanged, and the velocity is cleared below so the agent stays in place.
-		if(!frozen)
+		if(!frozen && ai.enabled)
 			ai.destination = Target.position;
 		
 		// Velocity is zeroed every frame while frozen because the agent would otherwise keep
@@ -108,7 +108,7 @@ public class SCRIPT_GHOST : MonoBehaviour {
 			isBurning = false;
 			fireLight.SetActive(false);
 			
-			spriteRenderer.color = Color.white;
+			spriteRenderer.color = frozen ? frozenColor : Color.white;
 			burnTime = 0;
 			burnDamage = 1;
 		}
@@ -214,16 +214,15 @@ public class SCRIPT_GHOST : MonoBehaviour {
 		
 		health = health - damage;
 		
-		// An SMG kill always explodes and uses the overkill death. There is no dead check here.
-		if(health <= 0)
+		// An SMG kill on an unfrozen ghost explodes and uses the overkill death. There is no dead check here.
+		if(health <= 0 && frozen == false)
 		{
 			Instantiate(explosion, transform.position, transform.rotation);
 			StartCoroutine(DeathOverkill());
 			dead = true;
 		}
 		
-		// A frozen ghost killed by the SMG meets both conditions, so it runs both the overkill
-		// death and the frozen death.
+		// A frozen ghost killed by the SMG explodes and uses the frozen death instead.
 		if(health <= 0 && frozen == true)
 		{
 			Instantiate(explosion, transform.position, transform.rotation);
@@ -278,7 +277,7 @@ public class SCRIPT_GHOST : MonoBehaviour {
 	
 		// This needs isBurning, which Update sets only on its next pass. A first burn hit that
 		// kills at once therefore leaves the death to Update's burn check.
-		if(health <= 0 && isBurning == true)
+		if(health <= 0 && isBurning == true && frozen == false)
 		{
 			StartCoroutine(DeathBurn());
 			dead = true;
@@ -293,7 +292,7 @@ public class SCRIPT_GHOST : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// A magic kill always plays the magic death. A frozen ghost also runs the frozen death in the
+	/// A magic kill plays the magic death. A frozen ghost runs the frozen death instead, in the
 	/// same call.
 	/// </summary>
 	public virtual void ApplyMagicDamage(int damage)
@@ -304,7 +303,7 @@ public class SCRIPT_GHOST : MonoBehaviour {
 		
 		health = health - damage;
 		
-		if(health <= 0)
+		if(health <= 0 && frozen == false)
 		{
 			StartCoroutine(DeathMagic());
 			dead = true;
@@ -340,7 +339,7 @@ public class SCRIPT_GHOST : MonoBehaviour {
 		spriteRenderer.color = Color.white;
 		// A ghost whose health ran out while frozen dies when the freeze ends, even if no hit
 		// finishes it then.
-		if(health <= 0 && frozen == true)
+		if(health <= 0 && frozen == true && dead == false)
 		{
 			
 			DeathFrozen();
