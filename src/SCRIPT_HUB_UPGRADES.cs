@@ -5,12 +5,20 @@ using UnityEngine;
 public class SCRIPT_HUB_UPGRADES : MonoBehaviour
 {
 	/// <summary>
-	/// Runs every physics step while the player stands inside, so pressing Use opens the window
+	/// Runs every physics step while the player stands inside; Update then opens the window on Use
 	/// from anywhere in the trigger.
 	/// </summary>
 	public virtual void OnTriggerStay( Collider col  )
 	{
-		if ( ( col.gameObject.tag == "Player" ) && hardInput.GetKeyDown("Use") )
+		if ( col.gameObject.tag == "Player" )
+		{
+			playerInside = true;
+		}
+	}
+	
+	public virtual void Update()
+	{
+		if ( playerInside && hardInput.GetKeyDown("Use") )
 		{
 			upgradesWindow.SetActive( true );
 		}
@@ -21,6 +29,10 @@ public class SCRIPT_HUB_UPGRADES : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerExit( Collider col  )
 	{
+		if ( col.gameObject.tag == "Player" )
+		{
+			playerInside = false;
+		}
 		upgradesWindow.SetActive( false );
 	}
 	
@@ -29,4 +41,6 @@ public class SCRIPT_HUB_UPGRADES : MonoBehaviour
 	}
 	
 	public GameObject upgradesWindow;
+	
+	private bool playerInside;
 }
