@@ -1297,6 +1297,7 @@ public class SCRIPT_MANAGER_UPGRADES : MonoBehaviour
         // string must match the one assigned there exactly. An empty key matches nothing, so no
         // points are spent, but the code after this chain still runs. Note that the Railgun keys
         // call the Laser methods.
+        int stateBefore = upgradeStateSum();
         if (currentSelectedUpgrade.Equals("AxeUpgrade1"))
             UpgradeAxe1();
         else if (currentSelectedUpgrade.Equals("AxeUpgrade2"))
@@ -1358,9 +1359,11 @@ public class SCRIPT_MANAGER_UPGRADES : MonoBehaviour
         
         // STEAM and GOG ACHIEVEMENT
         int tempInt;
-        // The platform statistic is updated after every call to buyUpgrade, whatever the Upgrade
-        // method below decided. Only one platform is updated: GOG is checked first, and Steam only
+        // The platform statistic is updated only when the Upgrade method above bought something.
+        // Only one platform is updated: GOG is checked first, and Steam only
         // when GOG is not enabled.
+        if (upgradeStateSum() == stateBefore)
+            return;
         tempInt = 0;
         if (DefineChecker.Instance.GogEnabled)
         {
@@ -1886,6 +1889,12 @@ public class SCRIPT_MANAGER_UPGRADES : MonoBehaviour
     public virtual int getLaserUpgrade()
     {
         return laserUpgrade;
+    }
+
+    private int upgradeStateSum()
+    {
+        return axeUpgrade + staffUpgrade + pistolUpgrade + shotgunUpgrade + superShotgunUpgrade + smgUpgrade
+            + minigunUpgrade + dynamiteUpgrade + rocketLauncherUpgrade + crossbowUpgrade + flamerUpgrade + laserUpgrade;
     }
 
     public virtual void Main()

@@ -464,6 +464,7 @@ public class SpellShopTests : World
 		Assert.Same(shop.cannotBuySound, shop.soundSource.oneShots.Last());
 		Assert.Equal(1, shop.getPistolUpgrade());
 		Assert.Equal(1, SCRIPT_PLAYER_SYSTEM.unlockPoints);
+		Assert.Equal(1, SteamManager.Handler.GetStatInt("upgradedWeapons")); // counts the one bought
 		Host.Step();
 		var pistol = Object.FindObjectOfType<SCRIPT_WEAPON_PISTOL>();
 		Assert.Equal(600, pistol.knockbackForce);
