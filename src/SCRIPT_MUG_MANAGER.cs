@@ -74,11 +74,13 @@ public class SCRIPT_MUG_MANAGER : MonoBehaviour
 		}
 		if (dead)
 			deathSprites();
-		// resetState also clears dead, so holding fire after death turns the dead face back into
-		// an attacking face.
+		// Holding fire after death shows an attacking face; dead is kept so the dead face returns
+		// on release.
 		if (isAttacking)
 		{
+			bool wasDead = dead;
 			resetState();
+			dead = wasDead;
 			attackSprites();
 		}
 		// Fire must be held for more than 2 seconds before the attack face shows; releasing resets
