@@ -140,6 +140,7 @@ public class SCRIPT_PLAYER_MOVEMENT : MonoBehaviour
 				}
 				FileBasedPrefs.SetInt("AlwaysRunToggle", (!run) ? 0 : 1);
 			}
+			speed = ((!run) ? walkSpeed : runSpeed);
 		}
 		else if (hardInput.GetKey("AlwaysRun") != 0)
 		{

@@ -91,11 +91,11 @@ public class PlayerTests : World
 		SCRIPT_PLAYER_SYSTEM player = Enter();
 		SCRIPT_PLAYER_MOVEMENT move = player.playerMovement;
 		Assert.Equal(1, FileBasedPrefs.GetInt("AlwaysRunToggle"));
-		// Forward moves the player along its forward at runSpeed 8 (gaps.md E check: 8 until AlwaysRun is pressed).
+		// Forward moves the player along its forward at runSpeed 10, the saved always-run applied each frame.
 		Vector3 walked = Walk(player, KeyCode.W);
-		Assert.Equal(8f, walked.z, 2);
+		Assert.Equal(10f, walked.z, 2);
 		Assert.Equal(0f, walked.x, 3);
-		Assert.Equal(8f, move.speed);
+		Assert.Equal(10f, move.speed);
 		Press(KeyCode.LeftShift);
 		Assert.Equal((6f, 0), (move.speed, FileBasedPrefs.GetInt("AlwaysRunToggle")));
 		Press(KeyCode.LeftShift);
@@ -146,8 +146,8 @@ public class PlayerTests : World
 			}
 		}
 		Assert.True(steps.Count >= 7);
-		// One step every delayBetweenSteps (0.45 s at speed 8).
-		Assert.All(steps.Zip(steps.Skip(1), (a, b) => b.frame - a.frame), gap => Assert.InRange(gap, 26, 28));
+		// One step every delayBetweenSteps (0.3 s at speed 10).
+		Assert.All(steps.Zip(steps.Skip(1), (a, b) => b.frame - a.frame), gap => Assert.InRange(gap, 17, 19));
 		Assert.All(steps.Where(s => s.z < 20), s => Assert.Contains(s.clip, feet.stepGeneric));
 		Assert.Contains(steps, s => s.z > 10 && s.z < 20);
 		Assert.All(steps.Where(s => s.z > 25), s => Assert.Contains(s.clip, feet.stepSlush));
