@@ -22,12 +22,10 @@ public class SCRIPT_ROCKET_SEEKER : MonoBehaviour
     public virtual void Start()
     {
         bool flag = true;
-        this.tar = GameObject.FindWithTag("Enemy");
-        // FindWithTag returns the same object each time, so the loop either takes a visible enemy
-        // at once or exits.
-        while (!((UnityEngine.Object) this.tar == (UnityEngine.Object) null) && ((Renderer) this.tar.GetComponentInChildren(typeof (Renderer))).isVisible == flag)
+        // Every tagged enemy is checked in turn, and the loop takes the first visible one.
+        foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy"))
         {
-            this.tar = GameObject.FindWithTag("Enemy");
+            this.tar = enemy;
             if (!((UnityEngine.Object) this.tar == (UnityEngine.Object) null))
             {
                 if (((Renderer) this.tar.GetComponentInChildren(typeof (Renderer))).isVisible == flag)
