@@ -93,8 +93,12 @@ public class SCRIPT_STORM : MonoBehaviour
         // same enemy.
         for(int i = 0; i < maxLightning; i++)
         {
-            // Removing an entry inside the loop shrinks the list; if it empties, Range(0, 0)
-            // returns 0 and the next index throws.
+            // Removing an entry inside the loop shrinks the list; once it is empty the strike
+            // ends.
+            if(triggerList.Count == 0)
+            {
+                break;
+            }
             int j = UnityEngine.Random.Range(0, triggerList.Count);
             if(triggerList[j] != null) 
             {
