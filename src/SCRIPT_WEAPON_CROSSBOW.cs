@@ -39,6 +39,7 @@ public class SCRIPT_WEAPON_CROSSBOW : MonoBehaviour
 	public int currentAmmo = 3;
 
 	bool isAttacking;
+	bool gunDrawn;
 
 	public SCRIPT_PLAYER_SYSTEM player;
 	public SCRIPT_MANAGER_ROADMAP roadmapManager;
@@ -333,18 +334,19 @@ public class SCRIPT_WEAPON_CROSSBOW : MonoBehaviour
 			yield return new WaitForSeconds(framesPerSecond);
 			GetComponent<SpriteRenderer>().sprite = spritesTripleShot[14];
 			currentAmmo = 3;
-			SCRIPT_PLAYER_SYSTEM.crossbowCanShoot = true;
+			if (gunDrawn) SCRIPT_PLAYER_SYSTEM.crossbowCanShoot = true;
 		}
 	}
 	
 	/// <summary>
 	/// Leaves crossbowCanShoot false during the draw; EnableTheGun sets it from the ammo count 0.25
-	/// s later, and checkAmmo may also set it true once its clip refill ends.
+	/// s later, and checkAmmo may also set it true once its clip refill ends after the draw.
 	/// </summary>
 	void OnEnable()
 	{
 		SCRIPT_PLAYER_SYSTEM.shakeTime = false;
 		SCRIPT_PLAYER_SYSTEM.crossbowCanShoot = false;
+		gunDrawn = false;
 		StartCoroutine(checkAmmo());
 		GameObject.Find("WEAPONS").GetComponent<Animation>().Play("drawWeapon");
 		StartCoroutine(EnableTheGun());
@@ -355,6 +357,7 @@ public class SCRIPT_WEAPON_CROSSBOW : MonoBehaviour
         // Matches the drawWeapon animation started in OnEnable, so the player cannot fire before
         // the draw ends.
         yield return new WaitForSeconds(0.25f);
+		gunDrawn = true;
 		
 		if (SCRIPT_PLAYER_SYSTEM.crossbowAmmo <= 0) SCRIPT_PLAYER_SYSTEM.crossbowCanShoot = false;
 		if (SCRIPT_PLAYER_SYSTEM.crossbowAmmo > 0) SCRIPT_PLAYER_SYSTEM.crossbowCanShoot = true;

@@ -467,6 +467,16 @@ public class WeaponTests : World
 		Shoot(1);
 		Assert.Equal(4, P.crossbowAmmo);
 		Assert.Equal(new[] { "ApplyDamage 3" }, enemy.got);
+		// Drawn with an empty clip, it refills during the draw and fires only once the draw ends.
+		var crossbow = W<SCRIPT_WEAPON_CROSSBOW>(sw);
+		crossbow.currentAmmo = 0;
+		crossbow.gameObject.SetActive(false);
+		crossbow.gameObject.SetActive(true);
+		Host.Seconds(0.2f);
+		Shoot(0.1f);
+		Assert.Equal(4, P.crossbowAmmo);
+		Shoot(1);
+		Assert.Equal(3, P.crossbowAmmo);
 	}
 
 	[Fact]
