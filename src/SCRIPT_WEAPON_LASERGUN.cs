@@ -74,12 +74,10 @@ public class SCRIPT_WEAPON_LASERGUN : MonoBehaviour
             if (this.upgradesManager.getLaserUpgrade() == 0)
             {
                 this.StartCoroutine(this.MainFunction());
-                this.InvokeRepeating("MainFunction", 0f, this.rateOfFire);
             }
             if (this.upgradesManager.getLaserUpgrade() == 2)
             {
                 this.StartCoroutine(this.MainFunctionUpgrade());
-                this.InvokeRepeating("MainFunctionUpgrade", 0f, this.rateOfFire);
             }
         }
         // GetKeyDown reacts only to a fresh press, not a held key, and the switch happens only
