@@ -92,19 +92,16 @@ public class SCRIPT_WEAPON_PISTOL : MonoBehaviour
             if (upgradesManager.getPistolUpgrade() == 1)
             {
                 StartCoroutine(MainFunctionUpgrade1());
-                InvokeRepeating("MainFunctionUpgrade1", 0, rateOfFire);
             }
 
             if (upgradesManager.getPistolUpgrade() == 2)
             {
                 StartCoroutine(MainFunctionUpgrade2());
-                InvokeRepeating("MainFunctionUpgrade2", 0, rateOfFire);
             }
 
             if (upgradesManager.getPistolUpgrade() == 0)
             {
                 StartCoroutine(MainFunction());
-                InvokeRepeating("MainFunction", 0, rateOfFire);
             }
         }
 
