@@ -77,8 +77,6 @@ public class SCRIPT_WEAPON_RAILGUN : MonoBehaviour
         )
         {
             StartCoroutine(MainFunction());
-
-            InvokeRepeating("MainFunction", 0, rateOfFire);
         }
 
         // The switch happens only on the press, with no ammo and no shot in progress, and only
