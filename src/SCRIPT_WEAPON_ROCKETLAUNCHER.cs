@@ -66,15 +66,12 @@ public class SCRIPT_WEAPON_ROCKETLAUNCHER : MonoBehaviour
 			  !roadmapManager.getRoadmapOpened () && !upgradesManager.getUpgradesOpened ()) {
 			if (upgradesManager.getRocketLauncherUpgrade () == 0) {
 				StartCoroutine (MainFunction ());
-				InvokeRepeating ("MainFunction", 0, rateOfFire);
 			}
 			if (upgradesManager.getRocketLauncherUpgrade () == 2) {
 				StartCoroutine (MainFunctionUpgrade1 ());
-				InvokeRepeating ("MainFunctionUpgrade2", 0, rateOfFire);
 			}
 			if (upgradesManager.getRocketLauncherUpgrade () == 1) {
 				StartCoroutine (MainFunctionUpgrade2 ());
-				InvokeRepeating ("MainFunctionUpgrade1", 0, rateOfFire);
 			}
 		}
         // GetKeyDown makes each press switch weapons once. The switch only happens when the saved
