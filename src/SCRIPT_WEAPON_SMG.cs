@@ -82,14 +82,10 @@ public class SCRIPT_WEAPON_SMG : MonoBehaviour
 			if (upgradesManager.getSmgUpgrade() == 0)
 			{
 				StartCoroutine(MainFunction());
-				// InvokeRepeating on an IEnumerator method creates the iterator without running
-				// its body, so the shot itself always comes from the StartCoroutine call above.
-				InvokeRepeating("MainFunction", 0f, rateOfFire);
 			}
 			if (upgradesManager.getSmgUpgrade() == 2)
 			{
 				StartCoroutine(MainFunctionUpgrade2());
-				InvokeRepeating("MainFunctionUpgrade2", 0f, rateOfFire);
 			}
 		}
 		// With no ammo, a fresh press of Shoot moves to the next weapon, but only after any
