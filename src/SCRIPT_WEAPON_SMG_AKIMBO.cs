@@ -46,10 +46,6 @@ public class SCRIPT_WEAPON_SMG_AKIMBO : MonoBehaviour
 		if ((hardInput.GetKey("Shoot") != 0 && !(SCRIPT_PLAYER_SYSTEM.waitTimer > 0) && SCRIPT_PLAYER_SYSTEM.smgCanShoot && SCRIPT_PLAYER_SYSTEM.smgAmmo > 0 && !SCRIPT_PLAYER_SYSTEM.paused && !(bool) spellsManager.getSpellsOpened() && !SCRIPT_PLAYER_SYSTEM.statsOpened && !(bool) roadmapManager.getRoadmapOpened() && !(bool) upgradesManager.getUpgradesOpened()))
 		{
 			StartCoroutine(MainFunction());
-			// InvokeRepeating by name targets a coroutine method, so Unity's Invoke runs only the
-			// part up to the first yield; the coroutine started on the line above drives the full
-			// burst.
-			InvokeRepeating("MainFunction", 0, rateOfFire);
 		}
 		if (SCRIPT_PLAYER_SYSTEM.smgAmmo == 0 && hardInput.GetKeyDown("Shoot") && !(SCRIPT_PLAYER_SYSTEM.waitTimer > 0) && !isAttacking && FileBasedPrefs.GetInt("ToggleChangeWeaponOnEmpty") == 1)
 			weaponSwitch.findNextWeapon();
@@ -59,19 +55,20 @@ public class SCRIPT_WEAPON_SMG_AKIMBO : MonoBehaviour
 	{
 		isAttacking = true;
 		AudioClip randomPistol = pistolSound[UnityEngine.Random.Range(0, pistolSound.Length)];
-		// Cleared here and set again only at the end of a full burst, so FixedUpdate cannot start
+		// Cleared here and set again only when the burst ends, so FixedUpdate cannot start
 		// a second burst while one is running.
 		SCRIPT_PLAYER_SYSTEM.smgCanShoot = false;
 		((SpriteRenderer) GetComponent(typeof(SpriteRenderer))).sprite = sprites[1];
 		Instantiate(shellParticle, ShellOrigin1.position, ShellOrigin1.rotation);
 		Shooting();
-		// In god mode, or with no ammo left after the first shot, the burst stops early and never
-		// restores smgCanShoot or clears isAttacking.
+		// In god mode, or with no ammo left after the first shot, the burst stops early.
 		if (SCRIPT_PLAYER_SYSTEM.god || !(SCRIPT_PLAYER_SYSTEM.smgAmmo > 0))
 		{
 			((SpriteRenderer) GetComponent(typeof(SpriteRenderer))).sprite = sprites[2];
 			yield return new WaitForSeconds(rateOfFire);
 			((SpriteRenderer) GetComponent(typeof(SpriteRenderer))).sprite = sprites[0];
+			SCRIPT_PLAYER_SYSTEM.smgCanShoot = true;
+			isAttacking = false;
 			yield break;
 		}
 		else
@@ -90,6 +87,8 @@ public class SCRIPT_WEAPON_SMG_AKIMBO : MonoBehaviour
 			((SpriteRenderer) GetComponent(typeof(SpriteRenderer))).sprite = sprites[4];
 			yield return new WaitForSeconds(rateOfFire);
 			((SpriteRenderer) GetComponent(typeof(SpriteRenderer))).sprite = sprites[0];
+			SCRIPT_PLAYER_SYSTEM.smgCanShoot = true;
+			isAttacking = false;
 			yield break;
 		}
 		else

@@ -762,6 +762,17 @@ public class WeaponTests : World
 		Assert.Equal(burst, enemy.got.Count - hits);
 		Assert.All(enemy.got.Skip(hits), g => Assert.Matches("^ApplyDamage [34]$", g));
 		Assert.Equal(burst, Count("shellParticle(Clone)"));
+		// In god mode a burst ends after its first shot, spends nothing, and the next one follows.
+		P.god = true;
+		ammo = P.smgAmmo;
+		hits = enemy.got.Count;
+		Host.Hold(KeyCode.Mouse0);
+		Host.Seconds(0.3f);
+		Host.Release(KeyCode.Mouse0);
+		Host.Seconds(0.3f);
+		P.god = false;
+		Assert.Equal(ammo, P.smgAmmo);
+		Assert.True(enemy.got.Count - hits >= 2);
 		up.smgUpgrade = 2;
 		Host.Seconds(0.3f);
 		Assert.True(smg.gameObject.activeSelf);
