@@ -322,9 +322,9 @@ public class SCRIPT_WEAPON_SUPERSHOTGUN : MonoBehaviour
 				}
 			}
 		}
-		// This is the level 2 reload. It runs only after the second flak shot, and only while ammo
-		// remains. At 0 ammo the gun stays locked by the shots == 2 rule in Update.
-		if (upgradesManager.getSuperShotgunUpgrade() == 2 && shots == 2 && SCRIPT_PLAYER_SYSTEM.shotgunAmmo > 0)
+		// This is the level 2 reload. It runs after the second flak shot, even at 0 ammo, so the
+		// shots == 2 rule in Update does not keep the gun locked once ammo is picked up.
+		if (upgradesManager.getSuperShotgunUpgrade() == 2 && shots == 2)
 		{
 			if (!shellsOut)
 			{
@@ -555,6 +555,10 @@ public class SCRIPT_WEAPON_SUPERSHOTGUN : MonoBehaviour
 				{
 					SCRIPT_PLAYER_SYSTEM.shotgunCanShoot = true;
 				}
+			}
+			if (upgradesManager.getSuperShotgunUpgrade() == 2 && shots != 2)
+			{
+				yield return StartCoroutine(EnableTheGun());
 			}
 			// Level 2 resumes only when a flak pair was finished. For any other shots value the
 			// reload frames are skipped, but the flags are still reset below.

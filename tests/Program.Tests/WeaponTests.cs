@@ -428,6 +428,14 @@ public class WeaponTests : World
 		Host.Seconds(2);
 		Assert.True(P.shotgunCanShoot);
 		Assert.Equal(30, enemy.got.Count);
+		// A flak pair that spends the last shells still reloads, so the next shells fire.
+		P.shotgunAmmo = 2;
+		Shoot(1);
+		Shoot(2);
+		player.GiveAmmoShotgun(2);
+		Host.Step();
+		Shoot(1);
+		Assert.Equal(1, P.shotgunAmmo);
 	}
 
 	[Fact]
