@@ -176,6 +176,7 @@ public class SCRIPT_WEAPON_WAND : MonoBehaviour {
 							// Loading is less than 1.5 and player has pressed the shoot button. Only regular shot.
 							if (loading < 1.5f && hasPressedButton == true)
 							{
+								tempLoadingMana = 0;
 								StartCoroutine(MainFunction());
 								hasPressedButton = false;
 							}

@@ -841,10 +841,17 @@ public class WeaponTests : World
 		Assert.Equal(1.5f + charge * 2, line[0].last, 4); // the orb, raised by the charge
 		Assert.Single(line[1].got);
 		Assert.Equal(0, Count("orb(Clone)"));
+		// The next full charge costs only its own charge.
+		mana = P.mana;
+		Host.Hold(KeyCode.Mouse0);
+		Host.Seconds(2);
+		Host.Release(KeyCode.Mouse0);
+		Host.Seconds(1);
+		Assert.InRange(P.mana, mana - 3.5f, mana - 3.3f);
 		P.mana = 0;
 		Shoot();
 		Assert.Equal(0f, P.mana);
-		Assert.Equal(2, line[0].got.Count);
+		Assert.Equal(3, line[0].got.Count);
 		Assert.Equal(0, Count("orb(Clone)"));
 		P.mana = 20;
 		P.wandCanShoot = true;
