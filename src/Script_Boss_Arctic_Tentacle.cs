@@ -212,8 +212,10 @@ public class SCRIPT_BOSS_ARCTIC_TENTACLE : MonoBehaviour
 			spriteRenderer.sprite = attackSprites[13];
 		}
 
-		// Shoot is called after frame 13 even if the tentacle has died since the attack began.
-		Shoot();
+		// Shoot is called after frame 13 only if the tentacle has not died since the attack began.
+		if (!dead) {
+			Shoot();
+		}
 		
 		yield return new WaitForSeconds(frameRate);
 		
@@ -443,9 +445,9 @@ public class SCRIPT_BOSS_ARCTIC_TENTACLE : MonoBehaviour
 		spriteRenderer.color = Color.white;
 		
 		// A frozen tentacle whose health reaches 0 without dying yet dies when the freeze ends.
-		// The dead flag is not checked, so one killed while frozen can run DeathFrozen a second
-		// time here.
-		if (health <= 0 && frozen) {
+		// The dead flag is checked, so one already killed while frozen does not run DeathFrozen a
+		// second time here.
+		if (health <= 0 && frozen && !dead) {
 			DeathFrozen();
 			dead = true;
 		}
