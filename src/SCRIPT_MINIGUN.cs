@@ -138,10 +138,8 @@ public class SCRIPT_MINIGUN : MonoBehaviour {
 			//If the minigun is upgraded in plasma
 			else if(upgradesManager.getMinigunUpgrade() == 2)
 			{
-				// Fires immediately with no spin-up; the 0.7f repeat interval is separate from
-				// rateOfFire, which only paces the sprite frames.
+				// Fires immediately with no spin-up.
 				StartCoroutine(MainFunctionUpgrade2()); //We'll call the plasma upgrade main function
-				InvokeRepeating("MainFunctionUpgrade2",0,0.7f);
 			}
 
 		}
@@ -215,11 +213,10 @@ public class SCRIPT_MINIGUN : MonoBehaviour {
 		//Check if the timer is greater then 0.5f (gun minimum fire) and if not, we run the function
 		if(DownTimer >= 0.5f && SCRIPT_PLAYER_SYSTEM.smgAmmo > 0 && SCRIPT_PLAYER_SYSTEM.smgCanShoot)
 		{
-			// Both the coroutine and the repeating invoke are started on every frame the timer
-			// sits at 0.5f; smgCanShoot is cleared by MainFunction at once, so this block only
-			// passes again after the coroutine finishes its three waits.
+			// The coroutine is started on every frame the timer sits at 0.5f; smgCanShoot is
+			// cleared by MainFunction at once, so this block only passes again after the coroutine
+			// finishes its three waits.
 			StartCoroutine(MainFunction());
-			InvokeRepeating("MainFunction",0,rateOfFire); //Fire rate to code *MAIN FUNCTION*
 
 		}
 

@@ -164,7 +164,6 @@ public class SCRIPT_SPELLS : MonoBehaviour
 						if(!audioSource.isPlaying)
 						audioSource.Play();
 						StartCoroutine(MagicFunction());
-						InvokeRepeating("MagicFunction", 0, 0.1f);
 					}
 					//som da invencibilidade
 					if(SCRIPT_SPELL_SWITCH.selectedSpell == 1 && SCRIPT_PLAYER_SYSTEM.hasSpell2 != 0)
@@ -183,13 +182,11 @@ public class SCRIPT_SPELLS : MonoBehaviour
 					{
 						// Slot 3 has no branch here, so it gets only its light and sprite.
 						StartCoroutine(MagicFunction());
-						InvokeRepeating("MagicFunction", 0, 1.0f);
 					}
 					//som do ima
 					if(SCRIPT_SPELL_SWITCH.selectedSpell == 4 && SCRIPT_PLAYER_SYSTEM.hasSpell5 != 0)
 					{
 						StartCoroutine(MagicFunction());
-						InvokeRepeating("MagicFunction", 0, 1.0f);
 					}
 				}
 				}

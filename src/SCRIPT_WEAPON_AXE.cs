@@ -85,21 +85,15 @@ public void Awake()
   	if (upgradesManager.getAxeUpgrade() == 0)
   	{
 	  	StartCoroutine(MainFunction());
-	  	// Each press also schedules the same method by name to repeat every frameRate + 0.3
-	  	// seconds; InvokeRepeating does not run the returned coroutine body, so only
-	  	// StartCoroutine animates the swing.
-	  	InvokeRepeating("MainFunction", 0, frameRate + 0.3f);   
 	  	
   	}
   	if (upgradesManager.getAxeUpgrade() == 1)
   	{
   	StartCoroutine(MainFunctionUpgrade1());
-	InvokeRepeating("MainFunctionUpgrade1", 0, frameRate + 0.3f); 
 	}
 	if (upgradesManager.getAxeUpgrade() == 2)
   	{
   	StartCoroutine(MainFunctionUpgrade2());
-	InvokeRepeating("MainFunctionUpgrade2", 0, frameRate + 0.3f); 
 	}
    }
    

@@ -407,7 +407,6 @@ audioSource.Play();
 // The isAttacking flag set by Shoot blocks this branch on later frames until the shot's two
 // rateOfFire waits have passed.
 StartCoroutine( Shoot() );
-InvokeRepeating("Shoot", 0 ,rateOfFire );
 }
 
 else if ( upgradesManager.getFlamerUpgrade() == 1 )
