@@ -400,7 +400,7 @@ public class SCRIPT_ENEMY : MonoBehaviour
 			StartCoroutine(Death());
 			dead = true;
 		}
-		else if(!(health > 0) && frozen)
+		else if(!(health > 0) && !dead && frozen)
 		{
 			DeathFrozen();
 			dead = true;
@@ -429,16 +429,15 @@ public class SCRIPT_ENEMY : MonoBehaviour
 		chaseRange += 10;
 		if(frozen) damage *= 2;
 		health -= damage;
-		// This has no dead check, unlike ApplyDamage, so it only relies on dead being set on the
-		// first kill.
-		if(!(health > 0) && !frozen)
+		// As in ApplyDamage, an enemy that is already dead is not killed again.
+		if(!(health > 0) && !dead && !frozen)
 		{
 			isBurning = false;
 			burnTime = 0;
 			StartCoroutine(DeathOverkill());
 			dead = true;
 		}
-		else if(!(health > 0) && frozen)
+		else if(!(health > 0) && !dead && frozen)
 		{
 			DeathFrozen();
 			dead = true;
@@ -475,12 +474,12 @@ public class SCRIPT_ENEMY : MonoBehaviour
 		// A kill counts as a burn death only if isBurning is already true from an earlier Update
 		// tick. A killing first hit falls through to the else branch and is handled by Update's
 		// burn death.
-		if (!(health > 0) && isBurning)
+		if (!(health > 0) && !dead && isBurning)
 		{
 			StartCoroutine(DeathBurn());
 			dead = true;
 		}
-		else if(!(health > 0) && frozen)
+		else if(!(health > 0) && !dead && frozen)
 		{
 			DeathFrozen();
 			dead = true;
@@ -508,12 +507,12 @@ public class SCRIPT_ENEMY : MonoBehaviour
 		chaseRange += 10;
 		if(frozen) damage *= 2;
 		health -= damage;
-		if(!(health > 0))
+		if(!(health > 0) && !dead)
 		{
 			StartCoroutine(DeathMagic());
 			dead = true;
 		}
-		else if(!(health > 0) && frozen)
+		else if(!(health > 0) && !dead && frozen)
 		{
 			DeathFrozen();
 			dead = true;
