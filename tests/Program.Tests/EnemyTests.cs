@@ -87,7 +87,7 @@ public class EnemyTests : World
 		Assert.Equal(1, SCRIPT_PLAYER_SYSTEM.kills);
 		Assert.True(player.currentExp > exp);
 		Assert.Equal(2, skeleton.gameObject.layer);
-		// A wraith with both attacks plays its second one up close (gaps.md E7).
+		// A wraith with both attacks plays its second one up close.
 		Sprite[] second = Art(8);
 		SCRIPT_ENEMY wraith = Enemy<SCRIPT_ENEMY>(new Vector3(0, 1, 5), e =>
 		{

@@ -497,7 +497,7 @@ public class FlowTests : World
 		FileBasedPrefs.SetInt("Lives", 1);
 		SCRIPT_PLAYER_SYSTEM.unlockPoints = 3;
 		Player("SCENE_MENU");
-		// The menu scene is recognised by the player: unlock points are cleared there (gaps.md D12).
+		// The menu scene is recognised by the player: unlock points are cleared there.
 		Assert.Equal(0, SCRIPT_PLAYER_SYSTEM.unlockPoints);
 		Host.Seconds(0.5f);
 		FileBasedPrefs.SetInt("Sensivity", 70);

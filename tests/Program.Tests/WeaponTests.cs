@@ -243,7 +243,7 @@ public class WeaponTests : World
 		Host.Step(2);
 		Assert.True(full);
 		Assert.Equal(40, P.shotgunAmmo);
-		Pickup<SCRIPT_PICKUP_SMG>(); // the SMG shows its own model (gaps.md E2)
+		Pickup<SCRIPT_PICKUP_SMG>(); // the SMG shows its own model
 		Host.Step(2);
 		Assert.Equal(6, SCRIPT_WEAPON_SWITCH.selectedWeapon);
 		Assert.True(sw.smg.activeSelf);
@@ -296,7 +296,7 @@ public class WeaponTests : World
 		Host.Step(2);
 		Assert.False(bolts);
 		Assert.Equal(5, P.crossbowAmmo);
-		Assert.Equal(1, crossbow.currentAmmo); // reloaded (gaps.md D6)
+		Assert.Equal(1, crossbow.currentAmmo); // reloaded
 	}
 
 	[Fact]
@@ -664,7 +664,7 @@ public class WeaponTests : World
 		Host.Seconds(0.3f);
 		Host.Release(KeyCode.Mouse0);
 		Host.Seconds(0.5f);
-		Assert.Single(enemy.got); // released between a stab and a throw // released between a stab and a throw
+		Assert.Single(enemy.got); // released between a stab and a throw
 		Assert.Equal(0, Count("thrown"));
 		// The throw passes through the enemy and ends on the wall, its second contact.
 		Wall(new Vector3(0, 1, 4));
