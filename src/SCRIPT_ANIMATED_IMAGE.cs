@@ -69,8 +69,8 @@ public class SCRIPT_ANIMATED_IMAGE : MonoBehaviour
 		{
 			// Here frameRate is frames per second. Example: time 10, offset 5 and rate 0.3 give
 			// frame 4 modulo the count. An empty sprites array divides by zero.
-			int num = (int) ((Time.time + randomStartTime) * frameRate) % Extensions.get_length(sprites);
-			((Image)GetComponent(typeof(Image))).sprite = sprites[num];
+			int frame = (int) ((Time.time + randomStartTime) * frameRate) % Extensions.get_length(sprites);
+			((Image)GetComponent(typeof(Image))).sprite = sprites[frame];
 		}
 		if (requiresAudioToBeDone && !audioSource.isPlaying)
 		{

@@ -29,8 +29,8 @@ public class SCRIPT_ANIMATED_MATERIAL : MonoBehaviour
 	{
 		// Example: time 2.6 at 4 frames per second gives 10 modulo the texture count. At least one
 		// texture is required.
-		int num = (int) (Time.time * frameRate) % Extensions.get_length(sprites);
-		render.material.mainTexture = sprites[num];
+		int frame = (int) (Time.time * frameRate) % Extensions.get_length(sprites);
+		render.material.mainTexture = sprites[frame];
 	}
 
 	public virtual void Main()

@@ -264,8 +264,8 @@ public class SCRIPT_ENEMY_EGYPT : MonoBehaviour
 
 			}
 
-			int num;
-			int num2;
+			int walkFrame;
+			int anubisWalkFrame;
 			if (!(Vector3.Distance(transform.position, Target.position) >= chaseRange) && detectedPlayer == true && frozen == false && isAttacking == false && stunned == false)
 
 			{
@@ -273,13 +273,13 @@ public class SCRIPT_ENEMY_EGYPT : MonoBehaviour
 				{
 					// At frameRate 0.3 the walk cycle moves one frame about every 3.3 s. The
 					// anubis instead runs at 7 frames per second.
-					num = (int)(Time.time * frameRate % walkingSprites.Length);
-					spriteRenderer.sprite = walkingSprites[num];
+					walkFrame = (int)(Time.time * frameRate % walkingSprites.Length);
+					spriteRenderer.sprite = walkingSprites[walkFrame];
 				}
 				if (anubis == true)
 				{
-					num2 = (int)(Time.time * 7 % walkingSprites.Length);
-					spriteRenderer.sprite = walkingSprites[num2];
+					anubisWalkFrame = (int)(Time.time * 7 % walkingSprites.Length);
+					spriteRenderer.sprite = walkingSprites[anubisWalkFrame];
 				}
 
 				if (detectedPlayer == true)
@@ -323,20 +323,20 @@ public class SCRIPT_ENEMY_EGYPT : MonoBehaviour
 				}
 			}
 
-			int num3;
+			int idleFrame;
 			if (detectedPlayer == false && dead == false && frozen == false && stunned == false && isInLineOfSight == false)
 			{
-				num3 = (int)(Time.time * frameRate % idleSprites.Length);
-				spriteRenderer.sprite = idleSprites[num3];
+				idleFrame = (int)(Time.time * frameRate % idleSprites.Length);
+				spriteRenderer.sprite = idleSprites[idleFrame];
 			}
 
-			int num4;
+			int stunnedFrame;
 			if (stunned == true)
 			{
 				if (!(dead == true))
 				{
-					num4 = (int)(Time.time * frameRate % stunnedSprites.Length);
-					spriteRenderer.sprite = stunnedSprites[num4];
+					stunnedFrame = (int)(Time.time * frameRate % stunnedSprites.Length);
+					spriteRenderer.sprite = stunnedSprites[stunnedFrame];
 				}
 			}
 
@@ -929,8 +929,8 @@ public class SCRIPT_ENEMY_EGYPT : MonoBehaviour
 		GetComponent<Collider>().enabled = false;
 		// The index is drawn from drop.Length but is also used on dropPlus, so dropPlus must be at
 		// least as long as drop.
-		int num = Random.Range(0, drop.Length);
-		int num2 = Random.Range(0, 100);
+		int dropIndex = Random.Range(0, drop.Length);
+		int lootRoll = Random.Range(0, 100);
 		if (Target.GetComponent<SCRIPT_MANAGER_PERKS>().getPerk2Bought() == 1)
 		{
 			lootChance *= 2;
@@ -945,15 +945,15 @@ public class SCRIPT_ENEMY_EGYPT : MonoBehaviour
 		{
 			Object.Instantiate<GameObject>(manaSoul, new Vector3(transform.localPosition.x, 1.5f, transform.localPosition.z + 0.5f), transform.rotation);
 		}
-		if (num2 < lootChance)
+		if (lootRoll < lootChance)
 		{
 			if (FileBasedPrefs.GetInt("UnlockedGuns", 0) == 0)
 			{
-				Object.Instantiate<GameObject>(drop[num], new Vector3(transform.localPosition.x, 1.5f, transform.localPosition.z + 0.5f), transform.rotation);
+				Object.Instantiate<GameObject>(drop[dropIndex], new Vector3(transform.localPosition.x, 1.5f, transform.localPosition.z + 0.5f), transform.rotation);
 			}
 			else
 			{
-				Object.Instantiate<GameObject>(dropPlus[num], new Vector3(transform.localPosition.x, 1.5f, transform.localPosition.z + 0.5f), transform.rotation);
+				Object.Instantiate<GameObject>(dropPlus[dropIndex], new Vector3(transform.localPosition.x, 1.5f, transform.localPosition.z + 0.5f), transform.rotation);
 			}
 		}
 		Object.Instantiate<GameObject>(frozenParticle, transform.position, transform.rotation);

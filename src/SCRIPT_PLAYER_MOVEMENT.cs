@@ -156,10 +156,10 @@ public class SCRIPT_PLAYER_MOVEMENT : MonoBehaviour
 		inputX = hardInput.GetAxis("StrafeRight", "StrafeLeft");
 		// Diagonal input is scaled by about 1/sqrt(2): pressing full forward and full strafe gives
 		// a length of about 1 instead of about 1.41.
-		float num = ((!(!RuntimeServices.EqualityOperator(inputX, 0f) && !RuntimeServices.EqualityOperator(inputY, 0f) && limitDiagonalSpeed)) ? 1f : 0.7071f);
+		float diagonalFactor = ((!(!RuntimeServices.EqualityOperator(inputX, 0f) && !RuntimeServices.EqualityOperator(inputY, 0f) && limitDiagonalSpeed)) ? 1f : 0.7071f);
 		// The constant -2 on Y keeps the controller pressed downward. It is scaled by speed and
 		// deltaTime along with the horizontal movement.
-		moveDirection = new Vector3(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Multiply", inputX, num)), -2f, RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Multiply", inputY, num)));
+		moveDirection = new Vector3(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Multiply", inputX, diagonalFactor)), -2f, RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Multiply", inputY, diagonalFactor)));
 		moveDirection = myTransform.TransformDirection(moveDirection) * speed * Time.deltaTime;
 		// Collision ignoring must wrap Move exactly, so the overlapping colliders are ignored only
 		// for this single move.

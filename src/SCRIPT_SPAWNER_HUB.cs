@@ -76,12 +76,12 @@ public class SCRIPT_SPAWNER_HUB : MonoBehaviour
     {
         // Each spawn point is picked independently, so two monsters may share one location;
         // locations must not be empty.
-        int num = UnityEngine.Random.Range(0, locations.Length);
-        int num2 = UnityEngine.Random.Range(0, locations.Length);
-        int num3 = UnityEngine.Random.Range(0, locations.Length);
-        int num4 = UnityEngine.Random.Range(0, locations.Length);
-        int num5 = UnityEngine.Random.Range(0, locations.Length);
-        int num6 = UnityEngine.Random.Range(0, locations.Length);
+        int locationNum = UnityEngine.Random.Range(0, locations.Length);
+        int locationNum2 = UnityEngine.Random.Range(0, locations.Length);
+        int locationNum3 = UnityEngine.Random.Range(0, locations.Length);
+        int locationNum4 = UnityEngine.Random.Range(0, locations.Length);
+        int locationNum5 = UnityEngine.Random.Range(0, locations.Length);
+        int locationNum6 = UnityEngine.Random.Range(0, locations.Length);
         // Zero is the default index; a region's pair is only spawned when one of its flags is set.
         int monsterNum = 0;
         int monsterNum2 = 0;
@@ -183,20 +183,20 @@ public class SCRIPT_SPAWNER_HUB : MonoBehaviour
         // both.
         if(medieval0 == true || medieval1 == true || medieval2 == true || medieval3 == true)
         {
-            GameObject.Instantiate(monster[monsterNum], locations[num].position, locations[num].rotation);
-            GameObject.Instantiate(monster[monsterNum2], locations[num2].position, locations[num2].rotation);
+            GameObject.Instantiate(monster[monsterNum], locations[locationNum].position, locations[locationNum].rotation);
+            GameObject.Instantiate(monster[monsterNum2], locations[locationNum2].position, locations[locationNum2].rotation);
         }
 
         if(arctic0 == true || arctic1 == true || arctic2 == true || arctic3 == true || arctic4 == true)
         {
-            GameObject.Instantiate(monster[monsterNum3], locations[num3].position, locations[num3].rotation);
-            GameObject.Instantiate(monster[monsterNum4], locations[num4].position, locations[num4].rotation);
+            GameObject.Instantiate(monster[monsterNum3], locations[locationNum3].position, locations[locationNum3].rotation);
+            GameObject.Instantiate(monster[monsterNum4], locations[locationNum4].position, locations[locationNum4].rotation);
         }
 
         if (egypt0 == true || egypt1 == true || egypt2 == true || egypt3 == true || egypt4 == true)
         {
-            GameObject.Instantiate(monster[monsterNum5], locations[num5].position, locations[num5].rotation);
-            GameObject.Instantiate(monster[monsterNum6], locations[num6].position, locations[num6].rotation);
+            GameObject.Instantiate(monster[monsterNum5], locations[locationNum5].position, locations[locationNum5].rotation);
+            GameObject.Instantiate(monster[monsterNum6], locations[locationNum6].position, locations[locationNum6].rotation);
         }
     }
 }

@@ -53,8 +53,8 @@ public class SCRIPT_WEAPON_LASERGUN : MonoBehaviour
             {
                 // Idle frames cycle at 15 per second, for example 4 sprites at Time.time 1.2 gives
                 // 18 % 4 = 2.
-                int num = (int)(Time.time * 15f % (float)this.weaponSpritesIdle.Length);
-                ((SpriteRenderer)this.GetComponent(typeof(SpriteRenderer))).sprite = this.weaponSpritesIdle[num];
+                int frame = (int)(Time.time * 15f % (float)this.weaponSpritesIdle.Length);
+                ((SpriteRenderer)this.GetComponent(typeof(SpriteRenderer))).sprite = this.weaponSpritesIdle[frame];
             }
         }
         if (this.upgradesManager.getLaserUpgrade() == 2)
@@ -63,8 +63,8 @@ public class SCRIPT_WEAPON_LASERGUN : MonoBehaviour
             this.framesPerSecond = 0.02f;
             if (!this.isAttacking)
             {
-                int num2 = (int)(Time.time * 15f % (float)this.weaponSpritesUpgrade2Idle.Length);
-                ((SpriteRenderer)this.GetComponent(typeof(SpriteRenderer))).sprite = this.weaponSpritesUpgrade2Idle[num2];
+                int frame = (int)(Time.time * 15f % (float)this.weaponSpritesUpgrade2Idle.Length);
+                ((SpriteRenderer)this.GetComponent(typeof(SpriteRenderer))).sprite = this.weaponSpritesUpgrade2Idle[frame];
             }
         }
         // railgunCanShoot acts as the cooldown here: each shot clears it and its coroutine

@@ -209,31 +209,31 @@ public class SCRIPT_WEAPON_SMG : MonoBehaviour
 			return;
 		}
 		// Random.Range with int bounds excludes the upper bound, so the damage is always 3.
-		int num = Random.Range(3, 4);
-		Transform transform = Camera.main.transform;
+		int damageLocal = Random.Range(3, 4);
+		Transform camTrans = Camera.main.transform;
 		RaycastHit raycastHit = default(RaycastHit);
-		Vector3 forward = transform.forward;
+		Vector3 forward = camTrans.forward;
 		// Each axis gets up to ±spreadFactor of jitter before the raycast; the direction is not
 		// normalized, which only matters for the spread shape and not for the ray length.
 		forward.x += Random.Range(0f - spreadFactor, spreadFactor);
 		forward.y += Random.Range(0f - spreadFactor, spreadFactor);
 		forward.z += Random.Range(0f - spreadFactor, spreadFactor);
-		Physics.Raycast(transform.position, forward, out raycastHit, 1000f, layermask);
+		Physics.Raycast(camTrans.position, forward, out raycastHit, 1000f, layermask);
 		if (!RuntimeServices.EqualityOperator(raycastHit, null) && raycastHit.collider != null)
 		{
 			// Colliders tagged Shield get blood and knockback but take no damage.
 			if (raycastHit.collider.tag != "Shield")
 			{
 				// DontRequireReceiver lets the shot hit scenery that has no ApplyDamage handler.
-				raycastHit.collider.SendMessageUpwards("ApplyDamage", num, SendMessageOptions.DontRequireReceiver);
+				raycastHit.collider.SendMessageUpwards("ApplyDamage", damageLocal, SendMessageOptions.DontRequireReceiver);
 			}
 			bloodManager.InstantiateBloodRaycast(raycastHit, false);
 			if (raycastHit.rigidbody != null)
 			{
 				// The force points from the hit object toward the player and is then negated, so
 				// bodies are pushed away from the gun.
-				Vector3 vector = base.transform.position - raycastHit.transform.position;
-				raycastHit.rigidbody.AddForce(vector.normalized * (-knockbackForce));
+				Vector3 direction = base.transform.position - raycastHit.transform.position;
+				raycastHit.rigidbody.AddForce(direction.normalized * (-knockbackForce));
 			}
 		}
 	}

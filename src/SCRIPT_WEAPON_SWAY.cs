@@ -22,15 +22,15 @@ public class SCRIPT_WEAPON_SWAY : MonoBehaviour
 
     public void Update()
     {
-        float num = -Input.GetAxis("Mouse X") * this.xSwayAmount;
-        float num2 = -Input.GetAxis("Mouse Y") * this.ySwayAmount;
+        float swayX = -Input.GetAxis("Mouse X") * this.xSwayAmount;
+        float swayY = -Input.GetAxis("Mouse Y") * this.ySwayAmount;
         // The negated "!(a <= b)" form also lets NaN through to the cap, so only a value strictly
         // inside the range is kept. Example: axis 5 times 0.1 gives -0.5, clamped to -0.35.
-        if (!(num <= this.maxXAmount)) num = this.maxXAmount;
-        if (!(num >= -this.maxXAmount)) num = -this.maxXAmount;
-        if (!(num2 <= this.maxYAmount)) num2 = this.maxYAmount;
-        if (!(num2 >= -this.maxYAmount)) num2 = -this.maxYAmount;
-        Vector3 position = new Vector3(this.vector3.x + num, this.vector3.y + num2, this.vector3.z);
+        if (!(swayX <= this.maxXAmount)) swayX = this.maxXAmount;
+        if (!(swayX >= -this.maxXAmount)) swayX = -this.maxXAmount;
+        if (!(swayY <= this.maxYAmount)) swayY = this.maxYAmount;
+        if (!(swayY >= -this.maxYAmount)) swayY = -this.maxYAmount;
+        Vector3 position = new Vector3(this.vector3.x + swayX, this.vector3.y + swayY, this.vector3.z);
         // Each frame closes deltaTime*smooth of the gap; above 1 the lerp clamps and snaps.
         base.transform.localPosition = Vector3.Lerp(base.transform.localPosition, position, Time.deltaTime * this.smooth);
     }
