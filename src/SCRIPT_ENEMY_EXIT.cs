@@ -162,13 +162,12 @@ public class SCRIPT_ENEMY_EXIT : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		// AI, burning and freezing only tick while some camera renders the sprite. Offscreen
 		// enemies are paused.
 		if (!dead && spriteRenderer.isVisible)
 		{
-			int num;
-			int num2;
+			int idleFrame;
+			int stunnedFrame;
 			// Line of sight holds only when the first collider in layerMask along the ray, within
 			// chaseRange, is the Target itself; any nearer wall on that layer blocks it.
 			Physics.Raycast(new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z), Target.position - transform.position, out hit, chaseRange, layerMask);
@@ -194,11 +193,11 @@ public class SCRIPT_ENEMY_EXIT : MonoBehaviour
 			{
 				isInLineOfSight = false;
 			}
-			if (SCRIPT_PLAYER_SYSTEM.levelComplete == flag)
+			if (SCRIPT_PLAYER_SYSTEM.levelComplete)
 			{
 				isInLineOfSight = false;
 			}
-			if (!playingAudio && detectedPlayer == flag && isInLineOfSight == flag)
+			if (!playingAudio && detectedPlayer && isInLineOfSight)
 			{
 				// The playingAudio latch makes this run once per enemy, so detection widens
 				// chaseRange by 10 a single time. Every damage method also adds 10 per hit, with
@@ -216,13 +215,13 @@ public class SCRIPT_ENEMY_EXIT : MonoBehaviour
 			{
 				// This cycles idle frames by time. With frameRate 0.3, time 10 and 4 sprites, the
 				// index is 3 % 4 = 3.
-				num = (int)(Time.time * frameRate % UnityScript.Lang.Extensions.get_length((System.Array)idleSprites));
-				spriteRenderer.sprite = idleSprites[num];
+				idleFrame = (int)(Time.time * frameRate % UnityScript.Lang.Extensions.get_length((System.Array)idleSprites));
+				spriteRenderer.sprite = idleSprites[idleFrame];
 			}
 			if (stunned && !dead)
 			{
-				num2 = (int)(Time.time * frameRate % UnityScript.Lang.Extensions.get_length((System.Array)stunnedSprites));
-				spriteRenderer.sprite = stunnedSprites[num2];
+				stunnedFrame = (int)(Time.time * frameRate % UnityScript.Lang.Extensions.get_length((System.Array)stunnedSprites));
+				spriteRenderer.sprite = stunnedSprites[stunnedFrame];
 			}
 			moveTimer += Time.deltaTime * 1;
 			if (!(moveTimer < moveTimerMax))

@@ -21,14 +21,13 @@ public class SCRIPT_ROCKET_SEEKER : MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        bool flag = true;
         // Every tagged enemy is checked in turn, and the loop takes the first visible one.
         foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy"))
         {
             this.tar = enemy;
             if (!((UnityEngine.Object) this.tar == (UnityEngine.Object) null))
             {
-                if (((Renderer) this.tar.GetComponentInChildren(typeof (Renderer))).isVisible == flag)
+                if (((Renderer) this.tar.GetComponentInChildren(typeof (Renderer))).isVisible)
                 {
                     this.target = this.tar.transform;
                     break;
