@@ -36,7 +36,7 @@ public class OBJ_SMG_EXPLOSIVE_BULLET : MonoBehaviour
 	{
 		// No layer mask is passed here, so every collider within blastRadius is visited, whatever
 		// its layer.
-		Collider[] array = Physics.OverlapSphere(base.transform.position, blastRadius);
+		Collider[] hitColliders = Physics.OverlapSphere(base.transform.position, blastRadius);
 
 
 		float magnitude;
@@ -44,23 +44,19 @@ public class OBJ_SMG_EXPLOSIVE_BULLET : MonoBehaviour
 		SphereCollider sphereCollider;
 		float falloff;
 		float outputDamage;
-		int num = 0;
-		Collider[] array2 = array;
-		for (int length = array2.Length;
-		     num < length;
-		     num++)
+		for (int i = 0; i < hitColliders.Length; i++)
 		{
 			// Centre-to-centre distance, plus the collider radius for exact capsule or sphere
 			// types. Example: distance 1 and radius 0.5 give 1.5.
-			magnitude = (base.transform.position - array[num].transform.position).magnitude;
-			if (RuntimeServices.EqualityOperator(array[num].GetType(), typeof(CapsuleCollider)))
+			magnitude = (base.transform.position - hitColliders[i].transform.position).magnitude;
+			if (RuntimeServices.EqualityOperator(hitColliders[i].GetType(), typeof(CapsuleCollider)))
 			{
-				capsuleCollider = (CapsuleCollider) array[num];
+				capsuleCollider = (CapsuleCollider) hitColliders[i];
 				magnitude += capsuleCollider.radius;
 			}
-			else if (RuntimeServices.EqualityOperator(array[num].GetType(), typeof(SphereCollider)))
+			else if (RuntimeServices.EqualityOperator(hitColliders[i].GetType(), typeof(SphereCollider)))
 			{
-				sphereCollider = (SphereCollider) array[num];
+				sphereCollider = (SphereCollider) hitColliders[i];
 				magnitude += sphereCollider.radius;
 			}
 			// Example: blastRadius 3 and magnitude 1.5 give falloff 0.5, so damage 3 becomes 1.5.
@@ -68,7 +64,7 @@ public class OBJ_SMG_EXPLOSIVE_BULLET : MonoBehaviour
 			// 1.5.
 			falloff = 1f - magnitude / blastRadius;
 			outputDamage = Mathf.Abs((float) damage * falloff);
-			RaycastHits(array[num], outputDamage);
+			RaycastHits(hitColliders[i], outputDamage);
 		}
 
 		Instantiate(explosionSprites, base.transform.position, base.transform.rotation);

@@ -272,14 +272,14 @@ public class SCRIPT_ENEMY_BOSS_INDUSTRIAL : MonoBehaviour
 
 	public virtual void chase()
 	{
-		Vector3 to = Vector3.RotateTowards(transform.forward, Target.position - transform.position, (float) (2.0 * Time.deltaTime), 0.0f);
+		Vector3 to = Vector3.RotateTowards(transform.forward, Target.position - transform.position, 2f * Time.deltaTime, 0f);
 		transform.rotation = Quaternion.LookRotation(to);
 		Vector3 normalized = (goToLocation.transform.position - transform.position).normalized;
-		float num = Vector3.Dot(normalized, transform.forward);
+		float facing = Vector3.Dot(normalized, transform.forward);
 		// A facing-alignment check: the agent only gets a new destination when the point lies
 		// within about 45 degrees of the current facing (cosine above 0.7), so the turn in
 		// progress must come first.
-		if (!(num <= 0.699999988079071))
+		if (!(facing <= 0.7f))
 			ai.destination = goToLocation.position;
 	}
 
@@ -700,21 +700,16 @@ public class SCRIPT_ENEMY_BOSS_INDUSTRIAL : MonoBehaviour
 
 	public virtual System.Collections.IEnumerator dropPrizes()
 	{
-		int num = 0;
-		Rigidbody[] rigidbodyArray = prizes;
 		// Prizes are spawned one per 0.1 s in array order; an empty array drops nothing.
-		int length = rigidbodyArray.Length;
-		while (num < length)
+		for (int i = 0; i < prizes.Length; i++)
 		{
-			Rigidbody clone = null;
-			clone = Instantiate(rigidbodyArray[num], prizeOrigin.position, prizeOrigin.rotation);
+			Rigidbody clone = Instantiate(prizes[i], prizeOrigin.position, prizeOrigin.rotation);
 			clone.AddForce(Vector3.up * Random.Range(150, 250));
 			// Right and left impulses are drawn independently from the same range, so the net
 			// sideways push is their difference along the x axis.
 			clone.AddForce(Vector3.right * Random.Range(-300, 300));
 			clone.AddForce(Vector3.left * Random.Range(-300, 300));
 			yield return new WaitForSeconds(0.1f);
-			++num;
 		}
 	}
 }
