@@ -34,7 +34,6 @@ public class SCRIPT_BLOOD_MANAGER : UnityEngine.MonoBehaviour
 	
 	public virtual void  Update ()
 	{
-		SCRIPT_BLOOD_MANAGER _ = this;
 		// The slider drives the decal cap every frame, and the cast truncates toward zero, so a
 		// slider value of 12.7 gives a cap of 12. addDecal reads this static, so its cap only
 		// follows the slider while some instance is running Update.
@@ -42,7 +41,7 @@ public class SCRIPT_BLOOD_MANAGER : UnityEngine.MonoBehaviour
 		// Only one decal is removed per frame. With a cap of 30 and 35 decals pooled, it takes
 		// five frames to reach 30 after the slider is lowered.
 		if (decalPool.length > decalPoolMaxAmount) {
-			_.deleteFromPool();
+			deleteFromPool();
 		}
 	}
 	/// <summary>

@@ -165,7 +165,6 @@ public class SCRIPT_DOOR : UnityEngine.MonoBehaviour {
         // alreadyDone, but later branches in the same press still run and may play the locked
         // sound.
         if (col.gameObject.tag == "Player" && !(alreadyDone)) {
-            SCRIPT_PLAYER_SYSTEM hformplayer = ((SCRIPT_PLAYER_SYSTEM)(col.gameObject.GetComponent(typeof(SCRIPT_PLAYER_SYSTEM))));
             if (hardInput.GetKeyDown("Use")) {
                 if (isSlowDoor) {
                     col.SendMessage("DoorOpened", UnityEngine.SendMessageOptions.DontRequireReceiver);

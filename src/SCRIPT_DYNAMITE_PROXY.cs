@@ -21,9 +21,7 @@ public class SCRIPT_DYNAMITE_PROXY : UnityEngine.MonoBehaviour {
     }
 
     public virtual void OnTriggerEnter(UnityEngine.Collider collider) {
-        SCRIPT_PLAYER_SYSTEM hformplayer;
         if (collider.gameObject.tag == "Player") {
-            hformplayer = ((SCRIPT_PLAYER_SYSTEM)(collider.gameObject.GetComponent(typeof(SCRIPT_PLAYER_SYSTEM))));
             // At max ammo the pickup is left in place so it can still be collected later.
             if (SCRIPT_PLAYER_SYSTEM.gotDynamite == 1 && SCRIPT_PLAYER_SYSTEM.dynamiteAmmo < SCRIPT_PLAYER_SYSTEM.dynamiteAmmoMax) {
                 if (FileBasedPrefs.GetInt("Perk_Pyromaniac") == 1) {

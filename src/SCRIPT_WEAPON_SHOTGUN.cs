@@ -285,7 +285,6 @@ public class SCRIPT_WEAPON_SHOTGUN : MonoBehaviour
     public virtual void Shooting()
     {
         Transform cameraTransform = Camera.main.transform;
-        Damage = Damage;
         RaycastHit[] hitPoints = new RaycastHit[5];
         Vector3[] directions = new Vector3[5];
 

@@ -386,7 +386,6 @@ public class SCRIPT_WEAPON_SUPERSHOTGUN : MonoBehaviour
 	public virtual void Shooting()
 	{
 		Transform cameraTransform = Camera.main.transform;
-		Damage = Damage;
 		RaycastHit[] hits = new RaycastHit[10];
 		Vector3[] directions = new Vector3[10];
 		for (int i = 0; i < directions.Length; i++)
@@ -441,7 +440,6 @@ public class SCRIPT_WEAPON_SUPERSHOTGUN : MonoBehaviour
 	public virtual void ShootingSuperShotgun()
 	{
 		Transform cameraTransform = Camera.main.transform;
-		Damage = Damage;
 		RaycastHit[] hits = new RaycastHit[20];
 		Vector3[] directions = new Vector3[20];
 		for (int i = 0; i < directions.Length; i++)
