@@ -98,7 +98,7 @@ public class SCRIPT_AUTOTURRET : MonoBehaviour
 		this.scanningDirection = this.transform.forward;
 		// Scanning and shooting both reach 20 units and only hit layers in layermask, so an enemy
 		// can be locked only within range of the shot.
-		bool scanHitSomething = Physics.Raycast(this.transform.position, this.scanningDirection, out scanHit, (float) 20, (int) layermask);
+		bool scanHitSomething = Physics.Raycast(this.transform.position, this.scanningDirection, out scanHit, 20f, layermask);
 		// The beam ends at whatever the scan ray hit in this frame, or at full range on a miss.
 		this.scanningLineRenderer.SetPosition(1, scanHitSomething ? this.scanHit.point : this.transform.position + this.scanningDirection * 20);
 		// A missed raycast leaves scanHit.transform null, so that check is what rules out misses
@@ -233,7 +233,7 @@ public class SCRIPT_AUTOTURRET : MonoBehaviour
 		this.shootingDirection.x = this.shootingDirection.x + UnityEngine.Random.Range(-this.spreadFactor, this.spreadFactor);
 		this.shootingDirection.y = this.shootingDirection.y + UnityEngine.Random.Range(-this.spreadFactor, this.spreadFactor);
 		this.shootingDirection.z = this.shootingDirection.z + UnityEngine.Random.Range(-this.spreadFactor, this.spreadFactor);
-		Physics.Raycast(this.transform.position, this.shootingDirection, out shootHit, (float) 20, (int) layermask);
+		Physics.Raycast(this.transform.position, this.shootingDirection, out shootHit, 20f, layermask);
 		if (!RuntimeServices.EqualityOperator(this.shootHit, null))
 		{
 			if (this.shootHit.transform != null)

@@ -114,39 +114,39 @@ public class SCRIPT_BARREL_EXPLOSIVE : MonoBehaviour
             // takes no damage and no push.
             if (hit1.transform.tag != "Wall" && hit1.transform.tag != "Map")
             {
-                if (((Component) hit.transform).tag == "Enemy")
+                if (hit.transform.tag == "Enemy")
                 {
-                    ((Component) hit.transform).SendMessage("ApplyExplosiveDamage", outputDamage, SendMessageOptions.DontRequireReceiver);
+                    hit.transform.SendMessage("ApplyExplosiveDamage", outputDamage, SendMessageOptions.DontRequireReceiver);
                 }
                 else
                 {
-                    if (((Component) hit.transform).tag == "EnemyBat")
+                    if (hit.transform.tag == "EnemyBat")
                     {
-                        ((Component) hit.transform).SendMessage("ApplyExplosiveDamage", outputDamage, SendMessageOptions.DontRequireReceiver);
+                        hit.transform.SendMessage("ApplyExplosiveDamage", outputDamage, SendMessageOptions.DontRequireReceiver);
                     }
                     else
                     {
-                        if (((Component) hit.transform).tag == "EnemyImp")
+                        if (hit.transform.tag == "EnemyImp")
                         {
-                            ((Component) hit.transform).SendMessage("ApplyExplosiveDamage", outputDamage, SendMessageOptions.DontRequireReceiver);
+                            hit.transform.SendMessage("ApplyExplosiveDamage", outputDamage, SendMessageOptions.DontRequireReceiver);
                         }
                         else
                         {
-                            if (((Component) hit.transform).tag == "Barrel")
+                            if (hit.transform.tag == "Barrel")
                             {
-                                ((Component) hit.transform).SendMessage("ApplyDamage", outputDamage, SendMessageOptions.DontRequireReceiver);
+                                hit.transform.SendMessage("ApplyDamage", outputDamage, SendMessageOptions.DontRequireReceiver);
                             }
                             else
                             {
-                                if (((Component) hit.transform).tag == "Player")
+                                if (hit.transform.tag == "Player")
                                 {
-                                    ((Component) hit.transform).SendMessage("ApplyDamage", outputDamage, SendMessageOptions.DontRequireReceiver);
+                                    hit.transform.SendMessage("ApplyDamage", outputDamage, SendMessageOptions.DontRequireReceiver);
                                 }
                                 else
                                 {
-                                    if (((Component) hit.transform).tag == "Decoration")
+                                    if (hit.transform.tag == "Decoration")
                                     {
-                                        ((Component) hit.transform).SendMessage("ApplyDamage", outputDamage, SendMessageOptions.DontRequireReceiver);
+                                        hit.transform.SendMessage("ApplyDamage", outputDamage, SendMessageOptions.DontRequireReceiver);
                                     }
                                 }
                             }

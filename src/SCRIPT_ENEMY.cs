@@ -133,7 +133,7 @@ public class SCRIPT_ENEMY : MonoBehaviour
 		moveTimerMax = UnityEngine.Random.Range(0.1f, 0.6f);
 		// The first attack is allowed once Time.time passes this random 0 to 1 s value, which
 		// staggers opening attacks across enemies.
-		attackTime = UnityEngine.Random.Range((float)0, 1f);
+		attackTime = UnityEngine.Random.Range(0f, 1f);
 		// This is how long an enemy stays stunned after each ApplyDamage or ApplyExplosiveDamage
 		// hit, rolled once per enemy.
 		stunTime = UnityEngine.Random.Range(0.1f, 0.4f);
@@ -269,7 +269,7 @@ public class SCRIPT_ENEMY : MonoBehaviour
 			if(!(moveTimer < moveTimerMax))
 			{
 				moveTimer = 0;
-				moveValue = UnityEngine.Random.Range((float)0, 1f);
+				moveValue = UnityEngine.Random.Range(0f, 1f);
 			}
 			// While burning, health drains at burnDamage times the remaining burnTime per second,
 			// so the damage tapers off as the fire runs out. Example: burnDamage 2 with burnTime 2
@@ -949,7 +949,7 @@ public class SCRIPT_ENEMY : MonoBehaviour
 				else if (mage && Vector3.Distance(Target.position, transform.position) <= attackRange && monsterList.Count < 3)
 				{
 					// Even odds between summon and shield. At exactly 0.5 neither branch plays.
-					choice = UnityEngine.Random.Range((float)0, 1f);
+					choice = UnityEngine.Random.Range(0f, 1f);
 					if(choice < 0.5f)
 					{
 						if(!dead && !stunned) spriteRenderer.sprite = attackSprites[0];
@@ -1058,7 +1058,7 @@ public class SCRIPT_ENEMY : MonoBehaviour
 		Vector3 localPos = transform.localPosition;
 		position = new Vector3(posX, posY, localPos.z);
 		rigidbodyClone = Instantiate(projectile, position, transform.rotation);
-		rigidbodyClone.velocity = (Target.position + new Vector3((float)0, 0.4f, (float)0) - position).normalized * projectileSpeed;
+		rigidbodyClone.velocity = (Target.position + new Vector3(0f, 0.4f, 0f) - position).normalized * projectileSpeed;
 		((SCRIPT_PROJECTILE_MAGE)rigidbodyClone.GetComponent(typeof(SCRIPT_PROJECTILE_MAGE))).mageParent = this;
 		randomSound = shootSound[UnityEngine.Random.Range(0, shootSound.Length)];
 		((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
@@ -1077,7 +1077,7 @@ public class SCRIPT_ENEMY : MonoBehaviour
 		Vector3 localPos = transform.localPosition;
 		position = new Vector3(posX, posY, localPos.z);
 		rigidbodyClone = Instantiate(projectile2, position, transform.rotation);
-		rigidbodyClone.velocity = (Target.position + new Vector3((float)0, 0.4f, (float)0) - position).normalized * projectileSpeed;
+		rigidbodyClone.velocity = (Target.position + new Vector3(0f, 0.4f, 0f) - position).normalized * projectileSpeed;
 		randomSound = shootSound[UnityEngine.Random.Range(0, shootSound.Length)];
 		((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 		canShoot = false;
@@ -1122,7 +1122,7 @@ public class SCRIPT_ENEMY : MonoBehaviour
 				rigidbodyClone = Instantiate(projectile, position, Quaternion.identity);
 				// Aims 0.4 above the player's pivot from 0.4 above this enemy's pivot, at
 				// projectileSpeed units per second.
-				rigidbodyClone.velocity = (Target.position + new Vector3((float)0, 0.4f, (float)0) - position).normalized * projectileSpeed;
+				rigidbodyClone.velocity = (Target.position + new Vector3(0f, 0.4f, 0f) - position).normalized * projectileSpeed;
 				randomSound = shootSound[UnityEngine.Random.Range(0, shootSound.Length)];
 				((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 				canShoot = false;
@@ -1142,7 +1142,7 @@ public class SCRIPT_ENEMY : MonoBehaviour
 				Vector3 localPos = transform.localPosition;
 				position2 = new Vector3(posX, posY, localPos.z);
 				rigidbodyClone2 = Instantiate(projectile, position2, Quaternion.identity);
-				rigidbodyClone2.velocity = (Target.position + new Vector3((float)0, 0.4f, (float)0) - position2).normalized * projectileSpeed;
+				rigidbodyClone2.velocity = (Target.position + new Vector3(0f, 0.4f, 0f) - position2).normalized * projectileSpeed;
 				randomSound = shootSound[UnityEngine.Random.Range(0, shootSound.Length)];
 				((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 				canShoot = false;
@@ -1179,9 +1179,9 @@ public class SCRIPT_ENEMY : MonoBehaviour
 			if(FileBasedPrefs.GetInt("UnlockedGuns", (int)0) == 0) Instantiate(drop[i], new Vector3(transform.localPosition.x, 1.5f, transform.localPosition.z + 0.5f), transform.rotation);
 			else Instantiate(dropPlus[i], new Vector3(transform.localPosition.x, 1.5f, transform.localPosition.z + 0.5f), transform.rotation);
 		}
-		if(additionalCollider != (UnityEngine.Object)null) additionalCollider.SetActive(false);
-		if((BoxCollider)GetComponent(typeof(BoxCollider)) != (UnityEngine.Object)null) ((Collider)((BoxCollider)GetComponent(typeof(BoxCollider)))).enabled = false;
-		if((CapsuleCollider)GetComponent(typeof(CapsuleCollider)) != (UnityEngine.Object)null) ((Collider)((CapsuleCollider)GetComponent(typeof(CapsuleCollider)))).enabled = false;
+		if(additionalCollider != null) additionalCollider.SetActive(false);
+		if((BoxCollider)GetComponent(typeof(BoxCollider)) != null) ((BoxCollider)GetComponent(typeof(BoxCollider))).enabled = false;
+		if((CapsuleCollider)GetComponent(typeof(CapsuleCollider)) != null) ((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).enabled = false;
 		Instantiate(frozenParticle, transform.position, transform.rotation);
 		// kills is a static counter shared by all enemies.
 		SCRIPT_PLAYER_SYSTEM.kills++;
@@ -1250,9 +1250,9 @@ public class SCRIPT_ENEMY : MonoBehaviour
 		spriteRenderer.sprite = overkillSprites[17];
 		yield return new WaitForSeconds(frameRate / 100 / 3);
 		((Rigidbody)GetComponent(typeof(Rigidbody))).isKinematic = true;
-		if(additionalCollider != (UnityEngine.Object)null) additionalCollider.SetActive(false);
-		if((BoxCollider)GetComponent(typeof(BoxCollider)) != (UnityEngine.Object)null) ((Collider)((BoxCollider)GetComponent(typeof(BoxCollider)))).enabled = false;
-		if((CapsuleCollider)GetComponent(typeof(CapsuleCollider)) != (UnityEngine.Object)null) ((Collider)((CapsuleCollider)GetComponent(typeof(CapsuleCollider)))).enabled = false;
+		if(additionalCollider != null) additionalCollider.SetActive(false);
+		if((BoxCollider)GetComponent(typeof(BoxCollider)) != null) ((BoxCollider)GetComponent(typeof(BoxCollider))).enabled = false;
+		if((CapsuleCollider)GetComponent(typeof(CapsuleCollider)) != null) ((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).enabled = false;
 	}
 	/// <summary>
 	/// Burn death with a 22-frame animation, so burnSprites must hold at least 22 sprites. The
@@ -1264,7 +1264,7 @@ public class SCRIPT_ENEMY : MonoBehaviour
 		((Rigidbody)GetComponent(typeof(Rigidbody))).isKinematic = false;
 		spriteRenderer.material = materialBurning;
 		ai.enabled = false;
-		if(additionalCollider != (UnityEngine.Object)null) additionalCollider.SetActive(false);
+		if(additionalCollider != null) additionalCollider.SetActive(false);
 		fireLight.SetActive(false);
 		((Collider)GetComponent(typeof(Collider))).enabled = false;
 		int i = UnityEngine.Random.Range(0, drop.Length);
@@ -1321,8 +1321,8 @@ public class SCRIPT_ENEMY : MonoBehaviour
 		spriteRenderer.sprite = burnSprites[21];
 		spriteRenderer.material = materialNormal;
 		((Rigidbody)GetComponent(typeof(Rigidbody))).isKinematic = true;
-		if((BoxCollider)GetComponent(typeof(BoxCollider)) != (UnityEngine.Object)null) ((Collider)((BoxCollider)GetComponent(typeof(BoxCollider)))).enabled = false;
-		if((CapsuleCollider)GetComponent(typeof(CapsuleCollider)) != (UnityEngine.Object)null) ((Collider)((CapsuleCollider)GetComponent(typeof(CapsuleCollider)))).enabled = false;
+		if((BoxCollider)GetComponent(typeof(BoxCollider)) != null) ((BoxCollider)GetComponent(typeof(BoxCollider))).enabled = false;
+		if((CapsuleCollider)GetComponent(typeof(CapsuleCollider)) != null) ((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).enabled = false;
 	}
 	/// <summary>
 	/// Magic death with a 10-frame animation and materialDeath, so magicSprites must hold at least
@@ -1365,9 +1365,9 @@ public class SCRIPT_ENEMY : MonoBehaviour
 		spriteRenderer.sprite = magicSprites[9];
 		spriteRenderer.material = materialNormal;
 		((Rigidbody)GetComponent(typeof(Rigidbody))).isKinematic = true;
-		if(additionalCollider != (UnityEngine.Object)null) additionalCollider.SetActive(false);
-		if((BoxCollider)GetComponent(typeof(BoxCollider)) != (UnityEngine.Object)null) ((Collider)((BoxCollider)GetComponent(typeof(BoxCollider)))).enabled = false;
-		if((CapsuleCollider)GetComponent(typeof(CapsuleCollider)) != (UnityEngine.Object)null) ((Collider)((CapsuleCollider)GetComponent(typeof(CapsuleCollider)))).enabled = false;
+		if(additionalCollider != null) additionalCollider.SetActive(false);
+		if((BoxCollider)GetComponent(typeof(BoxCollider)) != null) ((BoxCollider)GetComponent(typeof(BoxCollider))).enabled = false;
+		if((CapsuleCollider)GetComponent(typeof(CapsuleCollider)) != null) ((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).enabled = false;
 	}
 	/// <summary>
 	/// Ordinary death. The animation length follows dyingSprites, so any count works, including
@@ -1400,9 +1400,9 @@ public class SCRIPT_ENEMY : MonoBehaviour
 			yield return new WaitForSeconds(frameRate / 100 / 3);
 		}
 		((Rigidbody)GetComponent(typeof(Rigidbody))).isKinematic = true;
-		if(additionalCollider != (UnityEngine.Object)null) additionalCollider.SetActive(false);
-		if((BoxCollider)GetComponent(typeof(BoxCollider)) != (UnityEngine.Object)null) ((Collider)((BoxCollider)GetComponent(typeof(BoxCollider)))).enabled = false;
-		if((CapsuleCollider)GetComponent(typeof(CapsuleCollider)) != (UnityEngine.Object)null) ((Collider)((CapsuleCollider)GetComponent(typeof(CapsuleCollider)))).enabled = false;
+		if(additionalCollider != null) additionalCollider.SetActive(false);
+		if((BoxCollider)GetComponent(typeof(BoxCollider)) != null) ((BoxCollider)GetComponent(typeof(BoxCollider))).enabled = false;
+		if((CapsuleCollider)GetComponent(typeof(CapsuleCollider)) != null) ((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).enabled = false;
 		// Multi-stage enemies are replaced by their next form only after the full death animation
 		// and reward. Each stage grants its own kill and experience.
 		if(hasNextStage)

@@ -148,7 +148,7 @@ public class SCRIPT_ENEMY_ARCTIC_BOSS : MonoBehaviour
                 if (this.tentacles[i].dead && !this.killedTentacles[i]) {
                     this.killedTentacles[i] = true;
                     this.killCount++;
-                    ((Component) this.Target.transform).SendMessage("TentacleKilled", (((Array) this.tentacles).Length - this.killCount), SendMessageOptions.DontRequireReceiver);
+                    this.Target.transform.SendMessage("TentacleKilled", (((Array) this.tentacles).Length - this.killCount), SendMessageOptions.DontRequireReceiver);
                 }
             }
             // Until this flag is set, every ApplyX hit, stun and freeze does nothing. The

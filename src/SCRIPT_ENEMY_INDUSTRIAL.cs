@@ -246,7 +246,7 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 		// These per-enemy random rolls keep groups from strafing, attacking and recovering from
 		// stuns in lockstep.
 		moveTimerMax = UnityEngine.Random.Range((float)0.1, (float)0.6);
-		attackTime = UnityEngine.Random.Range((float)0, (float)1);
+		attackTime = UnityEngine.Random.Range(0f, 1f);
 		stunTime = UnityEngine.Random.Range((float)0.1, (float)0.4);
 		// Once guns are unlocked, health and damage double, loot chance rises to 90, and cooldowns
 		// shrink by 40 percent, for example 1 s becomes 0.6 s.
@@ -368,7 +368,7 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 			if ( !(moveTimer < moveTimerMax) )
 			{
 				moveTimer = 0;
-				moveValue = UnityEngine.Random.Range((float)0, (float)1);
+				moveValue = UnityEngine.Random.Range(0f, 1f);
 			}
 			if ( !(burnTime <= 0) )
 			{
@@ -490,15 +490,15 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 		{
 			if ( !(moveValue <= 0.5f) )
 			{
-				moveDirection = transform.right * (float)1;
+				moveDirection = transform.right * 1f;
 			}
 			if ( !(moveValue >= 0.5f) )
 			{
-				moveDirection = -transform.right * (float)1;
+				moveDirection = -transform.right * 1f;
 			}
 			// The destination is one unit to the player's right or left, based on moveValue, which
 			// makes the enemy strafe instead of heading straight in.
-			ai.destination = Target.position + moveDirection * (float)1;
+			ai.destination = Target.position + moveDirection * 1f;
 		}
 	}
 
@@ -1066,7 +1066,7 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 			// A single roll picks the gundam's attack. Above 0.4 the burst runs, and below 0.5 the
 			// plasma rail runs. A roll between 0.4 and 0.5, such as 0.45, plays both one after the
 			// other.
-			float random = UnityEngine.Random.Range((float)0, (float)1);
+			float random = UnityEngine.Random.Range(0f, 1f);
 			//GUNDAM
 			if ( random > 0.4f && !stunned && !dead && gundam && Vector3.Distance(Target.position, transform.position) < attackRange )
 			{
@@ -1328,13 +1328,13 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 
         var hit1 = default(RaycastHit);
 		var hit2 = default(RaycastHit);
-		Vector3 direction1 = ((Component)projectileOrigin1).transform.forward;
-		var direction2 = ((Component)projectileOrigin2).transform.forward;
+		Vector3 direction1 = projectileOrigin1.transform.forward;
+		var direction2 = projectileOrigin2.transform.forward;
 		// Aim directions are captured before the 0.3 s wind-up but positions are read after it, so
 		// moving muzzles fire along their earlier facing.
 		yield return new WaitForSeconds(0.3f);
-		Physics.Raycast(((Component)projectileOrigin1).transform.position, direction1, out hit1, 1000f, layerMask);
-		Physics.Raycast(((Component)projectileOrigin2).transform.position, direction2, out hit2, 1000f, layerMask);
+		Physics.Raycast(projectileOrigin1.transform.position, direction1, out hit1, 1000f, layerMask);
+		Physics.Raycast(projectileOrigin2.transform.position, direction2, out hit2, 1000f, layerMask);
 		lineRenderer1.SetPosition(0, projectileOrigin1.position);
 		lineRenderer1.SetPosition(1, hit1.point);
 		lineRenderer2.SetPosition(0, projectileOrigin2.position);
@@ -1345,15 +1345,15 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 		muzzleRail2.PlayMuzzle();
 		// A default RaycastHit has no collider, which is the sign that the ray missed. Both rails
 		// are drawn either way.
-		if (!RuntimeServices.EqualityOperator(hit1, null) && hit1.collider != (UnityEngine.Object)null)
+		if (!RuntimeServices.EqualityOperator(hit1, null) && hit1.collider != null)
 		{
 			UnityEngine.Object.Instantiate(explosion, hit1.point, projectileOrigin1.rotation);
-			((Component)hit1.collider).SendMessage("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
+			hit1.collider.SendMessage("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
 		}
-		if (!RuntimeServices.EqualityOperator(hit2, null) && hit2.collider != (UnityEngine.Object)null)
+		if (!RuntimeServices.EqualityOperator(hit2, null) && hit2.collider != null)
 		{
 			UnityEngine.Object.Instantiate(explosion, hit2.point, projectileOrigin2.rotation);
-			((Component)hit2.collider).SendMessage("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
+			hit2.collider.SendMessage("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
 		}
 		((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(shootSound[1]);
 	}

@@ -18,7 +18,7 @@ public class SCRIPT_LAVA : MonoBehaviour
 	
 	public virtual IEnumerator enableAfter()
 	{
-		yield return new WaitForSeconds( ((float)1) );
+		yield return new WaitForSeconds( 1f );
 		( ( Collider )this.gameObject.GetComponent( typeof( Collider ) ) ).enabled = true;
 	}
 	

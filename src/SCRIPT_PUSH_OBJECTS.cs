@@ -20,7 +20,7 @@ public class SCRIPT_PUSH_OBJECTS : MonoBehaviour
         Rigidbody attachedRigidbody = hit.collider.attachedRigidbody;
         Vector3 b;
         b = default(Vector3);
-        if ((UnityEngine.Object) attachedRigidbody == (UnityEngine.Object) null || attachedRigidbody.isKinematic)
+        if ((UnityEngine.Object) attachedRigidbody == null || attachedRigidbody.isKinematic)
             return;
         // A move direction below -0.3 in y means the controller is landing on the object; the zero
         // factor makes that force zero, so standing on it applies no push.

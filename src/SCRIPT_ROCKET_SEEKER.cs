@@ -25,7 +25,7 @@ public class SCRIPT_ROCKET_SEEKER : MonoBehaviour
         foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy"))
         {
             this.tar = enemy;
-            if (!((UnityEngine.Object) this.tar == (UnityEngine.Object) null))
+            if (!((UnityEngine.Object) this.tar == null))
             {
                 if (((Renderer) this.tar.GetComponentInChildren(typeof (Renderer))).isVisible)
                 {
@@ -40,7 +40,7 @@ public class SCRIPT_ROCKET_SEEKER : MonoBehaviour
     {
         // LookAt every frame turns the rocket fully toward the target, so it never misses by
         // turning radius.
-        if (!((UnityEngine.Object) this.target == (UnityEngine.Object) null))
+        if (!((UnityEngine.Object) this.target == null))
             this.transform.LookAt(this.target);
         // Moves 10 units per second along its own forward axis.
         this.transform.Translate(Vector3.forward * 10f * Time.deltaTime);

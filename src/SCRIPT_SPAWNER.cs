@@ -55,7 +55,7 @@ public class SCRIPT_SPAWNER : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider col)
     {
-        if (!(((Component) col).gameObject.tag == "Player") || !this.spawnsOnTrigger)
+        if (!(col.gameObject.tag == "Player") || !this.spawnsOnTrigger)
             return;
         this.SpawnMonster();
     }
@@ -78,7 +78,7 @@ public class SCRIPT_SPAWNER : MonoBehaviour
         }
         // Tanks 2 and 3 also require their object to be active, so hidden tanks do not drive
         // spawns.
-        if (this.onDetectionTank && !this.tank2.dead && ((Component) this.tank2).gameObject.activeSelf && this.tank2.detectedPlayer)
+        if (this.onDetectionTank && !this.tank2.dead && this.tank2.gameObject.activeSelf && this.tank2.detectedPlayer)
         {
             if ((double) this.timer > 0.0)
                 this.timer -= Time.deltaTime * 1f;
@@ -88,7 +88,7 @@ public class SCRIPT_SPAWNER : MonoBehaviour
                 this.timer = this.spawnTimer;
             }
         }
-        if (this.onDetectionTank && !this.tank3.dead && ((Component) this.tank3).gameObject.activeSelf && this.tank3.detectedPlayer)
+        if (this.onDetectionTank && !this.tank3.dead && this.tank3.gameObject.activeSelf && this.tank3.detectedPlayer)
         {
             if ((double) this.timer > 0.0)
                 this.timer -= Time.deltaTime * 1f;

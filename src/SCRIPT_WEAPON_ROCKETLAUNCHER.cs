@@ -203,7 +203,7 @@ public class SCRIPT_WEAPON_ROCKETLAUNCHER : MonoBehaviour
         vector.y += UnityEngine.Random.Range(-spreadFactor , spreadFactor);
         vector.z += UnityEngine.Random.Range(-spreadFactor , spreadFactor);
         Physics.Raycast(cameraTransform.position, vector, out hit, 1000, layermask);
-        if ((UnityEngine.Object)hit.collider != (UnityEngine.Object)null)
+        if ((UnityEngine.Object)hit.collider != null)
         {
             trailRenderer.SetPosition(1, hit.point);
             // Any tag containing "Enemy" gets explosive damage. DontRequireReceiver lets props
