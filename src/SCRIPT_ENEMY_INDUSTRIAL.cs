@@ -263,7 +263,6 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 
 	public virtual void Update()
 	{
-		var facingEast = true;
 		if ( !dead )
 		{
 			// Only the player counts as in sight. The ray stops at the first collider on layerMask
@@ -300,18 +299,18 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 			{
 				isInLineOfSight = false;
 			}
-			if ( Extensions.Equals(SCRIPT_PLAYER_SYSTEM.levelComplete, facingEast) )
+			if ( SCRIPT_PLAYER_SYSTEM.levelComplete )
 			{
 				isInLineOfSight = false;
 			}
 			// playingAudio is never cleared, so the detection sound and the 10 unit range boost
 			// each happen once per enemy.
-			if ( !playingAudio && Extensions.Equals(detectedPlayer, facingEast) &&  Extensions.Equals(isInLineOfSight, facingEast))
+			if ( !playingAudio && detectedPlayer && isInLineOfSight)
 			{
 				// Once noticed, the player must get 10 units farther away to be lost. Each damage
 				// call adds another 10.
 				chaseRange = chaseRange + 10;
-				randomSound = detectedSound[UnityEngine.Random.Range(0, Extensions.get_length(detectedSound))];
+				randomSound = detectedSound[UnityEngine.Random.Range(0, detectedSound.Length)];
 				((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 				playingAudio = true;
 			}
@@ -323,12 +322,12 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 				{
 					// Walkers animate at a fixed 8 frames per second. Other types use frameRate as
 					// frames per second, so 0.3 advances one frame about every 3.3 s.
-					index = ((int)(Time.time * 8) % Extensions.get_length(walkingSprites));
+					index = ((int)(Time.time * 8) % walkingSprites.Length);
 					spriteRenderer.sprite = walkingSprites[index];
 				}
 				else
 				{
-					index2 = ((int)(Time.time * frameRate) % Extensions.get_length(walkingSprites));
+					index2 = ((int)(Time.time * frameRate) % walkingSprites.Length);
 					spriteRenderer.sprite = walkingSprites[index2];
 				}
 				if ( detectedPlayer )
@@ -445,14 +444,14 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 			int index3;
 			if ( !detectedPlayer && !dead && !frozen && !stunned && !isInLineOfSight )
 			{
-				index3 = ((int)(Time.time * frameRate) % Extensions.get_length(idleSprites));
+				index3 = ((int)(Time.time * frameRate) % idleSprites.Length);
 				spriteRenderer.sprite = idleSprites[index3];
 			}
 			int index4;
 			// Gundams have no stunned frames and keep their current sprite when hit.
 			if ( stunned && !dead && !gundam && !gundamDamaged )
 			{
-				index4 = ((int)(Time.time * frameRate) % Extensions.get_length(stunnedSprites));
+				index4 = ((int)(Time.time * frameRate) % stunnedSprites.Length);
 				spriteRenderer.sprite = stunnedSprites[index4];
 			}
 			// Within 1.5 units the agent is halted every frame, so the enemy does not push into
@@ -468,7 +467,7 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 	{
 		// Touching water puts out a fire. The next Update then clears the burn state and restores
 		// the material.
-		if (Extensions.Equals(col.gameObject.tag, "Water"))
+		if (col.gameObject.tag == "Water")
 		{
 			burnTime = 0;
 		}
@@ -520,12 +519,10 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 
 	public virtual IEnumerator ApplyBurn()
 	{
-        var facingEast = true;
-
-        randomSound = hurtSound[UnityEngine.Random.Range(0, Extensions.get_length(hurtSound))];
+        randomSound = hurtSound[UnityEngine.Random.Range(0, hurtSound.Length)];
 		((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 		yield return new WaitForSeconds(0.4f);
-		isBurning = !facingEast;
+		isBurning = false;
 	}
 
 	public virtual IEnumerator ApplyDamage(float damage)
@@ -541,7 +538,7 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 		stunned = true;
 		detectedPlayer = true;
 		canMove = false;
-		randomSound = hurtSound[UnityEngine.Random.Range(0, Extensions.get_length(hurtSound))];
+		randomSound = hurtSound[UnityEngine.Random.Range(0, hurtSound.Length)];
 		((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 		chaseRange = chaseRange + 10;
 		if ( frozen )
@@ -594,7 +591,7 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 		stunned = true;
 		detectedPlayer = true;
 		canMove = false;
-		randomSound = hurtSound[UnityEngine.Random.Range(0, Extensions.get_length(hurtSound))];
+		randomSound = hurtSound[UnityEngine.Random.Range(0, hurtSound.Length)];
 		((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 		chaseRange = chaseRange + 10;
 		if ( frozen )
@@ -670,7 +667,7 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 		// Fire cancels any freeze, just as ApplyFreeze clears burnTime, so at most one of the two
 		// effects is ever running.
 		freezeTime = 0;
-		randomSound = hurtSound[UnityEngine.Random.Range(0, Extensions.get_length(hurtSound))];
+		randomSound = hurtSound[UnityEngine.Random.Range(0, hurtSound.Length)];
 		((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 		chaseRange = chaseRange + 10;
 		health = health - damage;
@@ -721,7 +718,7 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 		stunned = true;
 		detectedPlayer = true;
 		canMove = false;
-		randomSound = hurtSound[UnityEngine.Random.Range(0, Extensions.get_length(hurtSound))];
+		randomSound = hurtSound[UnityEngine.Random.Range(0, hurtSound.Length)];
 		((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 		chaseRange = chaseRange + 10;
 		if ( frozen )
@@ -768,21 +765,17 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator ApplyStun(float time)
 	{
-        var facingEast = true;
-
-        stunned = facingEast;
-		detectedPlayer = facingEast;
-		canMove = !facingEast;
+        stunned = true;
+		detectedPlayer = true;
+		canMove = false;
 		yield return new WaitForSeconds(time);
-		canMove = facingEast;
-		stunned = !facingEast;
+		canMove = true;
+		stunned = false;
 	}
 
 	public virtual void ApplyFreeze(float time)
 	{
-        var facingEast = true;
-
-        frozen = facingEast;
+        frozen = true;
 		spriteRenderer.material = materialFrozen;
 		freezeTime = freezeTime + time;
 		// Freezing puts out any fire. Durations add up, so two 2 s freezes give 4 s.
@@ -1369,7 +1362,7 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 		// player.
 		cloneProjectile = (Rigidbody)UnityEngine.Object.Instantiate(projectile2, projectileOrigin2.position, projectileOrigin1.rotation);
 		cloneProjectile.velocity = (Target.position - spawnPosition2).normalized * (float)projectileSpeed;
-		randomSound = shootSound[UnityEngine.Random.Range(0, Extensions.get_length(shootSound))];
+		randomSound = shootSound[UnityEngine.Random.Range(0, shootSound.Length)];
 		((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 		canShoot = false;
 	}
@@ -1380,7 +1373,7 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 		Vector3 spawnPosition = new Vector3(projectileOrigin1.position.x, projectileOrigin1.position.y, projectileOrigin1.position.z);
 		cloneProjectile = (Rigidbody)UnityEngine.Object.Instantiate(projectile2, projectileOrigin1.position, projectileOrigin1.rotation);
 		cloneProjectile.velocity = (Target.position - spawnPosition).normalized * (float)projectileSpeed;
-		randomSound = shootSound[UnityEngine.Random.Range(0, Extensions.get_length(shootSound))];
+		randomSound = shootSound[UnityEngine.Random.Range(0, shootSound.Length)];
 		((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 		canShoot = false;
 	}
@@ -1406,8 +1399,8 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 			cloneProjectile.velocity = (Target.position - spawnPosition).normalized * (float)projectileSpeed;
 			cloneProjectile = (Rigidbody)UnityEngine.Object.Instantiate(projectile, projectileOrigin2.position, projectileOrigin2.rotation);
 			cloneProjectile.velocity = (Target.position - spawnPosition2).normalized * (float)projectileSpeed;
-			randomSound = shootSound[UnityEngine.Random.Range(0, Extensions.get_length(shootSound))];
-			randomSound = shootSound[UnityEngine.Random.Range(0, Extensions.get_length(shootSound))];
+			randomSound = shootSound[UnityEngine.Random.Range(0, shootSound.Length)];
+			randomSound = shootSound[UnityEngine.Random.Range(0, shootSound.Length)];
 			((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 			canShoot = false;
 		}
@@ -1424,7 +1417,7 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 		// This path does not check the range and fires whenever frame 6 is reached.
 		cloneProjectile = (Rigidbody)UnityEngine.Object.Instantiate(projectile, projectileOrigin1.position, projectileOrigin1.rotation);
 		cloneProjectile.velocity = (Target.position - spawnPosition).normalized * (float)projectileSpeed;
-		randomSound = shootSound[UnityEngine.Random.Range(0, Extensions.get_length(shootSound))];
+		randomSound = shootSound[UnityEngine.Random.Range(0, shootSound.Length)];
 		((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 		canShoot = false;
 	}
@@ -1452,7 +1445,7 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 			if ( !(Vector3.Distance(Target.position, transform.position) >= attackRange) && !isAbleToShoot && !stunned && !frozen && !SCRIPT_PLAYER_SYSTEM.isInvisible && !dead && !shootsHitScan && !hasBothAttacks )
 			{
 				((Component)Target).SendMessage("ApplyDamage", UnityEngine.Random.Range(minDamage, maxDamage));
-				randomSound = shootSound[UnityEngine.Random.Range(0, Extensions.get_length(shootSound))];
+				randomSound = shootSound[UnityEngine.Random.Range(0, shootSound.Length)];
 				((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 			}
 			// Walkers, spiders and terminators are left out here because they fire from their own
@@ -1461,7 +1454,7 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 			{
 				cloneProjectile = (Rigidbody)UnityEngine.Object.Instantiate(projectile, offset, Quaternion.identity);
 				cloneProjectile.velocity = (Target.position + new Vector3(0, 0.4f, 0) - offset).normalized * (float)projectileSpeed;
-				randomSound = shootSound[UnityEngine.Random.Range(0, Extensions.get_length(shootSound))];
+				randomSound = shootSound[UnityEngine.Random.Range(0, shootSound.Length)];
 				((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 				canShoot = false;
 			}
@@ -1471,22 +1464,22 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 				// The integer Random.Range excludes its upper bound, so each of the four walker
 				// shots lands offset by -1 or 0 on x and z. The shots are 0.1 s apart.
 				cloneProjectile.velocity = (Target.position + new Vector3(UnityEngine.Random.Range(-1,1), 0, UnityEngine.Random.Range(-1,1)) - spawnPosition).normalized * (float)projectileSpeed;
-				randomSound = shootSound[UnityEngine.Random.Range(0, Extensions.get_length(shootSound))];
+				randomSound = shootSound[UnityEngine.Random.Range(0, shootSound.Length)];
 				((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 				yield return new WaitForSeconds(0.1f);
 				cloneProjectile = (Rigidbody)UnityEngine.Object.Instantiate(projectile, projectileOrigin1.position + new Vector3(0, -0.2f, 0), projectileOrigin1.rotation);
 				cloneProjectile.velocity = (Target.position + new Vector3(UnityEngine.Random.Range(-1,1), 0, UnityEngine.Random.Range(-1,1)) - spawnPosition).normalized * (float)projectileSpeed;
-				randomSound = shootSound[UnityEngine.Random.Range(0, Extensions.get_length(shootSound))];
+				randomSound = shootSound[UnityEngine.Random.Range(0, shootSound.Length)];
 				((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 				yield return new WaitForSeconds(0.1f);
 				cloneProjectile = (Rigidbody)UnityEngine.Object.Instantiate(projectile, projectileOrigin2.position + new Vector3(0, 0.2f, 0), projectileOrigin2.rotation);
 				cloneProjectile.velocity = (Target.position + new Vector3(UnityEngine.Random.Range(-1,1), 0, UnityEngine.Random.Range(-1,1)) - spawnPosition2).normalized * (float)projectileSpeed;
-				randomSound = shootSound[UnityEngine.Random.Range(0, Extensions.get_length(shootSound))];
+				randomSound = shootSound[UnityEngine.Random.Range(0, shootSound.Length)];
 				((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 				yield return new WaitForSeconds(0.1f);
 				cloneProjectile = (Rigidbody)UnityEngine.Object.Instantiate(projectile, projectileOrigin2.position + new Vector3(0, -0.2f, 0), projectileOrigin2.rotation);
 				cloneProjectile.velocity = (Target.position + new Vector3(UnityEngine.Random.Range(-1,1), 0, UnityEngine.Random.Range(-1,1)) - spawnPosition2).normalized * (float)projectileSpeed;
-				randomSound = shootSound[UnityEngine.Random.Range(0, Extensions.get_length(shootSound))];
+				randomSound = shootSound[UnityEngine.Random.Range(0, shootSound.Length)];
 				((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 				canShoot = false;
 			}
@@ -1495,14 +1488,14 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 			if ( !(Vector3.Distance(Target.position, transform.position) >= attackMeleeRange) && !stunned && !frozen && !SCRIPT_PLAYER_SYSTEM.isInvisible && !dead && !shootsHitScan && hasBothAttacks )
 			{
 				((Component)Target).SendMessage("ApplyDamage", UnityEngine.Random.Range(minDamage, maxDamage));
-				randomSound = shootSound[UnityEngine.Random.Range(0, Extensions.get_length(shootSound))];
+				randomSound = shootSound[UnityEngine.Random.Range(0, shootSound.Length)];
 				((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 			}
 			if ( !(Vector3.Distance(Target.position, transform.position) <= attackMeleeRange) && !(Vector3.Distance(Target.position, transform.position) >= attackRangedRange) && canShoot && !stunned && !frozen && !SCRIPT_PLAYER_SYSTEM.isInvisible && !dead && !shootsHitScan && hasBothAttacks )
 			{
 				cloneProjectile = (Rigidbody)UnityEngine.Object.Instantiate(projectile, offset, Quaternion.identity);
 				cloneProjectile.velocity = (Target.position + new Vector3(0, 0.4f, 0) - offset).normalized * (float)projectileSpeed;
-				randomSound = shootSound[UnityEngine.Random.Range(0, Extensions.get_length(shootSound))];
+				randomSound = shootSound[UnityEngine.Random.Range(0, shootSound.Length)];
 				((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 				canShoot = false;
 			}
@@ -1520,7 +1513,7 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 		((Collider)GetComponent(typeof(Collider))).enabled = false;
 		// The loot roll is 0 to 99 and must fall below lootChance. A chance of 60 drops loot 60
 		// percent of the time, and anything of 100 or more always drops.
-		int index = UnityEngine.Random.Range(0, Extensions.get_length(drop));
+		int index = UnityEngine.Random.Range(0, drop.Length);
 		int index2 = UnityEngine.Random.Range(0, 100);
 		if ( ((SCRIPT_MANAGER_PERKS)Target.GetComponent(typeof(SCRIPT_MANAGER_PERKS))).getPerk2Bought() == 1 )
 		{
@@ -1564,7 +1557,7 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 		Instantiate(frozenParticle, transform.position, transform.rotation);
 		SCRIPT_PLAYER_SYSTEM.kills++;
 		((SCRIPT_PLAYER_SYSTEM)Target.GetComponent(typeof(SCRIPT_PLAYER_SYSTEM))).AddExp(UnityEngine.Random.Range(minExp, maxExp));
-		randomSound = deathFrozen[UnityEngine.Random.Range(0, Extensions.get_length(deathFrozen))];
+		randomSound = deathFrozen[UnityEngine.Random.Range(0, deathFrozen.Length)];
 		((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 		// The frozen enemy vanishes at once and is replaced by frozenParticle, so this death has
 		// no animation.
@@ -1574,12 +1567,10 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 
 	public virtual IEnumerator DeathOverkill()
 	{
-        var facingEast = true;
-
         // Score, experience and loot are awarded before the animation, so they count even if the
         // object is destroyed partway through.
         gameObject.layer = 2;
-		((Rigidbody)GetComponent(typeof(Rigidbody))).isKinematic = !facingEast;
+		((Rigidbody)GetComponent(typeof(Rigidbody))).isKinematic = false;
 		// Mechanical enemies also explode, which adds a second burst of overkill particles to the
 		// one below.
 		if ( mechanical )
@@ -1587,12 +1578,12 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 			Instantiate(explosion, transform.position, transform.rotation);
 			Instantiate(overkillParticles, transform.position, transform.rotation);
 		}
-		ai.enabled = !facingEast;
-		fireLight.SetActive(!facingEast);
+		ai.enabled = false;
+		fireLight.SetActive(false);
 		spriteRenderer.material = materialNormal;
 		Instantiate(overkillParticles, transform.position, transform.rotation);
-		((Collider)GetComponent(typeof(Collider))).enabled = !facingEast;
-		int index = UnityEngine.Random.Range(0, Extensions.get_length(drop));
+		((Collider)GetComponent(typeof(Collider))).enabled = false;
+		int index = UnityEngine.Random.Range(0, drop.Length);
 		int index2 = UnityEngine.Random.Range(0, 100);
 		if ( ((SCRIPT_MANAGER_PERKS)Target.GetComponent(typeof(SCRIPT_MANAGER_PERKS))).getPerk2Bought() == 1 )
 		{
@@ -1647,28 +1638,26 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 		yield return new WaitForSeconds(frameRate/100/3);
 		spriteRenderer.sprite = overkillSprites[17];
 		yield return new WaitForSeconds(frameRate/100/3);
-		((Rigidbody)GetComponent(typeof(Rigidbody))).isKinematic = facingEast;
+		((Rigidbody)GetComponent(typeof(Rigidbody))).isKinematic = true;
 		if ( additionalCollider != null )
 		{
-			additionalCollider.SetActive(!facingEast);
+			additionalCollider.SetActive(false);
 		}
 		if ( ((BoxCollider)GetComponent(typeof(BoxCollider))) != null )
 		{
-			((BoxCollider)GetComponent(typeof(BoxCollider))).enabled = !facingEast;
+			((BoxCollider)GetComponent(typeof(BoxCollider))).enabled = false;
 		}
 		if ( ((CapsuleCollider)GetComponent(typeof(CapsuleCollider))) != null )
 		{
-			((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).enabled = !facingEast;
+			((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).enabled = false;
 		}
-		((Collider)GetComponent(typeof(Collider))).enabled = !facingEast;
+		((Collider)GetComponent(typeof(Collider))).enabled = false;
 	}
 
 	public virtual IEnumerator DeathBurn()
 	{
-        var facingEast = true;
-
         gameObject.layer = 2;
-		((Rigidbody)GetComponent(typeof(Rigidbody))).isKinematic = !facingEast;
+		((Rigidbody)GetComponent(typeof(Rigidbody))).isKinematic = false;
 		if ( mechanical )
 		{
 			Instantiate(explosion, transform.position, transform.rotation);
@@ -1677,13 +1666,13 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 		// The burning material stays on through the animation and is swapped back on the last of
 		// the 22 burn sprites.
 		spriteRenderer.material = materialBurning;
-		ai.enabled = !facingEast;
+		ai.enabled = false;
 		if ( additionalCollider != null )
 		{
-			additionalCollider.SetActive(!facingEast);
+			additionalCollider.SetActive(false);
 		}
-		fireLight.SetActive(!facingEast);
-		int index = UnityEngine.Random.Range(0, Extensions.get_length(drop));
+		fireLight.SetActive(false);
+		int index = UnityEngine.Random.Range(0, drop.Length);
 		int index2 = UnityEngine.Random.Range(0, 100);
 		if ( ((SCRIPT_MANAGER_PERKS)Target.GetComponent(typeof(SCRIPT_MANAGER_PERKS))).getPerk2Bought() == 1 )
 		{
@@ -1699,7 +1688,7 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 		}
 		SCRIPT_PLAYER_SYSTEM.kills++;
 		((SCRIPT_PLAYER_SYSTEM)Target.GetComponent(typeof(SCRIPT_PLAYER_SYSTEM))).AddExp(UnityEngine.Random.Range(minExp, maxExp));
-		randomSound = deathSound[UnityEngine.Random.Range(0, Extensions.get_length(deathSound))];
+		randomSound = deathSound[UnityEngine.Random.Range(0, deathSound.Length)];
 		((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 		spriteRenderer.sprite = burnSprites[0];
 		yield return new WaitForSeconds(frameRate/100/3);
@@ -1745,34 +1734,32 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 		yield return new WaitForSeconds(frameRate/100/3);
 		spriteRenderer.sprite = burnSprites[21];
 		spriteRenderer.material = materialNormal;
-		((Rigidbody)GetComponent(typeof(Rigidbody))).isKinematic = facingEast;
+		((Rigidbody)GetComponent(typeof(Rigidbody))).isKinematic = true;
 		if ( additionalCollider != null )
 		{
-			additionalCollider.SetActive(!facingEast);
+			additionalCollider.SetActive(false);
 		}
 		if ( ((BoxCollider)GetComponent(typeof(BoxCollider))) != null )
 		{
-			((BoxCollider)GetComponent(typeof(BoxCollider))).enabled = !facingEast;
+			((BoxCollider)GetComponent(typeof(BoxCollider))).enabled = false;
 		}
 		if ( ((CapsuleCollider)GetComponent(typeof(CapsuleCollider))) != null )
 		{
-			((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).enabled = !facingEast;
+			((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).enabled = false;
 		}
-		((Collider)GetComponent(typeof(Collider))).enabled = !facingEast;
+		((Collider)GetComponent(typeof(Collider))).enabled = false;
 	}
 
 	public virtual IEnumerator DeathMagic()
 	{
-        var facingEast = true;
-
         gameObject.layer = 2;
-		((Rigidbody)GetComponent(typeof(Rigidbody))).isKinematic = !facingEast;
+		((Rigidbody)GetComponent(typeof(Rigidbody))).isKinematic = false;
 		if ( mechanical )
 		{
 			Instantiate(explosion, transform.position, transform.rotation);
 		}
 		spriteRenderer.material = materialDeath;
-		ai.enabled = !facingEast;
+		ai.enabled = false;
 		// The perk checks run twice in this path. Perk 2 therefore quadruples the chance, for
 		// example 60 becomes 240, and perk 11 spawns two mana souls.
 		if ( ((SCRIPT_MANAGER_PERKS)Target.GetComponent(typeof(SCRIPT_MANAGER_PERKS))).getPerk2Bought() == 1 )
@@ -1783,7 +1770,7 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 		{
 			UnityEngine.Object.Instantiate(manaSoul, new Vector3(transform.localPosition.x, 1.5f, transform.localPosition.z + 0.5f), transform.rotation);
 		}
-		int index = UnityEngine.Random.Range(0, Extensions.get_length(drop));
+		int index = UnityEngine.Random.Range(0, drop.Length);
 		int index2 = UnityEngine.Random.Range(0, 100);
 		if ( ((SCRIPT_MANAGER_PERKS)Target.GetComponent(typeof(SCRIPT_MANAGER_PERKS))).getPerk2Bought() == 1 )
 		{
@@ -1799,7 +1786,7 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 		}
 		SCRIPT_PLAYER_SYSTEM.kills++;
 		((SCRIPT_PLAYER_SYSTEM)Target.GetComponent(typeof(SCRIPT_PLAYER_SYSTEM))).AddExp(UnityEngine.Random.Range(minExp, maxExp));
-		randomSound = deathSound[UnityEngine.Random.Range(0, Extensions.get_length(deathSound))];
+		randomSound = deathSound[UnityEngine.Random.Range(0, deathSound.Length)];
 		((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 		// The magic strip must hold at least 10 sprites.
 		spriteRenderer.sprite = magicSprites[0];
@@ -1822,20 +1809,20 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 		yield return new WaitForSeconds(frameRate/100/3);
 		spriteRenderer.sprite = magicSprites[9];
 		spriteRenderer.material = materialNormal;
-		((Rigidbody)GetComponent(typeof(Rigidbody))).isKinematic = facingEast;
+		((Rigidbody)GetComponent(typeof(Rigidbody))).isKinematic = true;
 		if ( additionalCollider != null )
 		{
-			additionalCollider.SetActive(!facingEast);
+			additionalCollider.SetActive(false);
 		}
 		if ( ((BoxCollider)GetComponent(typeof(BoxCollider))) != null )
 		{
-			((BoxCollider)GetComponent(typeof(BoxCollider))).enabled = !facingEast;
+			((BoxCollider)GetComponent(typeof(BoxCollider))).enabled = false;
 		}
 		if ( ((CapsuleCollider)GetComponent(typeof(CapsuleCollider))) != null )
 		{
-			((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).enabled = !facingEast;
+			((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).enabled = false;
 		}
-		((Collider)GetComponent(typeof(Collider))).enabled = !facingEast;
+		((Collider)GetComponent(typeof(Collider))).enabled = false;
 	}
 
 	public virtual IEnumerator Death()
@@ -1852,7 +1839,7 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 		spriteRenderer.material = materialNormal;
 		ai.enabled = false;
 		fireLight.SetActive(false);
-		int index = UnityEngine.Random.Range(0, Extensions.get_length(drop));
+		int index = UnityEngine.Random.Range(0, drop.Length);
 		int index2 = UnityEngine.Random.Range(0, 100);
 		if ( ((SCRIPT_MANAGER_PERKS)Target.GetComponent(typeof(SCRIPT_MANAGER_PERKS))).getPerk2Bought() == 1 )
 		{
@@ -1870,7 +1857,7 @@ public class SCRIPT_ENEMY_INDUSTRIAL : MonoBehaviour
 		}
 		SCRIPT_PLAYER_SYSTEM.kills++;
 		((SCRIPT_PLAYER_SYSTEM)Target.GetComponent(typeof(SCRIPT_PLAYER_SYSTEM))).AddExp(UnityEngine.Random.Range(minExp, maxExp));
-		randomSound = deathSound[UnityEngine.Random.Range(0, Extensions.get_length(deathSound))];
+		randomSound = deathSound[UnityEngine.Random.Range(0, deathSound.Length)];
 		((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 		// The length of this strip sets the animation length, so robot types can use any number of
 		// dying sprites.
