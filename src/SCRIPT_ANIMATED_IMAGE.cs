@@ -43,7 +43,7 @@ public class SCRIPT_ANIMATED_IMAGE : MonoBehaviour
 		{
 			int i = 0;
 			// Here frameRate is used as seconds per frame. The dying sprites play once each.
-			for (; i < Extensions.get_length(dyingSprites); i++)
+			for (; i < dyingSprites.Length; i++)
 			{
 				((Image)GetComponent(typeof(Image))).sprite = dyingSprites[i];
 				yield return new WaitForSeconds(frameRate);
@@ -69,7 +69,7 @@ public class SCRIPT_ANIMATED_IMAGE : MonoBehaviour
 		{
 			// Here frameRate is frames per second. Example: time 10, offset 5 and rate 0.3 give
 			// frame 4 modulo the count. An empty sprites array divides by zero.
-			int frame = (int) ((Time.time + randomStartTime) * frameRate) % Extensions.get_length(sprites);
+			int frame = (int) ((Time.time + randomStartTime) * frameRate) % sprites.Length;
 			((Image)GetComponent(typeof(Image))).sprite = sprites[frame];
 		}
 		if (requiresAudioToBeDone && !audioSource.isPlaying)

@@ -29,7 +29,7 @@ public class SCRIPT_ANIMATED_MATERIAL : MonoBehaviour
 	{
 		// Example: time 2.6 at 4 frames per second gives 10 modulo the texture count. At least one
 		// texture is required.
-		int frame = (int) (Time.time * frameRate) % Extensions.get_length(sprites);
+		int frame = (int) (Time.time * frameRate) % sprites.Length;
 		render.material.mainTexture = sprites[frame];
 	}
 

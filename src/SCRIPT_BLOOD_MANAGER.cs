@@ -104,13 +104,13 @@ public class SCRIPT_BLOOD_MANAGER : UnityEngine.MonoBehaviour
 		// The int overload of Random.Range excludes the upper bound. For an array of 4, this
 		// yields 0 to 3. randomHit is stored on the component, so it keeps the last pick after the
 		// call.
-		randomHit = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(hitParticle));
+		randomHit = UnityEngine.Random.Range(0, hitParticle.Length);
 		// All four colour indices are rolled on every hit, even though each branch uses at most
 		// one of them.
-		int particle_color_X = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(hitBloodRed));
-		int particle_color_Y = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(hitBloodYellow));
-		int particle_color_Z = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(hitBloodGreen));
-		int particle_color_B = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(hitBloodBlack));
+		int particle_color_X = UnityEngine.Random.Range(0, hitBloodRed.Length);
+		int particle_color_Y = UnityEngine.Random.Range(0, hitBloodYellow.Length);
+		int particle_color_Z = UnityEngine.Random.Range(0, hitBloodGreen.Length);
+		int particle_color_B = UnityEngine.Random.Range(0, hitBloodBlack.Length);
 		// Contains is a substring match, so any tag that includes "Enemy" takes this path. "Map"
 		// and "Shield" below must match exactly.
 		if (((UnityEngine.Component)pos.collider).tag.Contains("Enemy")) {
@@ -360,11 +360,11 @@ public class SCRIPT_BLOOD_MANAGER : UnityEngine.MonoBehaviour
 	public virtual void  InstantiateBloodVector (UnityEngine.Collider col, UnityEngine.Transform hitPos, bool isMelee)
 	{
 		// Same index ranges as the raycast variant: each value lies in 0 to length-1 of its array.
-		randomHit = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(hitParticle));
-		int particle_color_X = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(hitBloodRed));
-		int particle_color_Y = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(hitBloodYellow));
-		int particle_color_Z = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(hitBloodGreen));
-		int particle_color_B = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(hitBloodBlack));
+		randomHit = UnityEngine.Random.Range(0, hitParticle.Length);
+		int particle_color_X = UnityEngine.Random.Range(0, hitBloodRed.Length);
+		int particle_color_Y = UnityEngine.Random.Range(0, hitBloodYellow.Length);
+		int particle_color_Z = UnityEngine.Random.Range(0, hitBloodGreen.Length);
+		int particle_color_B = UnityEngine.Random.Range(0, hitBloodBlack.Length);
 		// The tag is read from the collider's GameObject, with the same substring match as above.
 		if (((UnityEngine.Component)col).gameObject.tag.Contains("Enemy")) {
 			// Component lookups use the collider's GameObject, so only components on that exact

@@ -6,7 +6,6 @@ using UnityEngine;
 using UnityEngine.Scripting;
 using UnityEngine.UI;
 using Boo.Lang;
-using Extensions=UnityScript.Lang.Extensions;
 
 [Serializable]
 public class SCRIPT_ENEMY_ARCTIC_BOSS : MonoBehaviour
@@ -121,7 +120,7 @@ public class SCRIPT_ENEMY_ARCTIC_BOSS : MonoBehaviour
                 // Idle frame index: Time.time * frameRate wrapped by the sprite count. With
                 // frameRate 0.3 the frame advances about once every 3.3 seconds; an empty
                 // idleSprites array makes the modulo divide by zero.
-                int k = ((int) ((Time.time * this.frameRate) % Extensions.get_length(this.idleSprites)));
+                int k = ((int) ((Time.time * this.frameRate) % this.idleSprites.Length));
                 this.spriteRenderer.sprite = this.idleSprites[k];
             }
             // Volley spacing by health band. With maxHealth 1000: below 750 it is 5 s, below 500
@@ -144,7 +143,7 @@ public class SCRIPT_ENEMY_ARCTIC_BOSS : MonoBehaviour
             // killedTentacles must be at least as long as tentacles, and every entry must be
             // assigned, or this loop throws. Each tentacle is counted once, on the first frame its
             // dead flag is seen.
-            for (int i = 0; i < Extensions.get_length(this.tentacles); i++) {
+            for (int i = 0; i < this.tentacles.Length; i++) {
                 if (this.tentacles[i].dead && !this.killedTentacles[i]) {
                     this.killedTentacles[i] = true;
                     this.killCount++;
@@ -361,7 +360,7 @@ public class SCRIPT_ENEMY_ARCTIC_BOSS : MonoBehaviour
         this.attackTime = (Time.time + this.attackRepeatTime);
         // The frame sequence only plays for a boss with exactly four attack sprites. Otherwise
         // isAttacking just flips on and off, and Attack is never started.
-        if ((Extensions.get_length(this.attackSprites) == 4) && (!this.dead && this.boss)) {
+        if ((this.attackSprites.Length == 4) && (!this.dead && this.boss)) {
             if (!this.dead) {
                 this.spriteRenderer.sprite = this.attackSprites[0];
             }
@@ -514,7 +513,7 @@ public class SCRIPT_ENEMY_ARCTIC_BOSS : MonoBehaviour
     public virtual IEnumerator dropPrizes() {
         int i = 0;
         Rigidbody[] prizeList = prizes;
-        int count = Extensions.get_length(prizeList);
+        int count = prizeList.Length;
         for (; i < count; i++) {
             Rigidbody prize = prizeList[i];
             Rigidbody prizePrefab = null ;

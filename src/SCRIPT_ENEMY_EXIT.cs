@@ -203,7 +203,7 @@ public class SCRIPT_ENEMY_EXIT : MonoBehaviour
 				// chaseRange by 10 a single time. Every damage method also adds 10 per hit, with
 				// no upper bound.
 				chaseRange += 10;
-				randomSound = detectedSound[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)detectedSound))];
+				randomSound = detectedSound[UnityEngine.Random.Range(0, detectedSound.Length)];
 				((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 				playingAudio = true;
 			}
@@ -215,12 +215,12 @@ public class SCRIPT_ENEMY_EXIT : MonoBehaviour
 			{
 				// This cycles idle frames by time. With frameRate 0.3, time 10 and 4 sprites, the
 				// index is 3 % 4 = 3.
-				idleFrame = (int)(Time.time * frameRate % UnityScript.Lang.Extensions.get_length((System.Array)idleSprites));
+				idleFrame = (int)(Time.time * frameRate % idleSprites.Length);
 				spriteRenderer.sprite = idleSprites[idleFrame];
 			}
 			if (stunned && !dead)
 			{
-				stunnedFrame = (int)(Time.time * frameRate % UnityScript.Lang.Extensions.get_length((System.Array)stunnedSprites));
+				stunnedFrame = (int)(Time.time * frameRate % stunnedSprites.Length);
 				spriteRenderer.sprite = stunnedSprites[stunnedFrame];
 			}
 			moveTimer += Time.deltaTime * 1;
@@ -294,7 +294,7 @@ public class SCRIPT_ENEMY_EXIT : MonoBehaviour
 
 	public virtual IEnumerator ApplyBurn()
 	{
-		((AudioSource)GetComponent(typeof(AudioSource))).clip = hurtSound[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)hurtSound))];
+		((AudioSource)GetComponent(typeof(AudioSource))).clip = hurtSound[UnityEngine.Random.Range(0, hurtSound.Length)];
 		((AudioSource)GetComponent(typeof(AudioSource))).Play();
 		yield return new WaitForSeconds(0.4f);
 		isBurning = false;
@@ -311,7 +311,7 @@ public class SCRIPT_ENEMY_EXIT : MonoBehaviour
 		stunned = true;
 		detectedPlayer = true;
 		canMove = false;
-		((AudioSource)GetComponent(typeof(AudioSource))).clip = hurtSound[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)hurtSound))];
+		((AudioSource)GetComponent(typeof(AudioSource))).clip = hurtSound[UnityEngine.Random.Range(0, hurtSound.Length)];
 		((AudioSource)GetComponent(typeof(AudioSource))).Play();
 		chaseRange += 10;
 		if (frozen)
@@ -342,7 +342,7 @@ public class SCRIPT_ENEMY_EXIT : MonoBehaviour
 		stunned = true;
 		detectedPlayer = true;
 		canMove = false;
-		((AudioSource)GetComponent(typeof(AudioSource))).clip = hurtSound[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)hurtSound))];
+		((AudioSource)GetComponent(typeof(AudioSource))).clip = hurtSound[UnityEngine.Random.Range(0, hurtSound.Length)];
 		((AudioSource)GetComponent(typeof(AudioSource))).Play();
 		chaseRange += 10;
 		if (frozen)
@@ -381,7 +381,7 @@ public class SCRIPT_ENEMY_EXIT : MonoBehaviour
 		// Burn duration stacks across hits, but burnDamage keeps only the latest hit's value.
 		burnTime += damage;
 		burnDamage = damage;
-		((AudioSource)GetComponent(typeof(AudioSource))).clip = hurtSound[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)hurtSound))];
+		((AudioSource)GetComponent(typeof(AudioSource))).clip = hurtSound[UnityEngine.Random.Range(0, hurtSound.Length)];
 		((AudioSource)GetComponent(typeof(AudioSource))).Play();
 		chaseRange += 10;
 		health -= damage;
@@ -403,7 +403,7 @@ public class SCRIPT_ENEMY_EXIT : MonoBehaviour
 		stunned = true;
 		detectedPlayer = true;
 		canMove = false;
-		((AudioSource)GetComponent(typeof(AudioSource))).clip = hurtSound[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)hurtSound))];
+		((AudioSource)GetComponent(typeof(AudioSource))).clip = hurtSound[UnityEngine.Random.Range(0, hurtSound.Length)];
 		((AudioSource)GetComponent(typeof(AudioSource))).Play();
 		chaseRange += 10;
 		if (frozen)
@@ -452,7 +452,7 @@ public class SCRIPT_ENEMY_EXIT : MonoBehaviour
 			attackTime = Time.time + attackRepeatTime;
 			// The animation and the shot need exactly 8 attack sprites. With any other count the
 			// enemy never fires.
-			if (UnityScript.Lang.Extensions.get_length((System.Array)attackSprites) == 8 && !stunned && !dead && !(Vector3.Distance(Target.position, transform.position) >= attackRange))
+			if (attackSprites.Length == 8 && !stunned && !dead && !(Vector3.Distance(Target.position, transform.position) >= attackRange))
 			{
 				for (int frame = 0; frame < 8; frame++)
 				{
@@ -488,7 +488,7 @@ public class SCRIPT_ENEMY_EXIT : MonoBehaviour
 			// The shot aims 0.4 above the target's pivot, and its speed is fixed at
 			// projectileSpeed whatever the distance.
 			rigidbody.velocity = (Target.position + new Vector3(0f, 0.4f, 0f) - spawnPosition).normalized * projectileSpeed;
-			randomSound = shootSound[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)shootSound))];
+			randomSound = shootSound[UnityEngine.Random.Range(0, shootSound.Length)];
 			((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 			// This allows one projectile per attack cycle. AttackSprites sets canShoot back to
 			// true on the next cycle.
@@ -515,7 +515,7 @@ public class SCRIPT_ENEMY_EXIT : MonoBehaviour
 		((Collider)GetComponent(typeof(Collider))).enabled = false;
 		fireLight.SetActive(false);
 		// The same index is used for dropPlus, so dropPlus needs at least as many entries as drop.
-		int dropIndex = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)drop));
+		int dropIndex = UnityEngine.Random.Range(0, drop.Length);
 		int lootRoll = UnityEngine.Random.Range(0, 100);
 		if (((SCRIPT_MANAGER_PERKS)Target.GetComponent(typeof(SCRIPT_MANAGER_PERKS))).getPerk2Bought() == 1)
 		{
@@ -544,7 +544,7 @@ public class SCRIPT_ENEMY_EXIT : MonoBehaviour
 		}
 		SCRIPT_PLAYER_SYSTEM.kills++;
 		((SCRIPT_PLAYER_SYSTEM)Target.GetComponent(typeof(SCRIPT_PLAYER_SYSTEM))).AddExp(UnityEngine.Random.Range(minExp, maxExp));
-		randomSound = deathSound[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array)deathSound))];
+		randomSound = deathSound[UnityEngine.Random.Range(0, deathSound.Length)];
 		((AudioSource)GetComponent(typeof(AudioSource))).PlayOneShot(randomSound);
 		// dyingSprites needs at least 26 entries. Each lasts frameRate/100/3 seconds.
 		for (int frame = 0; frame < 26; frame++)

@@ -80,7 +80,7 @@ public class SCRIPT_PLAYER_FOOTSTEPS : MonoBehaviour
 			if (isPlayerWalking >= 0.03f && groundType == 1)
 			{
 				yield return new WaitForSeconds(delayBetweenSteps);
-				footSource1.clip = stepGeneric[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(stepGeneric))];
+				footSource1.clip = stepGeneric[UnityEngine.Random.Range(0, stepGeneric.Length)];
 				// Volume is picked between 0.9 and 1.1, and pitch between 0.95 and 1.05, so
 				// repeated steps do not sound identical.
 				footSource1.volume = UnityEngine.Random.Range(1f - footAudioRandomness, 1f + footAudioRandomness);
@@ -96,7 +96,7 @@ public class SCRIPT_PLAYER_FOOTSTEPS : MonoBehaviour
 			if (isPlayerWalking >= 0.1f && groundType == 2)
 			{
 				yield return new WaitForSeconds(delayBetweenSteps);
-				footSource1.clip = stepSnow[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(stepSnow))];
+				footSource1.clip = stepSnow[UnityEngine.Random.Range(0, stepSnow.Length)];
 				footSource1.volume = UnityEngine.Random.Range(1f - footAudioRandomness, 1f + footAudioRandomness);
 				footSource1.pitch = UnityEngine.Random.Range(1f - soundEffectPitchRandomness, 1f + soundEffectPitchRandomness);
 				footSource1.Play();
@@ -109,7 +109,7 @@ public class SCRIPT_PLAYER_FOOTSTEPS : MonoBehaviour
 			if (isPlayerWalking >= 0.03f && groundType == 3)
 			{
 				yield return new WaitForSeconds(delayBetweenSteps);
-				footSource1.clip = stepSlush[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(stepSlush))];
+				footSource1.clip = stepSlush[UnityEngine.Random.Range(0, stepSlush.Length)];
 				footSource1.volume = UnityEngine.Random.Range(1f - footAudioRandomness, 1f + footAudioRandomness);
 				footSource1.pitch = UnityEngine.Random.Range(1f - soundEffectPitchRandomness, 1f + soundEffectPitchRandomness);
 				footSource1.Play();
@@ -122,7 +122,7 @@ public class SCRIPT_PLAYER_FOOTSTEPS : MonoBehaviour
 			if (isPlayerWalking >= 0.03f && groundType == 4)
 			{
 				yield return new WaitForSeconds(delayBetweenSteps);
-				footSource1.clip = stepSand[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(stepSand))];
+				footSource1.clip = stepSand[UnityEngine.Random.Range(0, stepSand.Length)];
 				footSource1.volume = UnityEngine.Random.Range(1f - footAudioRandomness, 1f + footAudioRandomness);
 				footSource1.pitch = UnityEngine.Random.Range(1f - soundEffectPitchRandomness, 1f + soundEffectPitchRandomness);
 				footSource1.Play();
@@ -135,7 +135,7 @@ public class SCRIPT_PLAYER_FOOTSTEPS : MonoBehaviour
 			if (isPlayerWalking >= 0.03f && groundType == 5)
 			{
 				yield return new WaitForSeconds(delayBetweenSteps);
-				footSource1.clip = stepMetal[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(stepMetal))];
+				footSource1.clip = stepMetal[UnityEngine.Random.Range(0, stepMetal.Length)];
 				footSource1.volume = UnityEngine.Random.Range(1f - footAudioRandomness, 1f + footAudioRandomness);
 				footSource1.pitch = UnityEngine.Random.Range(1f - soundEffectPitchRandomness, 1f + soundEffectPitchRandomness);
 				footSource1.Play();

@@ -44,9 +44,9 @@ public partial class SCRIPT_SPRITE_BREAKABLE : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator activate()
 	{
-		if (Extensions.get_length(activationSprites) > 0)
+		if (activationSprites.Length > 0)
 		{
-			for (int i = 0; i < Extensions.get_length(activationSprites); i++)
+			for (int i = 0; i < activationSprites.Length; i++)
 			{
 				spriteRenderer.sprite = activationSprites[i];
 				yield return new WaitForSeconds(0);

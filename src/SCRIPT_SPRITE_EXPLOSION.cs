@@ -19,7 +19,7 @@ public class SCRIPT_SPRITE_EXPLOSION : MonoBehaviour
 		dyingSprites = randomExplosionSprites();
 		// Random.Range with int bounds excludes the upper value, so any clip index can be chosen;
 		// explosionSounds must not be empty.
-		audioSource.clip = explosionSounds[UnityEngine.Random.Range(0, Extensions.get_length(explosionSounds))];
+		audioSource.clip = explosionSounds[UnityEngine.Random.Range(0, explosionSounds.Length)];
 		// Pitch varies by about ten percent so repeated explosions sound different.
 		audioSource.pitch = UnityEngine.Random.Range(0.9f, 1.1f);
 		audioSource.Play();
@@ -29,7 +29,7 @@ public class SCRIPT_SPRITE_EXPLOSION : MonoBehaviour
 	public virtual IEnumerator Explode()
 	{
 		lightSource.PlayMuzzle();
-		for (int i = 0; i < Extensions.get_length(dyingSprites); i++)
+		for (int i = 0; i < dyingSprites.Length; i++)
 		{
 			((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = dyingSprites[i];
 			yield return new WaitForSeconds(frameRate);

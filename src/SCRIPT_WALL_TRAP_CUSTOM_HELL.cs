@@ -36,27 +36,27 @@ public class SCRIPT_WALL_TRAP_CUSTOM_HELL : MonoBehaviour {
 			// Only the first six monsters are checked, and each is counted once through its
 			// alreadyDone flag. Entries past index 5 are ignored. A null entry or one without
 			// SCRIPT_ENEMY_HELL throws here.
-			if (0 < UnityScript.Lang.Extensions.get_length(monsters) && ((SCRIPT_ENEMY_HELL)(monsters[0].GetComponent(typeof(SCRIPT_ENEMY_HELL)))).dead && !alreadyDone0) {
+			if (0 < monsters.Length && ((SCRIPT_ENEMY_HELL)(monsters[0].GetComponent(typeof(SCRIPT_ENEMY_HELL)))).dead && !alreadyDone0) {
 				deadMonsters++;
 				alreadyDone0 = true;
 			}
-			if (1 < UnityScript.Lang.Extensions.get_length(monsters) && ((SCRIPT_ENEMY_HELL)(monsters[1].GetComponent(typeof(SCRIPT_ENEMY_HELL)))).dead && !alreadyDone1) {
+			if (1 < monsters.Length && ((SCRIPT_ENEMY_HELL)(monsters[1].GetComponent(typeof(SCRIPT_ENEMY_HELL)))).dead && !alreadyDone1) {
 				deadMonsters++;
 				alreadyDone1 = true;
 			}
-			if (2 < UnityScript.Lang.Extensions.get_length(monsters) && ((SCRIPT_ENEMY_HELL)(monsters[2].GetComponent(typeof(SCRIPT_ENEMY_HELL)))).dead && !alreadyDone2) {
+			if (2 < monsters.Length && ((SCRIPT_ENEMY_HELL)(monsters[2].GetComponent(typeof(SCRIPT_ENEMY_HELL)))).dead && !alreadyDone2) {
 				deadMonsters++;
 				alreadyDone2 = true;
 			}
-			if (3 < UnityScript.Lang.Extensions.get_length(monsters) && ((SCRIPT_ENEMY_HELL)(monsters[3].GetComponent(typeof(SCRIPT_ENEMY_HELL)))).dead && !alreadyDone3) {
+			if (3 < monsters.Length && ((SCRIPT_ENEMY_HELL)(monsters[3].GetComponent(typeof(SCRIPT_ENEMY_HELL)))).dead && !alreadyDone3) {
 				deadMonsters++;
 				alreadyDone3 = true;
 			}
-			if (4 < UnityScript.Lang.Extensions.get_length(monsters) && ((SCRIPT_ENEMY_HELL)(monsters[4].GetComponent(typeof(SCRIPT_ENEMY_HELL)))).dead && !alreadyDone4) {
+			if (4 < monsters.Length && ((SCRIPT_ENEMY_HELL)(monsters[4].GetComponent(typeof(SCRIPT_ENEMY_HELL)))).dead && !alreadyDone4) {
 				deadMonsters++;
 				alreadyDone4 = true;
 			}
-			if (5 < UnityScript.Lang.Extensions.get_length(monsters) && ((SCRIPT_ENEMY_HELL)(monsters[5].GetComponent(typeof(SCRIPT_ENEMY_HELL)))).dead && !alreadyDone5) {
+			if (5 < monsters.Length && ((SCRIPT_ENEMY_HELL)(monsters[5].GetComponent(typeof(SCRIPT_ENEMY_HELL)))).dead && !alreadyDone5) {
 				deadMonsters++;
 				alreadyDone5 = true;
 			}

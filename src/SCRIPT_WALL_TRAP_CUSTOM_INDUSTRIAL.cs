@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Extensions = UnityScript.Lang.Extensions;
 
 [Serializable]
 public class SCRIPT_WALL_TRAP_CUSTOM_INDUSTRIAL : MonoBehaviour
@@ -41,32 +40,32 @@ public class SCRIPT_WALL_TRAP_CUSTOM_INDUSTRIAL : MonoBehaviour
 		{
 			// Each alreadyDone flag makes a dead enemy count once, not once per frame; only the
 			// first six entries of monsters are checked.
-			if (0 < Extensions.get_length(monsters) && ((SCRIPT_ENEMY_INDUSTRIAL)monsters[0].GetComponent(typeof(SCRIPT_ENEMY_INDUSTRIAL))).dead && !alreadyDone0)
+			if (0 < monsters.Length && ((SCRIPT_ENEMY_INDUSTRIAL)monsters[0].GetComponent(typeof(SCRIPT_ENEMY_INDUSTRIAL))).dead && !alreadyDone0)
 			{
 				deadMonsters++;
 				alreadyDone0 = true;
 			}
-			if (1 < Extensions.get_length(monsters) && ((SCRIPT_ENEMY_INDUSTRIAL)monsters[1].GetComponent(typeof(SCRIPT_ENEMY_INDUSTRIAL))).dead && !alreadyDone1)
+			if (1 < monsters.Length && ((SCRIPT_ENEMY_INDUSTRIAL)monsters[1].GetComponent(typeof(SCRIPT_ENEMY_INDUSTRIAL))).dead && !alreadyDone1)
 			{
 				deadMonsters++;
 				alreadyDone1 = true;
 			}
-			if (2 < Extensions.get_length(monsters) && ((SCRIPT_ENEMY_INDUSTRIAL)monsters[2].GetComponent(typeof(SCRIPT_ENEMY_INDUSTRIAL))).dead && !alreadyDone2)
+			if (2 < monsters.Length && ((SCRIPT_ENEMY_INDUSTRIAL)monsters[2].GetComponent(typeof(SCRIPT_ENEMY_INDUSTRIAL))).dead && !alreadyDone2)
 			{
 				deadMonsters++;
 				alreadyDone2 = true;
 			}
-			if (3 < Extensions.get_length(monsters) && ((SCRIPT_ENEMY_INDUSTRIAL)monsters[3].GetComponent(typeof(SCRIPT_ENEMY_INDUSTRIAL))).dead && !alreadyDone3)
+			if (3 < monsters.Length && ((SCRIPT_ENEMY_INDUSTRIAL)monsters[3].GetComponent(typeof(SCRIPT_ENEMY_INDUSTRIAL))).dead && !alreadyDone3)
 			{
 				deadMonsters++;
 				alreadyDone3 = true;
 			}
-			if (4 < Extensions.get_length(monsters) && ((SCRIPT_ENEMY_INDUSTRIAL)monsters[4].GetComponent(typeof(SCRIPT_ENEMY_INDUSTRIAL))).dead && !alreadyDone4)
+			if (4 < monsters.Length && ((SCRIPT_ENEMY_INDUSTRIAL)monsters[4].GetComponent(typeof(SCRIPT_ENEMY_INDUSTRIAL))).dead && !alreadyDone4)
 			{
 				deadMonsters++;
 				alreadyDone4 = true;
 			}
-			if (5 < Extensions.get_length(monsters) && ((SCRIPT_ENEMY_INDUSTRIAL)monsters[5].GetComponent(typeof(SCRIPT_ENEMY_INDUSTRIAL))).dead && !alreadyDone5)
+			if (5 < monsters.Length && ((SCRIPT_ENEMY_INDUSTRIAL)monsters[5].GetComponent(typeof(SCRIPT_ENEMY_INDUSTRIAL))).dead && !alreadyDone5)
 			{
 				deadMonsters++;
 				alreadyDone5 = true;

@@ -288,7 +288,7 @@ public class SCRIPT_WEAPON_SHOTGUN : MonoBehaviour
         RaycastHit[] hitPoints = new RaycastHit[5];
         Vector3[] directions = new Vector3[5];
 
-        for (int i = 0; i < Extensions.get_length(directions); i++)
+        for (int i = 0; i < directions.Length; i++)
         {
             directions[i] = cameraTransform.forward;
             directions[i].x += UnityEngine.Random.Range(-spreadFactor, spreadFactor);
@@ -296,7 +296,7 @@ public class SCRIPT_WEAPON_SHOTGUN : MonoBehaviour
             directions[i].y += UnityEngine.Random.Range(-spreadFactor / 2, spreadFactor / 2);
         }
 
-        for (int i = 0; i < Extensions.get_length(hitPoints); i++)
+        for (int i = 0; i < hitPoints.Length; i++)
         {
             Physics.Raycast(cameraTransform.position, directions[i], out hitPoints[i], 1000, layerMask);
             if (!RuntimeServices.EqualityOperator(hitPoints[i], null) && hitPoints[i].collider != null)

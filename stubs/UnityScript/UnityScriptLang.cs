@@ -1,7 +1,6 @@
 // Stand-in for the UnityScript runtime library (UnityScript.Lang.dll) that scripts converted from
 // UnityScript call into: UnityScript.Lang.Array, the growable JavaScript-style array of objects
-// (new Array(), Push, RemoveAt, length, indexer), and UnityScript.Lang.Extensions, the `length` property
-// UnityScript gave to built-in arrays and strings. Declaring UnityScript.Lang also makes the namespace
+// (new Array(), Push, RemoveAt, length, indexer). Declaring UnityScript.Lang also makes the namespace
 // UnityScript exist for the file that imports it.
 using System;
 using System.Collections;
@@ -55,20 +54,6 @@ namespace UnityScript.Lang
 		public IEnumerator GetEnumerator()
 		{
 			return items.GetEnumerator();
-		}
-	}
-
-	/// <summary>UnityScript's `length` on built-in arrays and strings.</summary>
-	public static class Extensions
-	{
-		public static int get_length(System.Array a)
-		{
-			return a.Length;
-		}
-
-		public static int get_length(string s)
-		{
-			return s.Length;
 		}
 	}
 }
