@@ -82,13 +82,13 @@ public class SCRIPT_BARREL_EXPLOSIVE : MonoBehaviour
         RaycastHit hit = new RaycastHit();
         Collider[] hitColliders = Physics.OverlapSphere(transform.position, blastRadius, layermask);
 
-        foreach (Collider ach in hitColliders)
+        foreach (Collider hitCollider in hitColliders)
         {
             // Only targets with something along the line from the centre are passed on;
             // RaycastHits checks what that first thing is.
-            if (Physics.Linecast(transform.position, ach.transform.position, out hit))
+            if (Physics.Linecast(transform.position, hitCollider.transform.position, out hit))
             {
-                RaycastHits(ach, damage);
+                RaycastHits(hitCollider, damage);
             }
 
         }

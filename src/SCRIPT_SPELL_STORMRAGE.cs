@@ -88,9 +88,9 @@ public virtual IEnumerator MagicFunction () {
 public virtual void UsingMagic () {
   if ((MagicSpellParticle != null)) Instantiate(MagicSpellParticle, MagicSpellOrigin.position, MagicSpellOrigin.rotation);
   SCRIPT_PLAYER_SYSTEM.mana = SCRIPT_PLAYER_SYSTEM.mana - (spellsManager.getStormRageManaCost());
-  GameObject obj = null;
-  obj = Instantiate(stormCloud, MagicSpellOrigin.position, MagicSpellOrigin.rotation);
-  ((SCRIPT_STORM) obj.GetComponent(typeof(SCRIPT_STORM))).setProperties(spellsManager.getStormRageDuration(), spellsManager.getStormRageDamage(), spellsManager.getStormRageParallelBolts());
+  GameObject cloud = null;
+  cloud = Instantiate(stormCloud, MagicSpellOrigin.position, MagicSpellOrigin.rotation);
+  ((SCRIPT_STORM) cloud.GetComponent(typeof(SCRIPT_STORM))).setProperties(spellsManager.getStormRageDuration(), spellsManager.getStormRageDamage(), spellsManager.getStormRageParallelBolts());
   usingMagic = false;
 }
 
