@@ -130,14 +130,6 @@ public class SCRIPT_PLAYER_MOVEMENT : MonoBehaviour
 			if (hardInput.GetKeyDown("AlwaysRun"))
 			{
 				run = !run;
-				if (run)
-				{
-					speed = runSpeed;
-				}
-				else
-				{
-					speed = walkSpeed;
-				}
 				FileBasedPrefs.SetInt("AlwaysRunToggle", (!run) ? 0 : 1);
 			}
 			speed = ((!run) ? walkSpeed : runSpeed);
