@@ -165,6 +165,9 @@ public static class GameScenes
 		// The volume sliders run from -40 (off) to 0, as the scene sets them.
 		settings.sfxSlider.minValue = settings.musicSlider.minValue = -40;
 		settings.sfxSlider.maxValue = settings.musicSlider.maxValue = 0;
+		// The resolution and display dropdowns call their handlers on a change, as the scene wires them.
+		settings.dropdownResolution.onValueChanged.AddListener(i => settings.SelectResolution());
+		settings.dropdownDisplay.onValueChanged.AddListener(i => settings.SelectDisplay());
 		var gallery = menu.galleryMenu.AddComponent<SCRIPT_MENU_GALLERY>();
 		Host.Fill(gallery);
 		menu.contiune.AddComponent<SCRIPT_CONTINUE_PROGRESS>();

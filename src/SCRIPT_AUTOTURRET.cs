@@ -318,6 +318,78 @@ public class SCRIPT_AUTOTURRET : MonoBehaviour
 				this.audioSource.Stop();
 			}
 		}
+		else if ((SCRIPT_BOSS_ARCTIC_TENTACLE)(this.scanHit.transform.GetComponent(typeof(SCRIPT_BOSS_ARCTIC_TENTACLE))) != null)
+		{
+			if (((SCRIPT_BOSS_ARCTIC_TENTACLE)(this.scanHit.transform.GetComponent(typeof(SCRIPT_BOSS_ARCTIC_TENTACLE)))).dead)
+			{
+				this.detected = false;
+				this.target = null;
+				this.audioSource.Stop();
+			}
+		}
+		else if ((SCRIPT_ENEMY_ARCTIC_BOSS)(this.scanHit.transform.GetComponent(typeof(SCRIPT_ENEMY_ARCTIC_BOSS))) != null)
+		{
+			if (((SCRIPT_ENEMY_ARCTIC_BOSS)(this.scanHit.transform.GetComponent(typeof(SCRIPT_ENEMY_ARCTIC_BOSS)))).dead)
+			{
+				this.detected = false;
+				this.target = null;
+				this.audioSource.Stop();
+			}
+		}
+		else if ((SCRIPT_ENEMY_BOSS_HELL)(this.scanHit.transform.GetComponent(typeof(SCRIPT_ENEMY_BOSS_HELL))) != null)
+		{
+			if (((SCRIPT_ENEMY_BOSS_HELL)(this.scanHit.transform.GetComponent(typeof(SCRIPT_ENEMY_BOSS_HELL)))).dead)
+			{
+				this.detected = false;
+				this.target = null;
+				this.audioSource.Stop();
+			}
+		}
+		else if ((SCRIPT_ENEMY_EGYPT_BOSS_BODY)(this.scanHit.transform.GetComponent(typeof(SCRIPT_ENEMY_EGYPT_BOSS_BODY))) != null)
+		{
+			if (((SCRIPT_ENEMY_EGYPT_BOSS_BODY)(this.scanHit.transform.GetComponent(typeof(SCRIPT_ENEMY_EGYPT_BOSS_BODY)))).dead)
+			{
+				this.detected = false;
+				this.target = null;
+				this.audioSource.Stop();
+			}
+		}
+		else if ((SCRIPT_ENEMY_EGYPT_BOSS_HEAD)(this.scanHit.transform.GetComponent(typeof(SCRIPT_ENEMY_EGYPT_BOSS_HEAD))) != null)
+		{
+			if (((SCRIPT_ENEMY_EGYPT_BOSS_HEAD)(this.scanHit.transform.GetComponent(typeof(SCRIPT_ENEMY_EGYPT_BOSS_HEAD)))).dead)
+			{
+				this.detected = false;
+				this.target = null;
+				this.audioSource.Stop();
+			}
+		}
+		else if ((SCRIPT_ENEMY_MEDIEVAL_BOSS)(this.scanHit.transform.GetComponent(typeof(SCRIPT_ENEMY_MEDIEVAL_BOSS))) != null)
+		{
+			if (((SCRIPT_ENEMY_MEDIEVAL_BOSS)(this.scanHit.transform.GetComponent(typeof(SCRIPT_ENEMY_MEDIEVAL_BOSS)))).dead)
+			{
+				this.detected = false;
+				this.target = null;
+				this.audioSource.Stop();
+			}
+		}
+		else if ((SCRIPT_ENEMY_MEDIEVAL_BOSS_FINALSTAGE)(this.scanHit.transform.GetComponent(typeof(SCRIPT_ENEMY_MEDIEVAL_BOSS_FINALSTAGE))) != null)
+		{
+			if (((SCRIPT_ENEMY_MEDIEVAL_BOSS_FINALSTAGE)(this.scanHit.transform.GetComponent(typeof(SCRIPT_ENEMY_MEDIEVAL_BOSS_FINALSTAGE)))).dead)
+			{
+				this.detected = false;
+				this.target = null;
+				this.audioSource.Stop();
+			}
+		}
+		else if ((SCRIPT_ENEMY_EXIT)(this.scanHit.transform.GetComponent(typeof(SCRIPT_ENEMY_EXIT))) != null)
+		{
+			if (((SCRIPT_ENEMY_EXIT)(this.scanHit.transform.GetComponent(typeof(SCRIPT_ENEMY_EXIT)))).dead)
+			{
+				this.detected = false;
+				this.target = null;
+				this.audioSource.Stop();
+			}
+		}
 		// When that shared ammo reaches zero, the lock is dropped and the player's machine gun is
 		// disabled as well.
 		if (SCRIPT_PLAYER_SYSTEM.smgAmmo <= 0)

@@ -218,6 +218,7 @@ public class SCRIPT_ENEMY_THING : MonoBehaviour
 			// so the frozen tint is kept.
 			if (!(burnTime > 0))
 			{
+				isBurning = false;
 				fireLight.SetActive(false);
 				if (!frozen) spriteRenderer.material = materialNormal;
 				burnTime = 0;
@@ -395,15 +396,14 @@ public class SCRIPT_ENEMY_THING : MonoBehaviour
 		chaseRange += 10;
 		if (frozen) damage *= 2;
 		health -= damage;
-		// With health at 0 and frozen, both the magic death and the frozen death run, so loot,
-		// experience and kills are counted twice.
-		if (!(health > 0))
+		// The magic death sets dead first, so a frozen kill or a later hit starts no second death.
+		if (!(health > 0) && !dead)
 		{
 			StartCoroutine(DeathMagic());
 			dead = true;
 		}
 
-		if (!(health > 0) && frozen)
+		if (!(health > 0) && frozen && !dead)
 		{
 			DeathFrozen();
 			dead = true;
@@ -562,9 +562,8 @@ public class SCRIPT_ENEMY_THING : MonoBehaviour
 				Target.SendMessage("ApplyDamage", UnityEngine.Random.Range(minDamage, maxDamage));
 				((AudioSource) GetComponent(typeof(AudioSource))).PlayOneShot(shootSound);
 			}
-
-			// A target inside the close range also passes this far-range test, so both blocks run.
-			if (!(Vector3.Distance(Target.position, transform.position) >= attackRangeFar))
+			// Only a target beyond the close range gets the far-range spikes.
+			else if (!(Vector3.Distance(Target.position, transform.position) >= attackRangeFar))
 			{
 				// Spikes are spawned at the player's position, not at the enemy's.
 				Instantiate(spikes, Target.position, Target.rotation);

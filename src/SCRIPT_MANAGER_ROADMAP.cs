@@ -160,6 +160,7 @@ public class SCRIPT_MANAGER_ROADMAP : MonoBehaviour
 			roadmapEpisode1Completed.SetActive(true);
 			episode2Locked.SetActive(false);
 			episode2LockedDesc.SetActive(false);
+			episode2IceDesertsLocked.SetActive(false);
 		}
 		else
 		{
@@ -167,6 +168,7 @@ public class SCRIPT_MANAGER_ROADMAP : MonoBehaviour
 			roadmapEpisode1Completed.SetActive(false);
 			episode2Locked.SetActive(true);
 			episode2LockedDesc.SetActive(true);
+			episode2IceDesertsLocked.SetActive(true);
 		}
 		
 		if(FileBasedPrefs.GetInt("ICEDESERTS_COMPLETE", 0) == 1)
@@ -220,8 +222,7 @@ public class SCRIPT_MANAGER_ROADMAP : MonoBehaviour
 			episode3Locked.SetActive(false);
 			episode3LockedDesc.SetActive(false);
 			// An episode's first area has no lock of its own inside the chain; the previous boss
-			// flag hides it together with the episode lock. Episode 2 has no such object for Ice
-			// Deserts, which is why this line has no counterpart in the BOSS_1 block.
+			// flag hides it together with the episode lock.
 			episode3SandDesertsLocked.SetActive(false);
 		}
 		else

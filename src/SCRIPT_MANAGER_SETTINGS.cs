@@ -325,6 +325,10 @@ public class SCRIPT_MANAGER_SETTINGS : MonoBehaviour
 		} else {
 			selectedDisplay = PlayerPrefs.GetInt("UnitySelectMonitor");
 		}
+		// A monitor saved on a setup with more displays than are now connected falls back to the
+		// first one.
+		if (selectedDisplay >= Display.displays.Length)
+			selectedDisplay = 0;
 		
 		if (!FileBasedPrefs.HasKey("SyncFramerate")) {
 			syncFramerate = 0;
@@ -365,8 +369,9 @@ public class SCRIPT_MANAGER_SETTINGS : MonoBehaviour
 			shaderCRTPreset_Custom.wobble = FileBasedPrefs.GetFloat("CRT_Wobble");
 		
 			// Assigning dropdown values raises their change events. ignoreValueChanges does not
-			// guard SelectResolution or SelectDisplay, so they also run and enable the Apply
-			// button; line 488 disables it again afterwards.
+			// guard SelectResolution, so it also runs and enables the Apply button, which is
+			// disabled again below. SelectDisplay returns at once, so the resolution list is not
+			// rebuilt over the saved resolution.
 			dropdownResolution.value = selectedResolution;
 			dropdownDisplay.value = selectedDisplay;
 
@@ -596,8 +601,8 @@ public class SCRIPT_MANAGER_SETTINGS : MonoBehaviour
 	private IEnumerator applyScreenSettings()
 	{
 		PlayerPrefs.SetInt("UnitySelectMonitor", selectedDisplay);
-		// Display.displays is indexed by the saved monitor number. A stored index at or beyond the
-		// current display count is out of range here.
+		// Display.displays is indexed by the saved monitor number, which SetStartValues keeps
+		// within the current display count.
 		Display.displays[selectedDisplay].Activate();
 		
 		// Fullscreen is stored as an int (1 = on) and converted to a bool here. The refresh rate
@@ -1000,6 +1005,9 @@ public class SCRIPT_MANAGER_SETTINGS : MonoBehaviour
 
 	public virtual void SelectDisplay()
 	{
+		if (ignoreValueChanges)
+			return;
+
 		selectedDisplay = dropdownDisplay.value;
 		dropdownDisplay.value = selectedDisplay;
 		dropdownDisplay.RefreshShownValue();
@@ -2000,7 +2008,7 @@ public class SCRIPT_MANAGER_SETTINGS : MonoBehaviour
 		if(!FileBasedPrefs.HasKey("Lives") && PlayerPrefs.HasKey("Lives")) 								FileBasedPrefs.SetInt("Lives",PlayerPrefs.GetInt("Lives"));
 		if(!FileBasedPrefs.HasKey("Health") && PlayerPrefs.HasKey("Health")) 							FileBasedPrefs.SetInt("Health",PlayerPrefs.GetInt("Health"));
 		if(!FileBasedPrefs.HasKey("MaxHealth") && PlayerPrefs.HasKey("MaxHealth")) 						FileBasedPrefs.SetInt("MaxHealth",PlayerPrefs.GetInt("MaxHealth"));
-		// ManaDrain and FuelAmmo are float values, so they are copied with the float calls.
+		// ManaDrain, FuelAmmo and MaxFuelAmmo are float values, so they are copied with the float calls.
 		if(!FileBasedPrefs.HasKey("ManaDrain") && PlayerPrefs.HasKey("ManaDrain")) 						FileBasedPrefs.SetFloat("ManaDrain",PlayerPrefs.GetFloat("ManaDrain"));
 		if(!FileBasedPrefs.HasKey("Mana") && PlayerPrefs.HasKey("Mana")) 								FileBasedPrefs.SetInt("Mana",PlayerPrefs.GetInt("Mana"));
 		if(!FileBasedPrefs.HasKey("MaxMana") && PlayerPrefs.HasKey("MaxMana")) 							FileBasedPrefs.SetInt("MaxMana",PlayerPrefs.GetInt("MaxMana"));
@@ -2017,7 +2025,7 @@ public class SCRIPT_MANAGER_SETTINGS : MonoBehaviour
 		if(!FileBasedPrefs.HasKey("DynamiteAmmo") && PlayerPrefs.HasKey("DynamiteAmmo")) 				FileBasedPrefs.SetInt("DynamiteAmmo",PlayerPrefs.GetInt("DynamiteAmmo"));
 		if(!FileBasedPrefs.HasKey("MaxDynamiteAmmo") && PlayerPrefs.HasKey("MaxDynamiteAmmo")) 			FileBasedPrefs.SetInt("MaxDynamiteAmmo",PlayerPrefs.GetInt("MaxDynamiteAmmo"));
 		if(!FileBasedPrefs.HasKey("FuelAmmo") && PlayerPrefs.HasKey("FuelAmmo")) 						FileBasedPrefs.SetFloat("FuelAmmo",PlayerPrefs.GetFloat("FuelAmmo"));
-		if(!FileBasedPrefs.HasKey("MaxFuelAmmo") && PlayerPrefs.HasKey("MaxFuelAmmo")) 					FileBasedPrefs.SetFloat("MaxFuelAmmo",PlayerPrefs.GetInt("MaxFuelAmmo"));
+		if(!FileBasedPrefs.HasKey("MaxFuelAmmo") && PlayerPrefs.HasKey("MaxFuelAmmo")) 					FileBasedPrefs.SetFloat("MaxFuelAmmo",PlayerPrefs.GetFloat("MaxFuelAmmo"));
 		if(!FileBasedPrefs.HasKey("crossbowAmmo") && PlayerPrefs.HasKey("crossbowAmmo")) 				FileBasedPrefs.SetInt("crossbowAmmo",PlayerPrefs.GetInt("crossbowAmmo"));
 		if(!FileBasedPrefs.HasKey("MaxCrossbowAmmo") && PlayerPrefs.HasKey("MaxCrossbowAmmo")) 			FileBasedPrefs.SetInt("MaxCrossbowAmmo",PlayerPrefs.GetInt("MaxCrossbowAmmo"));
 		if(!FileBasedPrefs.HasKey("RocketLauncherAmmo") && PlayerPrefs.HasKey("RocketLauncherAmmo")) 	FileBasedPrefs.SetInt("RocketLauncherAmmo",PlayerPrefs.GetInt("RocketLauncherAmmo"));

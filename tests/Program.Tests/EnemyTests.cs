@@ -106,7 +106,7 @@ public class EnemyTests : World
 	public void ENEMY_3_thing_unravels_and_survives_a_hit_below_its_health()
 	{
 		SCRIPT_ENEMY_THING thing = null;
-		Level(() => thing = Enemy<SCRIPT_ENEMY_THING>(new Vector3(0, 1, 4), e =>
+		SCRIPT_PLAYER_SYSTEM player = Level(() => thing = Enemy<SCRIPT_ENEMY_THING>(new Vector3(0, 1, 4), e =>
 		{
 			e.health = 10;
 			e.attackSprites = Art(18);
@@ -122,6 +122,23 @@ public class EnemyTests : World
 		thing.SendMessage("ApplyExplosiveDamage", 4f);
 		Assert.True(thing.dead);
 		Assert.Equal(1, SCRIPT_PLAYER_SYSTEM.kills);
+
+		// Close up, a swing hurts once and raises no spikes; a magic kill while frozen counts once.
+		var near = Enemy<SCRIPT_ENEMY_THING>(player.transform.position + new Vector3(0, 0, 1), e =>
+		{
+			e.attackSprites = Art(18);
+			e.spikes = Host.Prefab("NEAR_SPIKES");
+			(e.minDamage, e.maxDamage) = (2, 3);
+		});
+		float health = SCRIPT_PLAYER_SYSTEM.health;
+		Host.Seconds(3);
+		Assert.True(SCRIPT_PLAYER_SYSTEM.health < health);
+		Assert.Null(GameObject.Find("NEAR_SPIKES(Clone)"));
+		near.SendMessage("ApplyFreeze", 5f);
+		near.SendMessage("ApplyMagicDamage", 100f);
+		near.SendMessage("ApplyMagicDamage", 100f);
+		Host.Seconds(1);
+		Assert.Equal(2, SCRIPT_PLAYER_SYSTEM.kills);
 		Clean();
 	}
 

@@ -76,6 +76,7 @@ public class FlowTests : World
 		FileBasedPrefs.SetInt("GotPistol", 1);
 		FileBasedPrefs.SetInt("Active Weapon", 2);
 		FileBasedPrefs.SetInt("ProgressSaved", 1);
+		PlayerPrefs.SetFloat("MaxFuelAmmo", 85f); // an older save, in the old store
 		Level("DUNGEONS_LEVEL_1", () =>
 		{
 			Tagged("E1", "Enemy");
@@ -110,6 +111,7 @@ public class FlowTests : World
 		FileBasedPrefs.SetInt("MaxHealth", 120);
 		Host.LoadScene("DUNGEONS_LEVEL_2");
 		Assert.Equal(120f, SCRIPT_PLAYER_SYSTEM.health);
+		Assert.Equal(85f, SCRIPT_PLAYER_SYSTEM.fuelAmmoMax);
 		NoExceptions();
 	}
 
@@ -261,6 +263,11 @@ public class FlowTests : World
 		Assert.Equal("DUNGEONS_LEVEL_1", SceneManager.GetActiveScene().name);
 		Assert.Equal(1, FileBasedPrefs.GetInt("SavedGame", 0));
 		Assert.False(FileBasedPrefs.HasKey("CurrentLevel"));
+
+		// Once the first boss is beaten, episode two opens with its first area.
+		FileBasedPrefs.SetInt("BOSS_1_COMPLETE", 1);
+		Host.LoadScene("SCENE_HUB");
+		Assert.False(roadmap.episode2Locked.activeSelf || roadmap.episode2IceDesertsLocked.activeSelf);
 		NoExceptions();
 	}
 

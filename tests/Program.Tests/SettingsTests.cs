@@ -61,9 +61,11 @@ public class SettingsTests : World
 	[Fact]
 	public void SET_2_screen_and_quality()
 	{
+		PlayerPrefs.SetInt("UnitySelectMonitor", 2); // a third monitor, no longer connected
 		SCRIPT_MANAGER_SETTINGS s = MenuSettings();
 		Host.Step(3); // the first run of a fresh save picks the largest mode, fullscreen
 		Assert.Equal((1920, 1080, true), (Screen.width, Screen.height, Screen.fullScreen));
+		Assert.True(Display.displays[0].active);
 		Assert.Equal(3, FileBasedPrefs.GetInt("Resolution"));
 		Assert.Equal(1, FileBasedPrefs.GetInt("Fullscreen"));
 		int level = QualitySettings.GetQualityLevel();
@@ -114,6 +116,16 @@ public class SettingsTests : World
 		Assert.Equal((1280, 720, false), (Screen.width, Screen.height, Screen.fullScreen));
 		Assert.Equal(2, FileBasedPrefs.GetInt("Resolution"));
 		Assert.Equal(0, FileBasedPrefs.GetInt("Fullscreen"));
+
+		// So does the menu loaded again with a saved display that is not the last in the list.
+		s.dropdownDisplay.value = 0;
+		s.dropdownResolution.value = 2;
+		s.applySettings();
+		Host.Step(2);
+		s = MenuSettings();
+		Host.Step(3);
+		Assert.Equal((1280, 720, 0, 2), (Screen.width, Screen.height, s.dropdownDisplay.value, s.dropdownResolution.value));
+		Assert.Equal(2, FileBasedPrefs.GetInt("Resolution"));
 	}
 
 	[Fact]

@@ -937,6 +937,21 @@ public class WeaponTests : World
 		Assert.InRange(skeleton.health, 91f, 97f); // 3 a hit; the spread can miss
 		Assert.Equal(0f, (100 - skeleton.health) % 3);
 		Assert.False(P.smgCanShoot);
+		// A boss that it locks onto is let go once dead, so the turret stops spending the ammo.
+		skeleton.SendMessage("ApplyDamage", 1000f);
+		var boss = EnemyTests.Enemy<SCRIPT_ENEMY_EGYPT_BOSS_BODY>(turretNow.transform.position + turretNow.transform.forward * 5, e =>
+		{
+			UnityEngine.Object.DestroyImmediate(e.GetComponent<CapsuleCollider>());
+			e.hitCollider = e.gameObject.AddComponent<BoxCollider>();
+		});
+		P.smgAmmo = 50;
+		Host.Seconds(0.5f);
+		Assert.Same(boss.transform, turretNow.target);
+		boss.SendMessage("ApplyDamage", 10000f);
+		Host.Seconds(0.5f);
+		int ammo = P.smgAmmo;
+		Host.Seconds(1);
+		Assert.Equal(ammo, P.smgAmmo);
 		Host.Press(KeyCode.E);
 		Host.Step();
 		Assert.False(turretNow);
